@@ -1,0 +1,339 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.ComponentModel;
+
+namespace ZaldeZa.Senior
+{
+    /// <summary>
+    /// RichTextBox that keeps the dual-font option in step with its own setting and shades the
+    /// client area below the last line with a child panel.
+    /// </summary>
+    public class MailTextboxControl : RichTextBox
+    {
+        #region 定数
+
+        private const int WM_USER = 0x400;
+
+        /// <summary>
+        /// コントロールの行数を取得します。
+        /// パラメータ：なし
+        /// 戻り値    ：行数
+        /// </summary>
+        private const int EM_GETLINECOUNT = 0x00BA;
+        
+        /// <summary>
+        /// コントロールの言語オプションを設定します。
+        /// W値：0、L値：設定するオプション
+        /// </summary>
+        private const int EM_SETLANGOPTIONS = 0x0478; // (WM_USER+120)
+
+        /// <summary>
+        /// コントロールの言語オプションを取得します。
+        /// W値：0(NULL)、L値：0(NULL)
+        /// 戻り値：現在の言語オプション。
+        /// </summary>
+        private const int EM_GETLANGOPTIONS = 0x0479; // (WM_USER+121)
+
+        /// <summary>
+        /// 一行にある文字列を取得します。
+        /// W値：wParamワード。行番号
+        /// L値：lParamワード。格納先バッファーのアドレス
+        /// 戻り値：コピーされた文字数を返します。
+        /// </summary>
+        private const int EM_GETLINE = 0x00C4;
+
+        /// <summary>
+        /// 指定された行の最初の文字のインデックスを取得します。
+        /// W値：行番号
+        /// L値：0（未使用）
+        /// 戻り値：指定された行の最初の文字のゼロベースのインデックス。
+        /// </summary>
+        private const int EM_LINEINDEX = 0x00BB;
+
+        /// <summary>
+        /// 指定した文字位置のある行の文字の長さを取得します。
+        /// W値：文字のインデックス
+        /// L値：0（未使用）
+        /// 戻り値：指定された文字位置のある行の文字の長さを返します。
+        /// </summary>
+        private const int EM_LINELENGTH = 0x00C1;
+
+        #endregion
+
+        #region EM_SETLANGOPTIONS/EM_GETLANGOPTIONS 定数(flags)
+
+        /// <summary>
+        /// 二重フォント(DualFont)機能を有効にします。
+        /// </summary>
+        private const uint IMF_DUALFONT = 0x0080;
+
+        #endregion
+
+        /// <summary>
+        /// 行数を取得します。
+        /// </summary>
+        public int LineCount
+        {
+            get
+            {
+                // Reading Handle creates the window if it does not exist yet, so this property is
+                // valid before the control is shown.
+                var result = Message.Create(Handle, EM_GETLINECOUNT, IntPtr.Zero, IntPtr.Zero);
+                base.DefWndProc(ref result);
+                return result.Result.ToInt32();
+            }
+        }
+
+        /// <summary>
+        /// Holds the last requested value so it can be reapplied after a handle change. The
+        /// DualFont getter reads the live control state, not this field.
+        /// </summary>
+        private bool dualFont = true;
+
+        /// <summary>
+        /// 二重フォント(DualFont)機能を使用するかどうかを示す値を取得または設定します。
+        /// <para><see cref="EM_SETLANGOPTIONS"/></para>
+        /// </summary>
+        [Browsable(true)]
+        [DefaultValue(true)]
+        public bool DualFont
+        {
+            get
+            {
+                var result = Message.Create(Handle, EM_GETLANGOPTIONS, IntPtr.Zero, IntPtr.Zero);
+
+                base.DefWndProc(ref result);
+                uint n = (uint)result.Result.ToInt32();
+
+                // Only the IMF_DUALFONT bit is tested; other language option bits do not affect
+                // the result.
+                if ((n & IMF_DUALFONT) > 0)
+                    return true;
+                else
+                    return false;
+            }
+            set
+            {
+                // 設定済みのlangoption値を取得
+                var result = Message.Create(Handle, EM_GETLANGOPTIONS, IntPtr.Zero, IntPtr.Zero);
+                base.DefWndProc(ref result);
+                uint n = (uint)result.Result.ToInt32();
+
+                uint flag = 0;
+                if (value)
+                    flag = n | IMF_DUALFONT;
+                else
+                    flag = n & (~IMF_DUALFONT);
+
+                // Only the dual-font bit changes; every other language option read just above goes
+                // back unchanged.
+                var result2 = Message.Create(Handle, EM_SETLANGOPTIONS, IntPtr.Zero, new IntPtr(flag));
+                base.DefWndProc(ref result2);
+
+                //プロパティ更新
+                dualFont = value;
+            }
+
+        }
+
+        /// <summary>
+        /// 自動折り返しを示す値を取得または設定します。
+        /// </summary>
+        /// <remarks>設定後、二重フォント(DualFont)の設定を再適用します。</remarks>
+        public new bool WordWrap
+        {
+            get { return base.WordWrap; }
+            set
+            {
+                base.WordWrap = value;
+                // Setting these base properties can recreate the window handle, which resets the
+                // language options, so the last requested dual-font value is sent again.
+                DualFont = dualFont;
+            }
+        }
+
+        /// <summary>
+        /// HideSelection プロパティを取得または設定します。
+        /// </summary>
+        /// <remarks>
+        /// 設定後、二重フォント(DualFont)の設定を再適用します。
+        /// </remarks>
+        public new bool HideSelection
+        {
+            get { return base.HideSelection; }
+            set
+            {
+                base.HideSelection = value;
+                DualFont = dualFont;
+            }
+        }
+
+        /// <summary>
+        /// 表示される ScrollBar のタイプを取得または設定します。
+        /// </summary>
+        /// <remarks>
+        /// 設定後、二重フォント(DualFont)の設定を再適用します。
+        /// </remarks>
+        public new RichTextBoxScrollBars ScrollBars
+        {
+            get { return base.ScrollBars; }
+            set
+            {
+                base.ScrollBars = value;
+                DualFont = dualFont;
+            }
+        }
+
+        /// <summary>
+        /// 読み取り専用の範囲の背景色を取得または設定します。
+        /// </summary>
+        [DefaultValue(typeof(Color), DEFAULT_END_AREA_COLOR)]
+        public Color EndAreaColor { get; set; }
+        private const string DEFAULT_END_AREA_COLOR = "WhiteSmoke";
+
+        private Panel eofMaker;
+
+        /// <summary>
+        /// <see cref="MailTextboxControl"/> クラスの新しいインスタンスを初期化します。
+        /// </summary>
+        public MailTextboxControl()
+            : base()
+        {
+            // ColorConvでSystem.Drawing.Color型に変換
+            ColorConverter cv = new ColorConverter();
+            this.EndAreaColor = (Color)cv.ConvertFromString(DEFAULT_END_AREA_COLOR);
+
+            this.TextChanged += MailTextboxControl_TextChanged;
+
+            eofMaker = new Panel();
+            // The colour is copied once here; changing EndAreaColor later does not recolour the
+            // panel.
+            eofMaker.BackColor = EndAreaColor;
+            eofMaker.Visible = false;
+            eofMaker.Width = this.ClientRectangle.Width;
+            this.Controls.Add(eofMaker);
+        }
+
+        /// <summary>ハンドルが作成されるときに、コントロールに対して行われる処理を行います。
+        /// </summary>
+        /// <param name="e">イベント データを格納している System.EventArgs。 </param>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            SetEofLocation();
+            // Kept hidden until a handle exists, because character positions cannot be measured
+            // before that.
+            eofMaker.Visible = true;
+        }
+
+        /// <summary>コントロールのサイズ変更時に、ファイルの終わりを示すパネルの位置を更新します。
+        /// </summary>
+        /// <param name="e">イベント データを格納しているEventArgs。 </param>
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            SetEofLocation();
+        }
+
+        private void MailTextboxControl_TextChanged(object sender, EventArgs e)
+        {
+            SetEofLocation();
+        }
+
+        /// <summary>
+        /// 行を取得します。
+        /// </summary>
+        /// <param name="rowIndex">行のインデックス。</param>
+        /// <returns>行中の文字列。</returns>
+        public string GetLine(int rowIndex)
+        {
+            // 指定行の最初の文字のインデックスを取得します。
+            int wIndex = GetLineIndex(rowIndex);
+            // 行の文字列の長さを取得します。
+            int len = GetLineLength(wIndex);
+
+            //IntPtr格納のバイト列（配列）を作成する
+            int allocByte = len * 2 + 2; //バイト単位です。受渡し用バッファの大きさは、文字数+2WORD
+            // Buffer holds len UTF-16 chars plus one spare char; e.g. len 10 gives 22 bytes. An
+            // empty line (len 0) still gets 2 bytes, enough for the size word EM_GETLINE reads
+            // first.
+            IntPtr ptr = Marshal.AllocHGlobal(allocByte);
+
+            //受渡し用バッファに、バッファのサイズ情報（Word型）を格納する。
+            //十分な長さがないと文字列は切り捨てられる
+            byte[] b = BitConverter.GetBytes((short)(len * 2));
+            // EM_GETLINE reads the first WORD of the buffer as its capacity in bytes, here len *
+            // 2, and overwrites it with the line text. A capacity smaller than the line truncates
+            // the copy.
+            Marshal.Copy(b, 0, ptr, 2);
+
+            // 受渡し用バッファサイズ、バイト単位
+            var ret = Message.Create(Handle, EM_GETLINE, new IntPtr(rowIndex), ptr);
+            DefWndProc(ref ret);
+
+            // IntPtrから文字列へ
+            int addLen = ret.Result.ToInt32();//コピーされた文字数を返します。
+            // The result is a character count, so it is doubled to bytes for the UTF-16 copy; 10
+            // characters give 20 bytes. Never more than the buffer, because the capacity word
+            // limited the copy.
+            int getLen = addLen * 2; //正しい文字列への長さ
+
+            //IntPtrから文字列を取得する
+            byte[] getByte = new byte[getLen]; //文字列長
+            Marshal.Copy(ptr, getByte, 0, getLen); //バッファ
+            var str = System.Text.Encoding.Unicode.GetString(getByte); //Win32APIはUTF-16
+
+            // The native buffer is freed only on this path; an exception between allocation and
+            // here would leave it allocated.
+            Marshal.FreeHGlobal(ptr);
+            return (string)str.Clone();
+        }
+
+        /// <summary>
+        /// 指定した行の最初の文字のゼロベースのインデックス。
+        /// </summary>
+        /// <param name="rowIndex">行</param>
+        /// <returns>指定された行の最初の文字のゼロベースのインデックス。</returns>
+        private int GetLineIndex(int rowIndex)
+        {
+            var ret = Message.Create(Handle, EM_LINEINDEX, new IntPtr(rowIndex), IntPtr.Zero);
+            DefWndProc(ref ret);
+            return ret.Result.ToInt32();
+        }
+        /// <summary>
+        /// 指定した文字位置のある行の文字の長さを取得します。
+        /// </summary>
+        /// <param name="wordIndex">文字のインデックス</param>
+        /// <returns>指定された文字位置のある行の文字の長さを返します。</returns>
+        private int GetLineLength(int wordIndex)
+        {
+            var ret = Message.Create(Handle, EM_LINELENGTH, new IntPtr(wordIndex), IntPtr.Zero);
+            DefWndProc(ref ret);
+            return ret.Result.ToInt32();
+        }
+
+        /// <summary>
+        /// ファイルの終わりを示すパネルの位置を決定します。
+        /// </summary>
+        private void SetEofLocation()
+        {
+            // Called on every text change and resize, so the panel follows the end of the text.
+            var sp = this.GetPositionFromCharIndex(this.Text.Length);
+            // The shaded area starts one font height plus 3 pixels below the top of the position
+            // just after the last character, i.e. under the last line.
+            var ep = new Point(this.ClientRectangle.X, sp.Y + Font.Height + 3);
+            int remainHeight = this.ClientSize.Height - ep.Y;
+            // When the text reaches past the visible area the panel shrinks to zero height instead
+            // of getting a negative size.
+            if (remainHeight < 0) remainHeight = 0;
+            //描画処理が競合しちらつかないよう、レイアウトロジックを一時停止します。
+            SuspendLayout();
+            eofMaker.Location = ep;
+            eofMaker.Size = new Size(this.ClientSize.Width, remainHeight);
+            //描画処理を再開します。
+            ResumeLayout();
+        }
+    }
+}
