@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Ink;
+using Cursor = System.Windows.Forms.Cursor;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 
@@ -277,7 +278,7 @@ namespace ZaldeZa.Core
             set {
                 this.penRasterOperation = value;
                 if (this.inkOverlay != null) {
-                    this.inkOverlay.DefaultDrawingAttributes.RasterOperation = this.penRasterOperation;
+                    this.inkOverlay.DefaultDrawingAttributes.RasterOperation = (Microsoft.Ink.RasterOperation)this.penRasterOperation;
                 }
             }
         }
@@ -342,7 +343,7 @@ namespace ZaldeZa.Core
             set {
                 this.penShape = value;
                 if (this.inkOverlay != null) {
-                    this.inkOverlay.DefaultDrawingAttributes.PenTip = this.penShape;
+                    this.inkOverlay.DefaultDrawingAttributes.PenTip = (PenTip)this.penShape;
                 }
             }
         }
@@ -1327,6 +1328,13 @@ namespace ZaldeZa.Core
                 OnMarking(e);
                 e.Cancel = true;
             } else {
+                if (PenMode == PenModeType.ImageDrawEllipse) {
+                    // 消しゴム線：なぞった線に触れたストロークを消し、消しゴム線自体は残さない
+                    e.Cancel = true;
+                    foreach (Point point in e.Stroke.GetPoints()) {
+                        inkOverlay.Ink.DeleteStrokes(inkOverlay.Ink.HitTest(point, PenSize.Width / 2f));
+                    }
+                }
                 if (InkStroke != null) {
                     InkStroke(this, new InkStrokeEventArg(new InkStrokeInfo(e.Stroke)));
                 }
@@ -1427,12 +1435,12 @@ namespace ZaldeZa.Core
             inkOverlay.DefaultDrawingAttributes.AntiAliased = AntiAliased;
             inkOverlay.DefaultDrawingAttributes.FitToCurve = FitToCurve;
             inkOverlay.DefaultDrawingAttributes.IgnorePressure = IgnorePressure;
-            inkOverlay.DefaultDrawingAttributes.RasterOperation = PenRasterOperation;
+            inkOverlay.DefaultDrawingAttributes.RasterOperation = (Microsoft.Ink.RasterOperation)PenRasterOperation;
             inkOverlay.DefaultDrawingAttributes.Transparency = PenTransparency;
             inkOverlay.DefaultDrawingAttributes.Width = PenSize.Width;
             inkOverlay.DefaultDrawingAttributes.Height = PenSize.Height;
             inkOverlay.DefaultDrawingAttributes.Color = ForeColor;
-            inkOverlay.DefaultDrawingAttributes.PenTip = PenShape;
+            inkOverlay.DefaultDrawingAttributes.PenTip = (PenTip)PenShape;
             inkOverlay.Cursor = PenCursor;
             // Runs after the drawing attributes are set, since it sets the editing mode,
             // AutoRedraw and eraser width from penMode.
@@ -1538,6 +1546,8 @@ namespace ZaldeZa.Core
             /// 非表示
             /// </summary>
             None,
+            /// <summary>非表示 (None の別名)</summary>
+            Clear = None,
             /// <summary>
             /// 行のみ
             /// </summary>
@@ -1555,18 +1565,30 @@ namespace ZaldeZa.Core
             /// 書き込み
             /// </summary>
             Draw,
+            /// <summary>書き込み (Draw の別名)</summary>
+            Ink = Draw,
+            /// <summary>移動・拡大縮小 (GestureEnable と合わせて使う。Draw の別名)</summary>
+            GESTURE = Draw,
             /// <summary>
             /// マーキング
             /// </summary>
             Mark,
+            /// <summary>マーキング (Mark の別名)</summary>
+            Marker = Mark,
             /// <summary>
             /// 選択
             /// </summary>
             Select,
+            /// <summary>選択 (Select の別名)</summary>
+            SELECT = Select,
             /// <summary>
             /// 消しゴム
             /// </summary>
-            Erase
+            Erase,
+            /// <summary>消しゴム (Erase の別名)</summary>
+            Wipe = Erase,
+            /// <summary>なぞった線に触れたストロークを消す消しゴム線 (InkStroke イベントが起きる)</summary>
+            ImageDrawEllipse
         }
         /// <summary>
         /// ペンの描画処理方式
@@ -1645,6 +1667,8 @@ namespace ZaldeZa.Core
             /// 丸
             /// </summary>
             Ball,
+            /// <summary>丸 (Ball の別名)</summary>
+            Circle = Ball,
             /// <summary>
             /// 四角
             /// </summary>
