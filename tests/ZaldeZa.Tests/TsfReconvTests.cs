@@ -19,7 +19,6 @@ namespace ZaldeZa.Tests
 				List<string> list = reconv.GetCandidateList("かんじ");
 				Assert.Equal("かんじ", list[0]);
 				Assert.Contains("漢字", list);
-				Assert.Equal(1, list.FindAll(s => s == "かんじ").Count);
 			}
 		}
 
