@@ -370,27 +370,17 @@ namespace Microsoft.Ink
 		public static List<Character> Split(List<Stroke> strokes)
 		{
 			List<Character> result = new List<Character>();
-			foreach (List<Stroke> line in Group(strokes, r => r.Top, r => r.Bottom, 0))
+			// 字の大きさの目安: ストロークの縦横の長い方の中央値
+			List<int> extents = strokes.Select(s => Math.Max(PointBounds(s).Width, PointBounds(s).Height)).OrderBy(x => x).ToList();
+			int typical = Math.Max(1, extents[extents.Count / 2]);
+			// 近くて合わせても一字の高さを大きく超えない行は同じ行にまとめる (「二」「三」など)
+			List<List<Stroke>> lines = Merge(Group(strokes, r => r.Top, r => r.Bottom, 0), r => r.Top, r => r.Bottom, typical, 0.8, 1.3);
+			foreach (List<Stroke> line in lines)
 			{
 				Rectangle lineBox = Bounds(line);
-				int size = Math.Max(1, lineBox.Height);
-				List<List<Stroke>> characters = Group(line, r => r.Left, r => r.Right, 0);
-				// 近くて合わせても字の大きさ (行の高さ) を大きく超えない塊は同じ文字にまとめる (「い」「川」など)
-				for (int i = 0; i + 1 < characters.Count;)
-				{
-					Rectangle a = Bounds(characters[i]), b = Bounds(characters[i + 1]);
-					int gap = b.Left - a.Right;
-					int merged = b.Right - a.Left;
-					if (gap < size * 0.3 && merged <= size * 1.1)
-					{
-						characters[i].AddRange(characters[i + 1]);
-						characters.RemoveAt(i + 1);
-					}
-					else
-					{
-						i++;
-					}
-				}
+				int size = Math.Max(typical, lineBox.Height);
+				// 近くて合わせても字の大きさを大きく超えない塊は同じ文字にまとめる (「い」「川」など)
+				List<List<Stroke>> characters = Merge(Group(line, r => r.Left, r => r.Right, 0), r => r.Left, r => r.Right, size, 0.3, 1.1);
 				foreach (List<Stroke> group in characters)
 				{
 					// 書いた順に並べる
@@ -399,6 +389,27 @@ namespace Microsoft.Ink
 				}
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// 隣り合う塊の間が size × maxGap より狭く、合わせた長さが size × maxLength 以下なら一つにまとめます。
+		/// </summary>
+		private static List<List<Stroke>> Merge(List<List<Stroke>> groups, Func<Rectangle, int> start, Func<Rectangle, int> end, int size, double maxGap, double maxLength)
+		{
+			for (int i = 0; i + 1 < groups.Count;)
+			{
+				Rectangle a = Bounds(groups[i]), b = Bounds(groups[i + 1]);
+				if (start(b) - end(a) < size * maxGap && end(b) - start(a) <= size * maxLength)
+				{
+					groups[i].AddRange(groups[i + 1]);
+					groups.RemoveAt(i + 1);
+				}
+				else
+				{
+					i++;
+				}
+			}
+			return groups;
 		}
 
 		/// <summary>
