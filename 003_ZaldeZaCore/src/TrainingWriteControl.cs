@@ -447,15 +447,12 @@ namespace ZaldeZa.Core
 		private RecognizerContext GetLocaleRecognizerContext(string text)
 		{
 			Recognizer recognizer = recognizers.GetDefaultRecognizer();
-			RecognizerContext localeContext = recognizer.CreateRecognizerContext();
-			localeContext.Factoid = Factoid.JapaneseCommon;
 
 			//半角文字・記号は日本語の認識エンジンの認識が優先されるので
 			//英語版の認識エンジンを対応づける
 			if ((IsAlphabet(text) || IsSymbol(text)))
 			{
-				// When the English recognizer is unavailable the Japanese context is used as is;
-				// the context returned is always the one made from the default recognizer.
+				// When the English recognizer is unavailable the Japanese one is used as is.
 				try
 				{
 					//"1033"が指定されると英語版に対応
@@ -466,6 +463,8 @@ namespace ZaldeZa.Core
 					//英語版の認識エンジンを作成できなかった場合、何もしない
 				}
 			}
+			RecognizerContext localeContext = recognizer.CreateRecognizerContext();
+			localeContext.Factoid = Factoid.JapaneseCommon;
 			return localeContext;
 		}
 
