@@ -497,6 +497,12 @@ namespace Microsoft.Ink
 			control.MouseMove -= Control_MouseMove;
 			control.MouseUp -= Control_MouseUp;
 			control.Paint -= Control_Paint;
+			Detach();
+		}
+
+		/// <summary>取り付けを外すときの後始末</summary>
+		internal virtual void Detach()
+		{
 		}
 
 		/// <summary>
@@ -694,6 +700,14 @@ namespace Microsoft.Ink
 			if (control.IsHandleCreated)
 			{
 				paintHook.Attach(control.Handle);
+			}
+		}
+
+		internal override void Detach()
+		{
+			if (paintHook.Handle != IntPtr.Zero)
+			{
+				paintHook.ReleaseHandle();
 			}
 		}
 

@@ -189,6 +189,8 @@ namespace ZaldeZa.Tests
 				Write(canvas, Juu);
 				Write(canvas, Ni, 350);
 				Assert.Equal("十二", recognizer.RecognizeWord(canvas.GetStrokes())[0]);
+				// 画面上の枠 (ピクセル) で線を取り出す (メール画面の升目ごとの認識)
+				Assert.Equal(2, canvas.GetStrokes(new Rectangle(0, 0, 320, 300), 80).StrokesCount);
 				InkStrokesInfo all = canvas.GetStrokes();
 				List<RecognizeWord> words = recognizer.RecognizeLocal(all);
 				Assert.Equal(new[] { "十", "二" }, words.ConvertAll(w => w.Word).ToArray());
