@@ -155,7 +155,8 @@ namespace ZaldeZa.Tests
 				canvas.DropImage += (s, e) => { drops.Add(e); e.Cancel = drops.Count == 1; };
 				Drag(canvas, new Point(150, 140), new Point(250, 200));
 				Assert.Single(drops);
-				Assert.True(drops[0].InkImage.GetImage().Width > 100);
+				Bitmap dropped = (Bitmap)drops[0].InkImage.GetImage();
+				Assert.True(IsDark(dropped.GetPixel(dropped.Width / 2, dropped.Height / 2)));
 				Assert.Equal(original, canvas.GetStrokes().GetStroke(0).GetPoints());
 				Drag(canvas, new Point(150, 140), new Point(250, 200));
 				Assert.Equal(2, drops.Count);
