@@ -87,7 +87,7 @@ namespace ZaldeZa.Core
         /// テキスト
         /// </summary>
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never), Bindable(false)]
-        public override string Text { get; set; }
+        public override string Text { get { return base.Text; } set { base.Text = value; } }
 
         /// <summary>
         /// 縦位置
