@@ -179,11 +179,10 @@ namespace ZaldeZa.Core
                 mem.Position = 0;
 
                 // The reader uses ISO-2022-JP, a 7-bit encoding whose bytes coincide with ASCII
-                // for encoded headers. Only the first line is read, so a header folded onto
-                // several lines is cut off at the fold.
+                // for encoded headers. The whole text is read, so a folded header stays whole.
                 StreamReader reader = new StreamReader(mem, Encoding.GetEncoding("iso-2022-jp"));
 
-                string str = reader.ReadLine();
+                string str = reader.ReadToEnd();
 
                 // This parses the string through the library's explicit conversion to MailAddress.
                 return (Rebex.Mime.Headers.MailAddress)str;
@@ -215,7 +214,7 @@ namespace ZaldeZa.Core
 
                 StreamReader reader = new StreamReader(mem, Encoding.GetEncoding("iso-2022-jp"));
 
-                str = reader.ReadLine();
+                str = reader.ReadToEnd();
             }
 
             // The encoded header is decoded into display text, for example "Subject:

@@ -75,7 +75,9 @@ namespace ZaldeZa.Core
 			/// <summary>
 			/// コマンド STARTTLS の下で暗号化
 			/// </summary>
-			Secure = 2
+			Secure = 2,
+			/// <summary> 呼び出し側 (Family/Senior) の名前: None は暗号化しない、ほかは STARTTLS </summary>
+			None = Unsecure, StartTLS = Secure, SmtpTLS = Secure, LoginWithoutAuthCheck = Secure
 		}
 		/// <summary>
 		/// 状態列挙型
@@ -113,6 +115,10 @@ namespace ZaldeZa.Core
 			/// TLS 1.1
 			/// </summary>
 			TLS11 = 4,
+			/// <summary> TLS 1.2 </summary>
+			TLS1_2 = 8,
+			/// <summary> 呼び出し側 (Family/Senior) の名前 </summary>
+			SSL3_0 = SSL30, TLS1_0 = TLS10,
 			/// <summary>
 			/// どれにでも対応
 			/// </summary>
