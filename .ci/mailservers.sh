@@ -28,7 +28,7 @@ if [ ! -s "$DIR/ca.pem" ]; then
 fi
 if [ ! -s "$DIR/cert.pem" ]; then
 	openssl req -newkey rsa:2048 -nodes -subj "/CN=localhost" -keyout "$DIR/key.pem" -out "$DIR/cert.csr"
-	printf 'basicConstraints=CA:FALSE\nkeyUsage=digitalSignature,keyEncipherment\nextendedKeyUsage=serverAuth\nsubjectAltName=DNS:localhost\n' > "$DIR/cert.ext"
+	printf 'basicConstraints=CA:FALSE\nkeyUsage=digitalSignature,keyEncipherment\nextendedKeyUsage=serverAuth\nsubjectAltName=DNS:localhost,IP:127.0.0.1\n' > "$DIR/cert.ext"
 	openssl x509 -req -days 3650 -in "$DIR/cert.csr" -CA "$DIR/ca.pem" -CAkey "$DIR/ca.key" -CAcreateserial \
 		-extfile "$DIR/cert.ext" -out "$DIR/cert.pem"
 fi
@@ -90,7 +90,7 @@ if [ -s "$DIR/run/master.pid" ] && kill -0 "$(cat "$DIR/run/master.pid")" 2>/dev
 	dovecot -c "$DIR/dovecot.conf" stop
 	while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done
 fi
-dovecot -c "$DIR/dovecot.conf"
+dovecot -c "$DIR/dovecot.conf" </dev/null >>"$DIR/start.log" 2>&1
 
 # postfix
 [ -f /etc/postfix/master.cf ] || cp /usr/share/postfix/master.cf.dist /etc/postfix/master.cf
@@ -119,13 +119,13 @@ if ! grep -q '^127.0.0.1:5870 ' /etc/postfix/master.cf; then
 fi
 postfix status 2>/dev/null && postfix stop
 while postfix status 2>/dev/null; do sleep 0.2; done
-postfix start
+postfix start </dev/null >>"$DIR/start.log" 2>&1
 
 # 待ち受けを確かめる
 for port in 5870 9950; do
 	i=0
 	until (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null; do
-		i=$((i + 1)); [ $i -lt 30 ] || { echo "port $port not listening" >&2; exit 1; }
+		i=$((i + 1)); [ $i -lt 30 ] || { echo "port $port not listening (see $DIR/start.log)" >&2; exit 1; }
 		sleep 1
 	done
 done

@@ -142,11 +142,11 @@ namespace Rebex.Security.Certificates
 			return new ValidationResult(status, (int)other);
 		}
 
-		/// <summary> 証明書の DNS 名 (subjectAltName、無ければ CN) が serverName に合うか (先頭のワイルドカードも可) </summary>
+		/// <summary> 証明書の名前 (subjectAltName の DNS 名と IP、無ければ CN) が serverName に合うか (先頭のワイルドカードも可) </summary>
 		private bool NameMatches(string serverName)
 		{
 			var names = new Org.BouncyCastle.X509.X509CertificateParser().ReadCertificate(leaf.RawData).GetSubjectAlternativeNames()?
-				.Where(n => n.Count == 2 && Convert.ToInt32(n[0]) == 2).Select(n => n[1].ToString()).ToList();
+				.Where(n => n.Count == 2 && (Convert.ToInt32(n[0]) == 2 || Convert.ToInt32(n[0]) == 7)).Select(n => n[1].ToString()).ToList();
 			if (names == null || names.Count == 0)
 			{
 				names = new[] { leaf.GetNameInfo(X509NameType.SimpleName, false) }.ToList();
