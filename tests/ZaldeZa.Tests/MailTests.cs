@@ -28,14 +28,14 @@ namespace ZaldeZa.Tests
 		private const string User = "test@localhost";
 		private const string Password = "secret";
 
-		/// <summary> Senior の MailSendBoard と同じ形で送信部品を用意する </summary>
+		/// <summary> Senior の ServerManagerComponent の既定 (セキュリティ true、TLS1.0・SSL3.0 も許可) と同じ形で送信部品を用意する </summary>
 		private static MailSendComponent NewSender(string password, int port)
 		{
 			MailSendComponent sender = new MailSendComponent();
 			sender.ServerHost = Host;
 			sender.ServerPort = port;
 			sender.Security = MailSendComponent.SmtpSecurity.LoginWithoutAuthCheck;
-			sender.TLSVersion |= MailSendComponent.TlsVersion.TLS10;
+			sender.TLSVersion |= MailSendComponent.TlsVersion.TLS10 | MailSendComponent.TlsVersion.SSL30;
 			sender.UserName = User;
 			sender.Password = password;
 			return sender;
