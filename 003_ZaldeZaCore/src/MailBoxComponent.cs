@@ -576,11 +576,11 @@ namespace ZaldeZa.Core
                         {
                             MailInfo mail = new MailInfo(reader.GetInt32(0), reader.GetString(6));
                             string address = reader.GetString(1);
-                            string display = reader.GetString(2);
+                            string display = reader.IsDBNull(2) ? null : reader.GetString(2);
                             mail.From = new MailAddress(address, display) ;
                             
                             mail.Date = reader.GetDateTime(3);
-                            mail.Subject = reader.GetString(4);
+                            mail.Subject = reader.IsDBNull(4) ? null : reader.GetString(4);
                             mail.Unread = (reader.GetInt32(5) == 1);
 
                             list.Add(mail);
@@ -613,7 +613,7 @@ namespace ZaldeZa.Core
                         if (reader.Read())
                         {
                             mail = new MailMessage();
-                            mail.BodyText = reader.GetString(0);
+                            mail.BodyText = reader.IsDBNull(0) ? null : reader.GetString(0);
                             if (reader.IsDBNull(1))
                             {
                                 mail.BodyHtml = null;
@@ -753,10 +753,10 @@ namespace ZaldeZa.Core
                             MailInfo mail = new MailInfo(reader.GetInt32(0), "");
 
                             string address = reader.GetString(1);
-                            string display = reader.GetString(2);
+                            string display = reader.IsDBNull(2) ? null : reader.GetString(2);
                             mail.To = new MailAddress(address, display);
                             mail.Date = reader.GetDateTime(3);
-                            mail.Subject = reader.GetString(4);
+                            mail.Subject = reader.IsDBNull(4) ? null : reader.GetString(4);
 
                             list.Add(mail);
                         }
@@ -788,7 +788,7 @@ namespace ZaldeZa.Core
                         if (reader.Read())
                         {
                             mail = new MailMessage();
-                            mail.BodyText = reader.GetString(0);
+                            mail.BodyText = reader.IsDBNull(0) ? null : reader.GetString(0);
                             // htmlはnullの場合があるので処理を変えた
                             if (reader.IsDBNull(1)) 
                             {

@@ -212,6 +212,28 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
+		/// Family のように表示名の無い差出人のメールも、受信一覧に出る (表示名の NULL 列で一覧が壊れない)
+		/// </summary>
+		[Fact]
+		public void MailFromAddressWithoutDisplayNameIsListed()
+		{
+			EmptyMailbox();
+			string subject = "かきかた " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			byte[] jpeg;
+			MailMessage mail = NewMail(subject, out jpeg);
+			mail.From = User;
+			NewSender(Password, SmtpPort).SendMessageSync(mail);
+			WaitForMail(subject);
+
+			MailBoxComponent box = MailBoxComponent.Instance;
+			box.Initialize(Host, Pop3Port, User, Password, NewFolder());
+			box.Receive(box);
+			MailInfo info = box.GetReceiveHeaderList().Single(m => m.Subject == subject);
+			Assert.Equal(User, info.From.Address);
+			Assert.Null(info.From.DisplayName);
+		}
+
+		/// <summary>
 		/// 仕事 3 (送信): パスワード違いも閉じたポートも MailComponentException になる
 		/// </summary>
 		[Fact]
