@@ -1,0 +1,145 @@
+using System;
+using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+// WinForms は1つのスレッドで動かすので、テストは順番に実行する
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZaldeZa.Tests
+{
+	/// <summary>
+	/// すべての画面操作を1つのUIスレッドで実行するためのテスト補助
+	/// </summary>
+	public static class Ui
+	{
+		private static Form host;
+
+		private static void Ensure()
+		{
+			if (host != null) return;
+			ManualResetEvent ready = new ManualResetEvent(false);
+			Thread thread = new Thread(() =>
+			{
+				host = new Form { ShowInTaskbar = false, Opacity = 0 };
+				host.CreateControl();
+				IntPtr handle = host.Handle;
+				ready.Set();
+				System.Windows.Forms.Application.Run();
+			});
+			thread.IsBackground = true;
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			ready.WaitOne();
+		}
+
+		/// <summary>
+		/// UIスレッドで処理を実行し、例外はそのまま呼び出し元へ投げる
+		/// </summary>
+		public static T Run<T>(Func<T> func)
+		{
+			Ensure();
+			T result = default(T);
+			ExceptionDispatchInfo error = null;
+			host.Invoke((MethodInvoker)delegate
+			{
+				try { result = func(); }
+				catch (Exception ex) { error = ExceptionDispatchInfo.Capture(ex); }
+			});
+			if (error != null) error.Throw();
+			return result;
+		}
+
+		public static void Run(Action action)
+		{
+			Run<object>(() => { action(); return null; });
+		}
+
+		/// <summary>
+		/// UIスレッド上で、条件が満たされるまでメッセージを処理する
+		/// </summary>
+		public static bool Pump(Func<bool> condition, int timeoutMs = 10000)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+			while (DateTime.Now < end)
+			{
+				System.Windows.Forms.Application.DoEvents();
+				if (condition()) return true;
+				Thread.Sleep(20);
+			}
+			return condition();
+		}
+
+		/// <summary>
+		/// UIスレッド上で一定時間メッセージを処理する
+		/// </summary>
+		public static void Pump(int ms)
+		{
+			Pump(() => false, ms);
+		}
+
+		/// <summary>
+		/// ランチャーと同じ手順でアプリを起動し、メインウィンドウを表示する (id が null なら引数なし)
+		/// </summary>
+		public static Form StartApp(string id)
+		{
+			return Run(() =>
+			{
+				ApplicationManager manager = new ApplicationManager();
+				Assert.True(manager.Initialize(id == null ? new string[0] : new string[] { id }));
+				manager.MainForm.Show();
+				Pump(300);
+				return manager.MainForm;
+			});
+		}
+
+		/// <summary>
+		/// メインウィンドウに表示中のボードを返す
+		/// </summary>
+		public static ZaldeZa.Core.Board CurrentBoard(Form application)
+		{
+			return Find<Panel>(application, "mainPanel").Controls.OfType<ZaldeZa.Core.Board>().FirstOrDefault();
+		}
+
+		/// <summary>
+		/// 開いているフォームのうち、条件に合う最初のものを返す
+		/// </summary>
+		public static T OpenForm<T>(Func<T, bool> condition = null) where T : Form
+		{
+			return System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(f => condition == null || condition(f));
+		}
+
+		/// <summary>
+		/// 名前でコントロールを深さ優先で探す
+		/// </summary>
+		public static T Find<T>(Control parent, string name) where T : Control
+		{
+			Control[] found = parent.Controls.Find(name, true);
+			return found.Length == 0 ? null : found[0] as T;
+		}
+
+		/// <summary>
+		/// モーダルダイアログが開いたら、その内容を記録して閉じるタイマーを仕掛ける
+		/// </summary>
+		public static System.Windows.Forms.Timer CloseDialogs(Action<Form> seen)
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+			timer.Tick += delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
+				{
+					if (form.Modal)
+					{
+						seen(form);
+						form.DialogResult = DialogResult.OK;
+						form.Close();
+					}
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+	}
+}
