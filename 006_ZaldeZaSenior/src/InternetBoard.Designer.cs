@@ -1280,6 +1280,7 @@ namespace ZaldeZa.Senior
         private Core.ButtonGroupControl KeyboradButton;
         private Core.ImageButtonControl SpaceButton;
         private Core.ImageButtonControl CommaButton;
+        private Core.ImageButtonControl PeriodButton;
         private Core.ImageButtonControl KutenButton;
         private Core.ImageButtonControl TotenButton;
         private Core.ImageButtonControl LowerButton;
