@@ -24,7 +24,7 @@ namespace ZaldeZa.Senior
         /// 濁点変換用文字列（変換先）
         /// </summary>
         private const string CONVERT_TO_DAKUTEN_MARK =
-            "がぎぐげござじずぜぞだじづでどばびぶべぼばびぶべぼガギグゲゴザジズゼゾダヂヅデドバビブベボバビブベボヴ";
+            "がぎぐげござじずぜぞだぢづでどばびぶべぼばびぶべぼガギグゲゴザジズゼゾダヂヅデドバビブベボバビブベボヴ";
 
         /// <summary>
         /// 半濁点変換用文字列（変換元）
@@ -60,7 +60,7 @@ namespace ZaldeZa.Senior
         /// キーボードCAPS変換用文字列（変換先）
         /// </summary>
         private const string CONVERT_TO_KEYBOARD_CAPS =
-            "ぁぃぅぇぉっゃゅょあいうえおつやゆよァィゥェォッャュョabcdefghijklmnopqrstuvwxyzＡＢＣＤＥＦＧＨＩＪＫＬＭＮＯＰＱＲＳＴＵＶＷＸＹＺABCDEFGHIJKLMNOPQRSTUVWXYZ";
+            "ぁぃぅぇぉっゃゅょあいうえおつやゆよァィゥェォッャュョabcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZａｂｃｄｅｆｇｈｉｊｋｌｍｎｏｐｑｒｓｔｕｖｗｘｙｚＡＢＣＤＥＦＧＨＩＪＫＬＭＮＯＰＱＲＳＴＵＶＷＸＹＺ";
 
         /// <summary>
         /// 入力候補リストの表示件数

@@ -15,7 +15,7 @@ namespace ZaldeZa.Senior {
 		/// must keep both strings the same length and in the same order.
 		/// </summary>
 		const string CONVERT_FROM_DAKUTEN_MARK = "かきくけこさしすせそたちつてとはひふへほぱぴぷぺぽカキクケコサシスセソタチツテトハヒフヘホパピプペポウ";
-		const string CONVERT_TO_DAKUTEN_MARK = "がぎぐげござじずぜぞだじづでどばびぶべぼばびぶべぼガギグゲゴザジズゼゾダヂヅデドバビブベボバビブベボヴ";
+		const string CONVERT_TO_DAKUTEN_MARK = "がぎぐげござじずぜぞだぢづでどばびぶべぼばびぶべぼガギグゲゴザジズゼゾダヂヅデドバビブベボバビブベボヴ";
 		const string CONVERT_FROM_HANDAKUTEN_MARK = "はひふへほばびぶべぼハヒフヘホバビブベボ";
 		const string CONVERT_TO_HANDAKUTEN_MARK = "ぱぴぷぺぽぱぴぷぺぽパピプペポパピプペポ";
 		/// <summary>
@@ -25,7 +25,7 @@ namespace ZaldeZa.Senior {
 		const string CONVERT_FROM_MOBILE_MARK = "あいうえおつやゆよぁぃぅぇぉっゃゅょかきくけこさしすせそたちつてとはひふへほがぎぐげござじずぜぞだぢづでどばびぶべぼぱぴぷぺぽアイウエオツヤユヨァィゥェォッャュョカキクケコサシスセソタチツテトハヒフヘホヴガギグゲゴザジズゼゾダヂヅデドバビブベボパピプペポABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyzＡＢＣＤＥＦＧＨＩＪＫＬＭＮＯＰＱＲＳＴＵＶＷＸＹＺａｂｃｄｅｆｇｈｉｊｋｌｍｎｏｐｑｒｓｔｕｖｗｘｙｚ";
 		const string CONVERT_TO_MOBILE_MARK = "ぁぃぅぇぉっゃゅょあいうえおづやゆよがぎぐげござじずぜぞだぢづでどばびぶべぼかきくけこさしすせそたちつてとぱぴぷぺぽはひふへほァィゥェォッャュョアイヴエオヅヤユヨガギグゲゴザジズゼゾダヂヅデドバビブベボウカキクケコサシスセソタチツテトパピプペポハヒフヘホabcdefghijklmnopqrstuvwxyzＡＢＣＤＥＦＧＨＩＪＫＬＭＮＯＰＱＲＳＴＵＶＷＸＹＺａｂｃｄｅｆｇｈｉｊｋｌｍｎｏｐｑｒｓｔｕｖｗｘｙｚABCDEFGHIJKLMNOPQRSTUVWXYZ";
 		const string CONVERT_FROM_KEYBOARD_CAPS = "あいうえおつやゆよぁぃぅぇぉっゃゅょアイウエオツヤユヨABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyzＡＢＣＤＥＦＧＨＩＪＫＬＭＮＯＰＱＲＳＴＵＶＷＸＹＺａｂｃｄｅｆｇｈｉｊｋｌｍｎｏｐｑｒｓｔｕｖｗｘｙｚ";
-		const string CONVERT_TO_KEYBOARD_CAPS = "ぁぃぅぇぉっゃゅょあいうえおつやゆよァィゥェォッャュョabcdefghijklmnopqrstuvwxyzＡＢＣＤＥＦＧＨＩＪＫＬＭＮＯＰＱＲＳＴＵＶＷＸＹＺABCDEFGHIJKLMNOPQRSTUVWXYZ";
+		const string CONVERT_TO_KEYBOARD_CAPS = "ぁぃぅぇぉっゃゅょあいうえおつやゆよァィゥェォッャュョabcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZａｂｃｄｅｆｇｈｉｊｋｌｍｎｏｐｑｒｓｔｕｖｗｘｙｚＡＢＣＤＥＦＧＨＩＪＫＬＭＮＯＰＱＲＳＴＵＶＷＸＹＺ";
 
 		/// <summary>
 		/// Number of kana-kanji candidates shown per page, and the number of top results per cell
