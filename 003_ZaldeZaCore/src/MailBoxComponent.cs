@@ -750,7 +750,7 @@ namespace ZaldeZa.Core
                     {
                         while (reader.Read())
                         {
-                            MailInfo mail = new MailInfo(reader.GetInt32(0), "");
+                            MailInfo mail = new MailInfo(reader.GetInt32(0), reader.GetInt32(0).ToString());
 
                             string address = reader.GetString(1);
                             string display = reader.IsDBNull(2) ? null : reader.GetString(2);

@@ -109,6 +109,8 @@ namespace ZaldeZa.Senior {
                 }
 
                 Session.SetData("MailSetting", "1");
+                // メインボードが SeniorBaseBoard でなくても保存した設定で受信を開始する
+                SeniorBaseBoard.DialogBoardClosing(DialogResult.OK, Session);
                 DialogResult = DialogResult.OK;
                 Close();
             }

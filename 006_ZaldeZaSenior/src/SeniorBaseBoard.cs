@@ -25,6 +25,13 @@ namespace ZaldeZa.Senior
             //
             MailBoxComponent mailBox = MailBoxComponent.Instance;
             mailBox.MailReceiveError += new MailBoxComponent.MailReceiveErrorEventHandler(MailBox_MailReceiveError);
+            // 起動後最初のボードで、保存済みの設定からメール受信を開始する
+            if (mailBox.FolderPath == null)
+            {
+                BoardSession start = new BoardSession();
+                start.SetData("MailSetting", "1");
+                DialogBoardClosing(DialogResult.OK, start);
+            }
         }
 
         protected override void OnClosing(EventArgs e)
@@ -114,6 +121,8 @@ namespace ZaldeZa.Senior
             string mailSetting = session.GetData("MailSetting");
             if (mailSetting != null)
             {
+                // 設定ダイアログ自身とメインボードの両方から呼ばれても一度だけ処理する
+                session.Remove("MailSetting");
                 MailBoxComponent mailBox = MailBoxComponent.Instance;
                 if (mailBox.Running)
                 {
@@ -140,6 +149,7 @@ namespace ZaldeZa.Senior
                 ServerManagerComponent ReceiveServerManager = new ServerManagerComponent();
                 ReceiveServerManager.LoadPop3Config(config);
 
+                Directory.CreateDirectory(attachBaseFolder);
                 // 受信サーバー情報を設定する
                 mailBox.Initialize(
                     ReceiveServerManager.POP3ServerHost,
