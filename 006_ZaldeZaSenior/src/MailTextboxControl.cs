@@ -78,11 +78,8 @@ namespace ZaldeZa.Senior
         {
             get
             {
-                // Reading Handle creates the window if it does not exist yet, so this property is
-                // valid before the control is shown.
-                var result = Message.Create(Handle, EM_GETLINECOUNT, IntPtr.Zero, IntPtr.Zero);
-                base.DefWndProc(ref result);
-                return result.Result.ToInt32();
+                // 表示上の行数 (Windows では EM_GETLINECOUNT と同じ値。Mono は EM_ メッセージに答えないため管理コードで数える)
+                return GetLineFromCharIndex(TextLength) + 1;
             }
         }
 
@@ -249,46 +246,10 @@ namespace ZaldeZa.Senior
         /// <returns>行中の文字列。</returns>
         public string GetLine(int rowIndex)
         {
-            // 指定行の最初の文字のインデックスを取得します。
-            int wIndex = GetLineIndex(rowIndex);
-            // 行の文字列の長さを取得します。
-            int len = GetLineLength(wIndex);
-
-            //IntPtr格納のバイト列（配列）を作成する
-            int allocByte = len * 2 + 2; //バイト単位です。受渡し用バッファの大きさは、文字数+2WORD
-            // Buffer holds len UTF-16 chars plus one spare char; e.g. len 10 gives 22 bytes. An
-            // empty line (len 0) still gets 2 bytes, enough for the size word EM_GETLINE reads
-            // first.
-            IntPtr ptr = Marshal.AllocHGlobal(allocByte);
-
-            //受渡し用バッファに、バッファのサイズ情報（Word型）を格納する。
-            //十分な長さがないと文字列は切り捨てられる
-            byte[] b = BitConverter.GetBytes((short)(len * 2));
-            // EM_GETLINE reads the first WORD of the buffer as its capacity in bytes, here len *
-            // 2, and overwrites it with the line text. A capacity smaller than the line truncates
-            // the copy.
-            Marshal.Copy(b, 0, ptr, 2);
-
-            // 受渡し用バッファサイズ、バイト単位
-            var ret = Message.Create(Handle, EM_GETLINE, new IntPtr(rowIndex), ptr);
-            DefWndProc(ref ret);
-
-            // IntPtrから文字列へ
-            int addLen = ret.Result.ToInt32();//コピーされた文字数を返します。
-            // The result is a character count, so it is doubled to bytes for the UTF-16 copy; 10
-            // characters give 20 bytes. Never more than the buffer, because the capacity word
-            // limited the copy.
-            int getLen = addLen * 2; //正しい文字列への長さ
-
-            //IntPtrから文字列を取得する
-            byte[] getByte = new byte[getLen]; //文字列長
-            Marshal.Copy(ptr, getByte, 0, getLen); //バッファ
-            var str = System.Text.Encoding.Unicode.GetString(getByte); //Win32APIはUTF-16
-
-            // The native buffer is freed only on this path; an exception between allocation and
-            // here would leave it allocated.
-            Marshal.FreeHGlobal(ptr);
-            return (string)str.Clone();
+            // 表示上の行の先頭から次の行の先頭まで (改行は除く)。EM_LINEINDEX と同じ位置を管理コードで求める
+            int start = GetFirstCharIndexFromLine(rowIndex);
+            int next = GetFirstCharIndexFromLine(rowIndex + 1);
+            return Text.Substring(start, (next < 0 ? TextLength : next) - start).TrimEnd('\r', '\n');
         }
 
         /// <summary>

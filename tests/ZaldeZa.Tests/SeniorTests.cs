@@ -86,6 +86,15 @@ namespace ZaldeZa.Tests
 			return board == null || board.IsDisposed ? null : board;
 		}
 
+		/// <summary> メニューのボタンを押し、(押したアニメーションの後で) 開いたボードを返す </summary>
+		private static Board Menu(Form app, string name)
+		{
+			Board menu = Ui.CurrentBoard(app);
+			Tap(menu, name);
+			Assert.True(Ui.Pump(() => Ui.CurrentBoard(app) != menu, 5000));
+			return Ui.CurrentBoard(app);
+		}
+
 		/// <summary> ロゴメニューの項目を選ぶ </summary>
 		private static void LogoMenu(Form app, string text)
 		{
@@ -178,6 +187,141 @@ namespace ZaldeZa.Tests
 				Assert.DoesNotContain(new AddressManagerComponentProbe().Addresses(), a => a.Contains(address));
 				Tap(setting, "ButtonClose");
 				Assert.Null(Dialog(app));
+				app.Close();
+			});
+		}
+
+		/// <summary> 開いたモーダルダイアログ (MessageBox など) の文字列を集めて閉じる </summary>
+		private static System.Windows.Forms.Timer CollectDialogs(List<string> texts)
+		{
+			return Ui.CloseDialogs(form => texts.Add(form.Text + "|" + string.Join("|", form.GetType()
+				.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+				.Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(form)))));
+		}
+
+		/// <summary> ButtonGroupControl の値 value のキーをタップする </summary>
+		private static void Key(Control board, string group, string value)
+		{
+			ButtonGroupControl keys = Ui.Find<ButtonGroupControl>(board, group);
+			ButtonInfo info = keys.ButtonList.First(b => b.Value == value);
+			Rectangle r = keys.GetButtonBounds(info);
+			Mouse(keys, "OnMouseClick", new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+			Ui.Pump(20);
+		}
+
+		/// <summary> 候補の一覧 (ListBox) から text を選んでタップする </summary>
+		private static void Candidate(Control board, string list, string text)
+		{
+			ListBox box = Ui.Find<ListBox>(board, list);
+			Assert.True(Ui.Pump(() => box.Items.Contains(text), 5000), text + " in " + string.Join(",", box.Items.Cast<object>()));
+			Rectangle r = box.GetItemRectangle(box.Items.IndexOf(text));
+			Tap(box, new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+		}
+
+		/// <summary> 件名 subject のメールがサーバーに届くまで待って返す </summary>
+		private static MimeKit.MimeMessage WaitForMail(string subject)
+		{
+			List<string> seen = new List<string>();
+			for (int i = 0; i < 60; i++)
+			{
+				seen.Clear();
+				using (MailKit.Net.Pop3.Pop3Client client = new MailKit.Net.Pop3.Pop3Client())
+				{
+					client.Connect("localhost", 9950, MailKit.Security.SecureSocketOptions.SslOnConnect);
+					client.Authenticate(User, Password);
+					for (int n = 0; n < client.Count; n++)
+					{
+						MimeKit.MimeMessage message = client.GetMessage(n);
+						if (message.Subject == subject) return message;
+						seen.Add(message.Subject);
+					}
+				}
+				System.Threading.Thread.Sleep(500);
+			}
+			throw new TimeoutException("mail did not arrive: " + subject + " in " + string.Join(",", seen));
+		}
+
+		/// <summary> アドレス帳に address がなければ加える </summary>
+		private static void AddressBookEntry(string address, string name)
+		{
+			UserConfig config = new UserConfig("senior");
+			int max = int.Parse(config.GetConfig("ADDRESS_BOOK_MAX_LENGTH", "0"));
+			for (int i = 1; i <= max; i++)
+			{
+				if (config.GetConfig("ADDRESS_BOOK_" + i) == address + " " + name) return;
+			}
+			Config("ADDRESS_BOOK_" + (max + 1), address + " " + name, "ADDRESS_BOOK_MAX_LENGTH", (max + 1).ToString());
+		}
+
+		/// <summary> メニューからアドレス選択へ進み、test@localhost を選んで書く画面を開く </summary>
+		private static Board OpenMailWrite(Form app, List<string> dialogs)
+		{
+			Board select = Menu(app, "MailWriteMenu");
+			Assert.Equal("AddressSelectBoard", select.GetType().Name);
+			Tap(select, "SubmitButton");
+			Assert.True(Ui.Pump(() => dialogs.Any(d => d.Contains("宛先を選択してください。")), 3000));
+			ListView list = Ui.Find<ListView>(select, "AddressSelectList");
+			ListViewItem row = list.Items.Cast<ListViewItem>().First(i => ((ZaldeZa.Senior.AddressInfo)i.Tag).Address == User);
+			Tap(list, new Point(row.Bounds.X + 100, row.Bounds.Y + row.Bounds.Height / 2));
+			Assert.True(row.Checked);
+			Tap(select, "SubmitButton");
+			Board write = Ui.CurrentBoard(app);
+			Assert.Equal("MailWriteBoard", write.GetType().Name);
+			return write;
+		}
+
+		/// <summary>
+		/// 仕事 3: 宛先を選び (未選択は断られる)、手書き・50 音キーボード (かな→漢字候補)・携帯キー (複数回押し) で書いて送る。
+		/// 書いたとおりの本文がサーバーに届き、送信済みに残り、完了画像をタップするとメニューに戻る
+		/// </summary>
+		[Fact]
+		public void WriteByHandKeyboardAndKeypadThenSend()
+		{
+			MailConfig(Password);
+			AddressBookEntry(User, "テスト受信者");
+			string id = (DateTime.Now.Ticks % 1000000).ToString("D6");
+			List<string> dialogs = new List<string>();
+			Form app = Ui.StartApp("Senior");
+			Ui.Run(() =>
+			{
+				System.Windows.Forms.Timer closer = CollectDialogs(dialogs);
+				Board write = OpenMailWrite(app, dialogs);
+				RichTextBox edit = Ui.Find<RichTextBox>(write, "MailKeyboardEdit");
+				// 50 音キーボード: 数字で件名を書いて空白で確定、かなを書いて漢字候補を選ぶ
+				Tap(write, "ChangeKeyboardButton");
+				Tap(write, "NumberTypeButton");
+				foreach (char c in id) Key(write, "KeyboradButton", c.ToString());
+				Tap(write, "SpaceButton");
+				Tap(write, "HiraganaTypeButton");
+				foreach (string k in new[] { "か", "ん", "し", "゛" }) Key(write, "KeyboradButton", k);
+				Candidate(write, "CandidateList", "漢字");
+				// 携帯キー: な を 4 回で ね、か を 5 回で こ、改行で確定
+				Tap(write, "MobileTypeSelectButton1");
+				for (int i = 0; i < 4; i++) Key(write, "MobileKeyboardButton", "なにぬねの");
+				for (int i = 0; i < 5; i++) Key(write, "MobileKeyboardButton", "かきくけこ");
+				Tap(write, "MobileEnterButton");
+				Assert.Equal(id + " 漢字ねこ\n", edit.Text);
+				// 手書き: 一 を書いて認識候補から選ぶ
+				Tap(write, "ChangeWriteButton2");
+				InkCanvasControl canvas = Ui.Find<InkCanvasControl>(write, "MailWriteCanvas");
+				Mouse(canvas, "OnMouseDown", new Point(30, 80));
+				for (int x = 40; x <= 130; x += 10) Mouse(canvas, "OnMouseMove", new Point(x, 80));
+				Mouse(canvas, "OnMouseUp", new Point(130, 80));
+				Candidate(write, "WriteCandidateList", "一");
+				Assert.Equal(id + " 漢字ねこ\n一", edit.Text);
+				Tap(write, "SendMailButton");
+				Board send = Dialog(app);
+				Assert.Equal("MailSendBoard", send.GetType().Name);
+				PictureBox done = Ui.Find<PictureBox>(send, "ImageSendComplete");
+				Assert.True(Ui.Pump(() => done.Visible, 30000));
+				MimeKit.MimeMessage mail = WaitForMail(id + " 漢字ねこ");
+				Assert.Equal(id + " 漢字ねこ\n一\n", mail.TextBody.Replace("\r\n", "\n"));
+				Assert.Equal("山田花子", ((MimeKit.MailboxAddress)mail.From[0]).Name);
+				Assert.Contains(MailBoxComponent.Instance.GetSendHeaderList(), m => m.Subject == id + " 漢字ねこ");
+				Tap(done);
+				Assert.Null(Dialog(app));
+				Assert.IsType<MenuBaseBoard>(Ui.CurrentBoard(app));
+				closer.Stop();
 				app.Close();
 			});
 		}
