@@ -215,7 +215,7 @@ namespace ZaldeZa.Senior
                         + "]"
                         + Environment.NewLine
                         + " 送信先:["
-                        + sendMailToAddress
+                        + string.Join(",", sendMailToAddress)
                         + "]"
                         + Environment.NewLine
                         + " UserID:["

@@ -194,7 +194,8 @@ namespace ZaldeZa.Tests
 		/// <summary> 開いたモーダルダイアログ (MessageBox など) の文字列を集めて閉じる </summary>
 		private static System.Windows.Forms.Timer CollectDialogs(List<string> texts)
 		{
-			return Ui.CloseDialogs(form => texts.Add(form.Text + "|" + string.Join("|", form.GetType()
+			return Ui.CloseDialogs(form => texts.Add(form is ErrorDialogForm ? ((ErrorDialogForm)form).Message + "|" + ((ErrorDialogForm)form).DetailMessage
+				: form.Text + "|" + string.Join("|", form.GetType()
 				.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
 				.Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(form)))));
 		}
@@ -321,6 +322,35 @@ namespace ZaldeZa.Tests
 				Tap(done);
 				Assert.Null(Dialog(app));
 				Assert.IsType<MenuBaseBoard>(Ui.CurrentBoard(app));
+				closer.Stop();
+				app.Close();
+			});
+		}
+
+		/// <summary>
+		/// 仕事 3 (失敗): パスワード違いの送信はエラーパネルを出し、詳細でエラーダイアログ (宛先入り) を出し、閉じると書く画面に残る
+		/// </summary>
+		[Fact]
+		public void FailedSendShowsErrorPanelAndDetail()
+		{
+			MailConfig("wrong-password");
+			AddressBookEntry(User, "テスト受信者");
+			List<string> dialogs = new List<string>();
+			Form app = Ui.StartApp("Senior");
+			Ui.Run(() =>
+			{
+				System.Windows.Forms.Timer closer = CollectDialogs(dialogs);
+				Board write = OpenMailWrite(app, dialogs);
+				Tap(write, "SendMailButton");
+				Board send = Dialog(app);
+				Panel error = Ui.Find<Panel>(send, "ErrorPanel");
+				Assert.True(Ui.Pump(() => error.Visible, 60000));
+				Assert.False(Ui.Find<PictureBox>(send, "ImageSendComplete").Visible);
+				Tap(send, "DetailButton");
+				Assert.True(Ui.Pump(() => dialogs.Any(d => d.StartsWith("メールが送信できませんでした。") && d.Contains("送信先:[" + User + " テスト受信者]")), 3000), string.Join("\n", dialogs));
+				Tap(send, "CloseButton");
+				Assert.Null(Dialog(app));
+				Assert.Same(write, Ui.CurrentBoard(app));
 				closer.Stop();
 				app.Close();
 			});
