@@ -133,7 +133,7 @@ namespace ZaldeZa.Senior
                 bool IsRunMail = false;
                 // メール受信設定を変更しているかチェック
                 string attachBaseFolder = System.IO.Path.Combine(
-                                              Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"ZaldeZa\EasyNetLife\Mail\"
+                                              Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Path.Combine("ZaldeZa", "EasyNetLife", "Mail") + Path.DirectorySeparatorChar
                                            );
 
                 // ユーザフォルダ

@@ -191,13 +191,70 @@ namespace ZaldeZa.Tests
 			});
 		}
 
-		/// <summary> 開いたモーダルダイアログ (MessageBox など) の文字列を集めて閉じる </summary>
+		/// <summary> モーダルダイアログ (MessageBox など) に答える値 </summary>
+		private static DialogResult answer = DialogResult.OK;
+
+		/// <summary> 開いたモーダルダイアログの文字列を集め、answer で閉じる </summary>
 		private static System.Windows.Forms.Timer CollectDialogs(List<string> texts)
 		{
-			return Ui.CloseDialogs(form => texts.Add(form is ErrorDialogForm ? ((ErrorDialogForm)form).Message + "|" + ((ErrorDialogForm)form).DetailMessage
-				: form.Text + "|" + string.Join("|", form.GetType()
-				.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-				.Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(form)))));
+			answer = DialogResult.OK;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+			timer.Tick += delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+				{
+					texts.Add(form is ErrorDialogForm ? ((ErrorDialogForm)form).Message + "|" + ((ErrorDialogForm)form).DetailMessage
+						: form.Text + "|" + string.Join("|", form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+							.Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(form))));
+					form.DialogResult = answer;
+					form.Close();
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		/// <summary>
+		/// WebBrowser に渡されたもの (Navigate の URL、DocumentText の HTML、戻る・進む) を記録する。
+		/// Mono の WebBrowser は表示エンジンがなく何も保持しないので、エンジン (Mono.WebBrowser.IWebBrowser) への呼び出しを記録して元へ渡す。
+		/// </summary>
+		private class BrowserSpy : System.Runtime.Remoting.Proxies.RealProxy
+		{
+			public readonly List<string> Calls;
+			private readonly object target;
+
+			private BrowserSpy(Type type, object target, List<string> calls) : base(type)
+			{
+				this.target = target;
+				Calls = calls;
+			}
+
+			public static List<string> Attach(WebBrowser browser)
+			{
+				FieldInfo field = typeof(WebBrowserBase).GetField("webHost", BindingFlags.Instance | BindingFlags.NonPublic);
+				object host = field.GetValue(browser);
+				Type type = host.GetType().GetInterfaces().First(i => i.Name == "IWebBrowser");
+				BrowserSpy spy = new BrowserSpy(type, host, new List<string>());
+				field.SetValue(browser, spy.GetTransparentProxy());
+				return spy.Calls;
+			}
+
+			public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+			{
+				System.Runtime.Remoting.Messaging.IMethodCallMessage call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+				Type type = ((MethodInfo)call.MethodBase).ReturnType;
+				object result = target != null ? call.MethodBase.Invoke(target, call.Args) : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+				// Navigation や Document.DocumentElement (エンジンがなければ null) も記録する代理に替える
+				if (type.IsInterface && type.Namespace.StartsWith("Mono.WebBrowser"))
+				{
+					result = new BrowserSpy(type, result, Calls).GetTransparentProxy();
+				}
+				if (call.MethodName == "Go" || call.MethodName == "set_OuterHTML" || call.MethodName == "Back" || call.MethodName == "Forward")
+				{
+					Calls.Add(call.MethodName + ":" + (call.ArgCount > 0 ? call.Args[0] : ""));
+				}
+				return new System.Runtime.Remoting.Messaging.ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+			}
 		}
 
 		/// <summary> ButtonGroupControl の値 value のキーをタップする </summary>
@@ -351,6 +408,89 @@ namespace ZaldeZa.Tests
 				Tap(send, "CloseButton");
 				Assert.Null(Dialog(app));
 				Assert.Same(write, Ui.CurrentBoard(app));
+				closer.Stop();
+				app.Close();
+			});
+		}
+
+		/// <summary> 差出人 from のメールをサーバーに置く (PNG 添付) </summary>
+		private static void PutMail(string from, string subject, string body)
+		{
+			string png = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "senior-" + Guid.NewGuid().ToString("N") + ".png");
+			using (Bitmap bitmap = new Bitmap(8, 8)) bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+			MailSendComponent sender = new MailSendComponent();
+			sender.ServerHost = "localhost";
+			sender.ServerPort = 5870;
+			sender.Security = MailSendComponent.SmtpSecurity.LoginWithoutAuthCheck;
+			sender.UserName = User;
+			sender.Password = Password;
+			MailMessage mail = new MailMessage();
+			mail.From = from;
+			mail.To = new MailAddress(User, "テスト");
+			mail.Subject = subject;
+			mail.BodyText = body;
+			mail.Attachments.Add(new MailMessage.Attachment(png, "picture.png", "image/png"));
+			sender.SendMessageSync(mail);
+		}
+
+		private static ListViewItem Row(ListView list, string subject)
+		{
+			return list.Items.Cast<ListViewItem>().FirstOrDefault(i => i.SubItems[1].Text == subject);
+		}
+
+		/// <summary>
+		/// 仕事 4: 設定を保存して起動し直すと、サーバーのメールが受信一覧に入る (未読は青)。選ぶと本文と添付画像が表示部へ渡り既読になる。
+		/// 送信一覧も出る。削除は確かめてから消す。返信は差出人あての書く画面を開き、差出人をアドレス帳に加える
+		/// </summary>
+		[Fact]
+		public void ReceiveReadListDeleteAndReply()
+		{
+			MailConfig(Password);
+			string id = Guid.NewGuid().ToString("N").Substring(0, 8), sender = "sender-" + id + "@localhost";
+			PutMail("差出人" + id + "<" + sender + ">", "返信用" + id, "本文" + id + "\r\n二行目");
+			PutMail("差出人" + id + "<" + sender + ">", "削除用" + id, "消す");
+			ResetMailBox();
+			List<string> dialogs = new List<string>();
+			Form app = Ui.StartApp("Senior");
+			Ui.Run(() =>
+			{
+				System.Windows.Forms.Timer closer = CollectDialogs(dialogs);
+				Board view = Menu(app, "MailViewMenu");
+				Assert.Equal("MailViewBoard", view.GetType().Name);
+				ListView list = Ui.Find<ListView>(view, "ReceiveMailList");
+				Assert.True(Ui.Pump(() => Row(list, "返信用" + id) != null && Row(list, "削除用" + id) != null, 30000));
+				ListViewItem row = Row(list, "返信用" + id);
+				Assert.Equal(Color.Blue, row.ForeColor);
+				List<string> shown = BrowserSpy.Attach(Ui.Find<WebBrowser>(view, "ReceiveMailBrowser"));
+				row.Selected = true;
+				Ui.Pump(100);
+				string html = shown.Last(c => c.StartsWith("set_OuterHTML:"));
+				Assert.Contains("本文" + id, html);
+				string image = System.Text.RegularExpressions.Regex.Match(html, "<img src=\"([^\"]+)\"").Groups[1].Value;
+				Assert.EndsWith("picture.png", image);
+				Assert.True(System.IO.File.Exists(System.Net.WebUtility.HtmlDecode(image)));
+				Assert.False(MailBoxComponent.Instance.GetReceiveHeaderList().First(m => m.Subject == "返信用" + id).Unread);
+				// 送信一覧
+				Tap(view, "SendListTab");
+				Assert.Equal(MailBoxComponent.Instance.GetSendHeaderList().Count, Ui.Find<ListView>(view, "SendMailList").Items.Count);
+				Tap(view, "ReceiveListTab");
+				// 削除: いいえ なら残り、はい で消える
+				Row(list, "削除用" + id).Selected = true;
+				answer = DialogResult.No;
+				Tap(view, "ReceiveMailDeleteButton");
+				Assert.Contains(dialogs, d => d.Contains("メールを削除してもよろしいですか。"));
+				Assert.NotNull(Row(list, "削除用" + id));
+				answer = DialogResult.Yes;
+				Tap(view, "ReceiveMailDeleteButton");
+				Assert.Null(Row(list, "削除用" + id));
+				Assert.DoesNotContain(MailBoxComponent.Instance.GetReceiveHeaderList(), m => m.Subject == "削除用" + id);
+				// 返信
+				Row(list, "返信用" + id).Selected = true;
+				Tap(view, "ReplyButton");
+				Board write = Ui.CurrentBoard(app);
+				Assert.Equal("MailWriteBoard", write.GetType().Name);
+				Assert.Equal("差出人" + id + "<" + sender + ">", Ui.Find<ComboBox>(write, "MailAddress").Text);
+				Assert.Contains(new AddressManagerComponentProbe().Addresses(), a => a == sender + " 差出人" + id);
 				closer.Stop();
 				app.Close();
 			});
