@@ -91,7 +91,7 @@ namespace ZaldeZa.Tests
 		{
 			Board menu = Ui.CurrentBoard(app);
 			Tap(menu, name);
-			Assert.True(Ui.Pump(() => Ui.CurrentBoard(app) != menu, 5000));
+			Assert.True(Ui.Pump(() => Ui.CurrentBoard(app) != menu, 5000), "menu " + name);
 			return Ui.CurrentBoard(app);
 		}
 
@@ -492,6 +492,65 @@ namespace ZaldeZa.Tests
 				Assert.Equal("差出人" + id + "<" + sender + ">", Ui.Find<ComboBox>(write, "MailAddress").Text);
 				Assert.Contains(new AddressManagerComponentProbe().Addresses(), a => a == sender + " 差出人" + id);
 				closer.Stop();
+				app.Close();
+			});
+		}
+
+		/// <summary> 一 (横線) をキャンバスの中ほどに書く </summary>
+		private static void WriteIchi(Control canvas)
+		{
+			int y = canvas.Height / 2, left = canvas.Width / 10, right = canvas.Width * 6 / 10;
+			Mouse(canvas, "OnMouseDown", new Point(left, y));
+			for (int x = left + 10; x < right; x += 10) Mouse(canvas, "OnMouseMove", new Point(x, y));
+			Mouse(canvas, "OnMouseUp", new Point(right, y));
+		}
+
+		/// <summary>
+		/// 仕事 5: インターネットメニューから三種の検索それぞれで、キーボード (やま→山) と手書き (一) の語をサイトの文字コードで URL に入れてブラウザを移動させる。
+		/// 戻る・進む・全画面と戻しも動く
+		/// </summary>
+		[Fact]
+		public void WebSearchByKeyboardAndHandwriting()
+		{
+			var searches = new[] {
+				new { Menu = "SearchMenu", Site = "General", Keyboard = "http://www.bing.com/search?q=%e5%b1%b1&form=OSDSRC", Hand = "http://www.bing.com/search?q=%e4%b8%80&form=OSDSRC" },
+				new { Menu = "GourmetMenu", Site = "Gourmet", Keyboard = "http://gsearch.gnavi.co.jp/rest/search.php?key=%e5%b1%b1&company=", Hand = "http://gsearch.gnavi.co.jp/rest/search.php?key=%e4%b8%80&company=" },
+				new { Menu = "TravelMenu", Site = "Travel", Keyboard = "http://kw.travel.rakuten.co.jp/keyword/Search.do?f_query=%8eR&f_max=30", Hand = "http://kw.travel.rakuten.co.jp/keyword/Search.do?f_query=%88%ea&f_max=30" } };
+			Form app = Ui.StartApp("Senior");
+			Ui.Run(() =>
+			{
+				Board board = null;
+				List<string> calls = null;
+				foreach (var search in searches)
+				{
+					if (board != null) Tap(board, "BackButton");
+					Board menu = Menu(app, "InternetMenu");
+					Assert.Equal("InternetMenuBoard", menu.GetType().Name);
+					Tap(menu, search.Menu);
+					board = Ui.CurrentBoard(app);
+					Assert.Equal("InternetBoard", board.GetType().Name);
+					calls = BrowserSpy.Attach(Ui.Find<WebBrowser>(board, "InternetBrowser"));
+					Tap(board, "ChangeKeyboardButton");
+					Key(board, "KeyboradButton", "や");
+					Key(board, "KeyboradButton", "ま");
+					Candidate(board, "CandidateList", "山");
+					Tap(board, "KeyboardSearchButton");
+					Assert.StartsWith("Go:" + search.Keyboard, calls.Last(c => c.StartsWith("Go:")));
+					Tap(board, "ChangeWriteButton1");
+					WriteIchi(Ui.Find<InkCanvasControl>(board, "Search" + search.Site + "Word1"));
+					Tap(board, "Write" + search.Site + "SubmitButton");
+					Assert.StartsWith("Go:" + search.Hand, calls.Last(c => c.StartsWith("Go:")));
+				}
+				Tap(board, "BrowserBackButton");
+				Tap(board, "BrowserForwardButton");
+				Assert.Equal(new[] { "Back:", "Forward:" }, calls.Skip(calls.Count - 2));
+				Panel view = Ui.Find<Panel>(board, "BrowserViewPanel");
+				Size small = view.Size;
+				Tap(board, "ResizeUpButton");
+				Control down = Ui.Find<Control>(board, "ResizeDownButton");
+				Assert.True(Ui.Pump(() => view.Parent == board && view.Size == board.Size && down.Visible, 5000), "up " + view.Size + " " + board.Size);
+				Tap(board, "ResizeDownButton");
+				Assert.True(Ui.Pump(() => view.Parent != board && view.Size == small && !down.Visible, 5000), "down " + view.Size);
 				app.Close();
 			});
 		}
