@@ -555,6 +555,90 @@ namespace ZaldeZa.Tests
 			});
 		}
 
+		/// <summary>
+		/// 仕事 6: 受信に失敗すると (POP3 のパスワード違い) 受信エラーのメッセージが出て、受信は止まる
+		/// </summary>
+		[Fact]
+		public void ReceiveFailureShowsMessage()
+		{
+			MailConfig("wrong-password");
+			ResetMailBox();
+			List<string> dialogs = new List<string>();
+			Form app = Ui.StartApp("Senior");
+			Ui.Run(() =>
+			{
+				System.Windows.Forms.Timer closer = CollectDialogs(dialogs);
+				Menu(app, "MailViewMenu");
+				Assert.True(Ui.Pump(() => dialogs.Any(d => d.Contains("メールが受信できませんでした。")), 30000));
+				Assert.False(MailBoxComponent.Instance.Running);
+				closer.Stop();
+				app.Close();
+			});
+		}
+
+		/// <summary>
+		/// 同じ分に送った 2 通は送信一覧で別の行になる (送信メールの UniqueId が空で 1 行にまとめられていた)
+		/// </summary>
+		[Fact]
+		public void SentMailsOfTheSameMinuteAreListedApart()
+		{
+			MailConfig(Password);
+			ResetMailBox();
+			string id = Guid.NewGuid().ToString("N").Substring(0, 8);
+			Form app = Ui.StartApp("Senior");
+			Ui.Run(() =>
+			{
+				Tap(Ui.CurrentBoard(app), "MailViewMenu");
+				Ui.Pump(() => MailBoxComponent.Instance.FolderPath != null, 5000);
+				Board view = Ui.CurrentBoard(app);
+				Tap(view, "BackButton");
+				foreach (string n in new[] { "1", "2" })
+				{
+					MailMessage mail = new MailMessage();
+					mail.To.Add(new MailAddress(User, "テスト"));
+					mail.Subject = "同じ分" + id;
+					mail.BodyText = n;
+					MailBoxComponent.Instance.AddSendMessage(mail);
+				}
+				view = Menu(app, "MailViewMenu");
+				ListView sent = Ui.Find<ListView>(view, "SendMailList");
+				Assert.Equal(2, sent.Items.Cast<ListViewItem>().Count(i => i.SubItems[1].Text == "同じ分" + id));
+				app.Close();
+			});
+		}
+
+		/// <summary>
+		/// 50 音キーボードの 小/大 は英字の大小を入れ替え (a→A→a)、かなを小さくする (つ→っ)。゛ は ち を ぢ にする
+		/// </summary>
+		[Fact]
+		public void KeyboardCapsAndDakuten()
+		{
+			AddressBookEntry(User, "テスト受信者");
+			List<string> dialogs = new List<string>();
+			Form app = Ui.StartApp("Senior");
+			Ui.Run(() =>
+			{
+				System.Windows.Forms.Timer closer = CollectDialogs(dialogs);
+				Board write = OpenMailWrite(app, dialogs);
+				RichTextBox edit = Ui.Find<RichTextBox>(write, "MailKeyboardEdit");
+				Tap(write, "ChangeKeyboardButton");
+				Tap(write, "AlphabetTypeButton");
+				Key(write, "KeyboradButton", "a");
+				Tap(write, "LowerButton");
+				Tap(write, "SpaceButton");
+				Key(write, "KeyboradButton", "b");
+				Tap(write, "LowerButton");
+				Tap(write, "LowerButton");
+				Tap(write, "SpaceButton");
+				Tap(write, "HiraganaTypeButton");
+				foreach (string k in new[] { "つ", "{CAPS}", "ち", "゛" }) Key(write, "KeyboradButton", k);
+				Tap(write, "SpaceButton");
+				Assert.Equal("A b っぢ ", edit.Text);
+				closer.Stop();
+				app.Close();
+			});
+		}
+
 		/// <summary> 保存されたアドレス帳の値 </summary>
 		private class AddressManagerComponentProbe
 		{
