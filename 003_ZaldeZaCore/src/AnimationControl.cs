@@ -407,8 +407,8 @@ namespace ZaldeZa.Core
 			// 表示するイメージがある&Disposedでなければ、表示する
 			if (currentImage != null && !IsDisposed)
 			{
-				// ここで直接、ペイント
-				OnPrint(new PaintEventArgs(Graphics.FromHwnd(Handle), new Rectangle(0, 0, currentImage.Width, currentImage.Height)));
+				// 再描画させる (OnPrint は Mono では OnPaint を呼ばず何も描かない)
+				Invalidate();
 			}
 		}
 
