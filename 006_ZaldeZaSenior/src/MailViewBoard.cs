@@ -144,12 +144,13 @@ namespace ZaldeZa.Senior
 				ReceiveMailList.ListViewItemSorter = new MailViewItemComparer(2, SortOrder.Descending);
 			}
 
+			// 受信はこのボードの読み込み中にも終わりうるので、一覧を読む前に新着を受け取るようにする
+			MailBoxComponent mailBox = MailBoxComponent.Instance;
+			mailBox.MailReceived += new EventHandler(MailBox_MailReceived);
+
 			LoadReceiveMailList();
 
 			ReceiveListTab.Checked = true;
-
-			MailBoxComponent mailBox = MailBoxComponent.Instance;
-			mailBox.MailReceived += new EventHandler(MailBox_MailReceived);
 		}
 
 		private void MailBox_MailReceived(object sender, EventArgs e)

@@ -13,8 +13,27 @@ namespace ZaldeZa.Tests
 	/// Senior アプリの仕事を ZaldeZa.exe Senior と同じ起動 (Ui.StartApp) から画面の操作で通すテスト。
 	/// メールは .ci/mailservers.sh のローカルサーバー (SMTP 5870 STARTTLS、POP3S 9950、test@localhost / secret) を使う。
 	/// </summary>
-	public class SeniorTests
+	public class SeniorTests : IDisposable
 	{
+		/// <summary> テストごとに起動したアプリと、ダイアログを閉じるタイマー (失敗しても Dispose で片付ける) </summary>
+		private Form app;
+		private System.Windows.Forms.Timer closer;
+
+		public SeniorTests()
+		{
+			ResetMailBox();
+		}
+
+		public void Dispose()
+		{
+			Ui.Run(() =>
+			{
+				if (closer != null) closer.Stop();
+				if (app != null) app.Close();
+			});
+			ResetMailBox();
+		}
+
 		private const string User = "test@localhost";
 		private const string Password = "secret";
 
@@ -116,8 +135,7 @@ namespace ZaldeZa.Tests
 		{
 			MailConfig(Password);
 			Config("MAIL_DISPLAY_NAME", null, "MAIL_ADDRESS", null, "MAIL_USER_NAME", null, "MAIL_PASSWORD", null);
-			ResetMailBox();
-			Form app = Ui.StartApp("Senior");
+			app = Ui.StartApp("Senior");
 			Ui.Run(() =>
 			{
 				LogoMenu(app, "メール設定");
@@ -148,7 +166,6 @@ namespace ZaldeZa.Tests
 				Assert.Equal(User, ConfigValue("MAIL_USER_NAME"));
 				Assert.Equal(Password, ConfigValue("MAIL_PASSWORD"));
 				Assert.True(MailBoxComponent.Instance.Running);
-				app.Close();
 			});
 		}
 
@@ -159,7 +176,7 @@ namespace ZaldeZa.Tests
 		public void AddressBookAddListDelete()
 		{
 			string name = "友人" + DateTime.Now.Ticks % 100000, address = "friend" + DateTime.Now.Ticks % 100000 + "@example.jp";
-			Form app = Ui.StartApp("Senior");
+			app = Ui.StartApp("Senior");
 			Ui.Run(() =>
 			{
 				LogoMenu(app, "アドレス帳");
@@ -187,7 +204,6 @@ namespace ZaldeZa.Tests
 				Assert.DoesNotContain(new AddressManagerComponentProbe().Addresses(), a => a.Contains(address));
 				Tap(setting, "ButtonClose");
 				Assert.Null(Dialog(app));
-				app.Close();
 			});
 		}
 
@@ -339,10 +355,10 @@ namespace ZaldeZa.Tests
 			AddressBookEntry(User, "テスト受信者");
 			string id = (DateTime.Now.Ticks % 1000000).ToString("D6");
 			List<string> dialogs = new List<string>();
-			Form app = Ui.StartApp("Senior");
+			app = Ui.StartApp("Senior");
 			Ui.Run(() =>
 			{
-				System.Windows.Forms.Timer closer = CollectDialogs(dialogs);
+				closer = CollectDialogs(dialogs);
 				Board write = OpenMailWrite(app, dialogs);
 				RichTextBox edit = Ui.Find<RichTextBox>(write, "MailKeyboardEdit");
 				// 50 音キーボード: 数字で件名を書いて空白で確定、かなを書いて漢字候補を選ぶ
@@ -379,8 +395,6 @@ namespace ZaldeZa.Tests
 				Tap(done);
 				Assert.Null(Dialog(app));
 				Assert.IsType<MenuBaseBoard>(Ui.CurrentBoard(app));
-				closer.Stop();
-				app.Close();
 			});
 		}
 
@@ -393,10 +407,10 @@ namespace ZaldeZa.Tests
 			MailConfig("wrong-password");
 			AddressBookEntry(User, "テスト受信者");
 			List<string> dialogs = new List<string>();
-			Form app = Ui.StartApp("Senior");
+			app = Ui.StartApp("Senior");
 			Ui.Run(() =>
 			{
-				System.Windows.Forms.Timer closer = CollectDialogs(dialogs);
+				closer = CollectDialogs(dialogs);
 				Board write = OpenMailWrite(app, dialogs);
 				Tap(write, "SendMailButton");
 				Board send = Dialog(app);
@@ -408,8 +422,6 @@ namespace ZaldeZa.Tests
 				Tap(send, "CloseButton");
 				Assert.Null(Dialog(app));
 				Assert.Same(write, Ui.CurrentBoard(app));
-				closer.Stop();
-				app.Close();
 			});
 		}
 
@@ -449,12 +461,13 @@ namespace ZaldeZa.Tests
 			string id = Guid.NewGuid().ToString("N").Substring(0, 8), sender = "sender-" + id + "@localhost";
 			PutMail("差出人" + id + "<" + sender + ">", "返信用" + id, "本文" + id + "\r\n二行目");
 			PutMail("差出人" + id + "<" + sender + ">", "削除用" + id, "消す");
-			ResetMailBox();
+			WaitForMail("返信用" + id);
+			WaitForMail("削除用" + id);
 			List<string> dialogs = new List<string>();
-			Form app = Ui.StartApp("Senior");
+			app = Ui.StartApp("Senior");
 			Ui.Run(() =>
 			{
-				System.Windows.Forms.Timer closer = CollectDialogs(dialogs);
+				closer = CollectDialogs(dialogs);
 				Board view = Menu(app, "MailViewMenu");
 				Assert.Equal("MailViewBoard", view.GetType().Name);
 				ListView list = Ui.Find<ListView>(view, "ReceiveMailList");
@@ -491,8 +504,6 @@ namespace ZaldeZa.Tests
 				Assert.Equal("MailWriteBoard", write.GetType().Name);
 				Assert.Equal("差出人" + id + "<" + sender + ">", Ui.Find<ComboBox>(write, "MailAddress").Text);
 				Assert.Contains(new AddressManagerComponentProbe().Addresses(), a => a == sender + " 差出人" + id);
-				closer.Stop();
-				app.Close();
 			});
 		}
 
@@ -516,7 +527,7 @@ namespace ZaldeZa.Tests
 				new { Menu = "SearchMenu", Site = "General", Keyboard = "http://www.bing.com/search?q=%e5%b1%b1&form=OSDSRC", Hand = "http://www.bing.com/search?q=%e4%b8%80&form=OSDSRC" },
 				new { Menu = "GourmetMenu", Site = "Gourmet", Keyboard = "http://gsearch.gnavi.co.jp/rest/search.php?key=%e5%b1%b1&company=", Hand = "http://gsearch.gnavi.co.jp/rest/search.php?key=%e4%b8%80&company=" },
 				new { Menu = "TravelMenu", Site = "Travel", Keyboard = "http://kw.travel.rakuten.co.jp/keyword/Search.do?f_query=%8eR&f_max=30", Hand = "http://kw.travel.rakuten.co.jp/keyword/Search.do?f_query=%88%ea&f_max=30" } };
-			Form app = Ui.StartApp("Senior");
+			app = Ui.StartApp("Senior");
 			Ui.Run(() =>
 			{
 				Board board = null;
@@ -551,7 +562,6 @@ namespace ZaldeZa.Tests
 				Assert.True(Ui.Pump(() => view.Parent == board && view.Size == board.Size && down.Visible, 5000), "up " + view.Size + " " + board.Size);
 				Tap(board, "ResizeDownButton");
 				Assert.True(Ui.Pump(() => view.Parent != board && view.Size == small && !down.Visible, 5000), "down " + view.Size);
-				app.Close();
 			});
 		}
 
@@ -562,17 +572,14 @@ namespace ZaldeZa.Tests
 		public void ReceiveFailureShowsMessage()
 		{
 			MailConfig("wrong-password");
-			ResetMailBox();
 			List<string> dialogs = new List<string>();
-			Form app = Ui.StartApp("Senior");
+			app = Ui.StartApp("Senior");
 			Ui.Run(() =>
 			{
-				System.Windows.Forms.Timer closer = CollectDialogs(dialogs);
+				closer = CollectDialogs(dialogs);
 				Menu(app, "MailViewMenu");
 				Assert.True(Ui.Pump(() => dialogs.Any(d => d.Contains("メールが受信できませんでした。")), 30000));
 				Assert.False(MailBoxComponent.Instance.Running);
-				closer.Stop();
-				app.Close();
 			});
 		}
 
@@ -583,9 +590,8 @@ namespace ZaldeZa.Tests
 		public void SentMailsOfTheSameMinuteAreListedApart()
 		{
 			MailConfig(Password);
-			ResetMailBox();
 			string id = Guid.NewGuid().ToString("N").Substring(0, 8);
-			Form app = Ui.StartApp("Senior");
+			app = Ui.StartApp("Senior");
 			Ui.Run(() =>
 			{
 				Tap(Ui.CurrentBoard(app), "MailViewMenu");
@@ -603,7 +609,6 @@ namespace ZaldeZa.Tests
 				view = Menu(app, "MailViewMenu");
 				ListView sent = Ui.Find<ListView>(view, "SendMailList");
 				Assert.Equal(2, sent.Items.Cast<ListViewItem>().Count(i => i.SubItems[1].Text == "同じ分" + id));
-				app.Close();
 			});
 		}
 
@@ -615,10 +620,10 @@ namespace ZaldeZa.Tests
 		{
 			AddressBookEntry(User, "テスト受信者");
 			List<string> dialogs = new List<string>();
-			Form app = Ui.StartApp("Senior");
+			app = Ui.StartApp("Senior");
 			Ui.Run(() =>
 			{
-				System.Windows.Forms.Timer closer = CollectDialogs(dialogs);
+				closer = CollectDialogs(dialogs);
 				Board write = OpenMailWrite(app, dialogs);
 				RichTextBox edit = Ui.Find<RichTextBox>(write, "MailKeyboardEdit");
 				Tap(write, "ChangeKeyboardButton");
@@ -634,8 +639,6 @@ namespace ZaldeZa.Tests
 				foreach (string k in new[] { "つ", "{CAPS}", "ち", "゛" }) Key(write, "KeyboradButton", k);
 				Tap(write, "SpaceButton");
 				Assert.Equal("A b っぢ ", edit.Text);
-				closer.Stop();
-				app.Close();
 			});
 		}
 
