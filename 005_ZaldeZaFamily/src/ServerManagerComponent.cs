@@ -27,6 +27,7 @@ namespace ZaldeZa.Family
             if (userConfig.GetConfig("SERVER_PORT") == null
                 || !int.TryParse(userConfig.GetConfig("SERVER_PORT").ToLower(), out serverPort))
             {
+                serverPort = 587;
                 userConfig.SetConfig("SERVER_PORT", "587");
             }
 
@@ -60,19 +61,19 @@ namespace ZaldeZa.Family
             mail.ServerPort = serverPort;
             if (serverSecurityFlg)
             {
-                mail.Security = MailSendComponent.SmtpSecurity.StartTLS;
+                mail.Security = MailSendComponent.SmtpSecurity.Secure;
             }
             else
             {
-                mail.Security = MailSendComponent.SmtpSecurity.None;
+                mail.Security = MailSendComponent.SmtpSecurity.Unsecure;
             }
             if (serverTls10Flg)
             {
-                mail.TLSVersion |= MailSendComponent.TlsVersion.TLS1_0;
+                mail.TLSVersion |= MailSendComponent.TlsVersion.TLS10;
             }
             if (serverSsl30Flg)
             {
-                mail.TLSVersion |= MailSendComponent.TlsVersion.SSL3_0;
+                mail.TLSVersion |= MailSendComponent.TlsVersion.SSL30;
             }
 
         }
