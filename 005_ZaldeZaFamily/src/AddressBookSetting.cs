@@ -186,8 +186,8 @@ namespace ZaldeZa.Family
             ClearIndex("SEND_DRAW_USER_INDEX", addressIndex);
 
             // The stored key is the prefix plus the entry's ListIndex, e.g. ListIndex 3 gives
-            // "ADDRESS_BOOK_3".
-            addressManager.DeleteAddress("ADDRESS_BOOK_" + addressIndex);
+            // "ADDRESS_BOOK_3". The config is read again so the reset above is not overwritten.
+            new AddressManagerComponent(new UserConfig("family")).DeleteAddress("ADDRESS_BOOK_" + addressIndex);
 
             // リストとindex削除
             AddressBoxList.Items.RemoveAt(index);

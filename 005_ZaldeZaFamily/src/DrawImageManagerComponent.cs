@@ -21,9 +21,9 @@ namespace ZaldeZa.Family
 
         /// <summary>
         /// 画像を保存するディレクトリ
-        /// ※:フルパス時は末尾に「/」なしでください。「¥」ありのみです。
+        /// ※:フルパス時は末尾に区切り文字なしでください。
         /// </summary>
-        private string directoryPath = @"ZaldeZa\Kids\drawImages";
+        private string directoryPath = Path.Combine("ZaldeZa", "Kids", "drawImages");
         private const string DIR_PATH = @"ZaldeZa\Kids\drawImages";
 
         /// <summary>

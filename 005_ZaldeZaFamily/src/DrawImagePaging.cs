@@ -458,7 +458,7 @@ namespace ZaldeZa.Family
 		private void SetDateLabel()
 		{
 			//画像ファイルの情報からデータを取得しラベルにセット
-			int i = this.drawImageManager.GetImagePath().LastIndexOf("\\");
+			int i = this.drawImageManager.GetImagePath().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 			// The date is read from the file name: after the last backslash, characters 1–4 are
 			// the year, then month, day, hour, minute and second, two digits each. For example
 			// "\20240315093012.png" shows 2024/03/15 09:30. A name shorter than 15 characters

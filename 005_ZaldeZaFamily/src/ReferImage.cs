@@ -301,10 +301,10 @@ namespace ZaldeZa.Family
             if (!invalidate)
             {
                 // マイピクチャ配下に新しいファイルを作成
-                string folder = "ZaldeZa\\Kids\\questionImages\\jp";
+                string folder = Path.Combine("ZaldeZa", "Kids", "questionImages", "jp");
                 if (RadioEnglish.Checked)
                 {
-                    folder = "ZaldeZa\\Kids\\questionImages\\en";
+                    folder = Path.Combine("ZaldeZa", "Kids", "questionImages", "en");
                 }
 
                 string FilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), folder);

@@ -148,7 +148,7 @@ namespace ZaldeZa.Family
             tempImagePath = Path.GetTempFileName();
 
             //tempImagePathからフォルダを取り出す
-            string folder = tempImagePath.Substring(0, tempImagePath.LastIndexOf("\\"));
+            string folder = Path.GetDirectoryName(tempImagePath);
             DrawImageManagerComponent nc = new DrawImageManagerComponent(folder);
 
             Image image = this.ImageFreeWord.FreewordImage;
