@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MailKit.Net.Pop3;
+using MailKit.Security;
+using MimeKit;
+using Xunit;
+using ZaldeZa.Core;
+
+namespace ZaldeZa.Tests
+{
+	/// <summary>
+	/// Family アプリ (ZaldeZa.exe Family) の仕事を、ランチャーと同じ起動からボタンとマウスで通すテスト。
+	/// 絵は XDG_PICTURES_DIR で指したテストごとのフォルダーに保存させる。メールはローカルのサーバー (localhost:5870) へ送る。
+	/// </summary>
+	public class FamilyTests : IDisposable
+	{
+		private readonly string pictures = Path.Combine(Path.GetTempPath(), "family_pictures_" + Guid.NewGuid().ToString("N"));
+
+		/// <summary>十 (WriteArea 461x461 の上)</summary>
+		private static readonly Point[][] Juu = { new[] { new Point(60, 220), new Point(400, 220) }, new[] { new Point(230, 60), new Point(230, 400) } };
+		/// <summary>二</summary>
+		private static readonly Point[][] Ni = { new[] { new Point(120, 150), new Point(340, 150) }, new[] { new Point(60, 310), new Point(400, 310) } };
+		/// <summary>一</summary>
+		private static readonly Point[][] Ichi = { new[] { new Point(60, 230), new Point(400, 230) } };
+		/// <summary>1 (縦線)</summary>
+		private static readonly Point[][] One = { new[] { new Point(230, 60), new Point(230, 400) } };
+		private static readonly Dictionary<char, Point[][]> Strokes = new Dictionary<char, Point[][]> { { '十', Juu }, { '二', Ni }, { '一', Ichi }, { '1', One } };
+
+		public FamilyTests()
+		{
+			Directory.CreateDirectory(pictures);
+			Environment.SetEnvironmentVariable("XDG_PICTURES_DIR", pictures);
+		}
+
+		public void Dispose()
+		{
+			Environment.SetEnvironmentVariable("XDG_PICTURES_DIR", null);
+			try { Directory.Delete(pictures, true); } catch (IOException) { }
+		}
+
+		private string DrawDir { get { return Path.Combine(pictures, "ZaldeZa", "Kids", "drawImages"); } }
+
+		private string[] Drawings() { return Directory.Exists(DrawDir) ? Directory.GetFiles(DrawDir, "*.png").OrderBy(f => f, StringComparer.Ordinal).ToArray() : new string[0]; }
+
+		private static Bitmap Load(string path)
+		{
+			using (FileStream fs = File.OpenRead(path)) using (Image image = Image.FromStream(fs)) return new Bitmap(image);
+		}
+
+		/// <summary> user.config (family) にキーを書く </summary>
+		private static void Config(params string[] pairs)
+		{
+			UserConfig config = new UserConfig("family");
+			for (int i = 0; i < pairs.Length; i += 2) config.SetConfig(pairs[i], pairs[i + 1]);
+			config.Save();
+		}
+
+		private static void Mouse(Control control, string method, Point p)
+		{
+			MethodInfo m = typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(MouseEventArgs) }, null);
+			m.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+		}
+
+		/// <summary> ボタンを押す (押す・離す・Click・MouseClick をコントロール自身の処理に通す) </summary>
+		private static void Tap(Control control)
+		{
+			Assert.True(control.Visible && control.Enabled, control.Name);
+			Mouse(control, "OnMouseDown", new Point(2, 2));
+			Mouse(control, "OnMouseUp", new Point(2, 2));
+			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+			Mouse(control, "OnMouseClick", new Point(2, 2));
+			Ui.Pump(100);
+		}
+
+		/// <summary> 点を 10 ピクセルごとに結んでマウスで線を引く </summary>
+		private static void Drag(Control control, params Point[] points)
+		{
+			Mouse(control, "OnMouseDown", points[0]);
+			for (int i = 1; i < points.Length; i++)
+			{
+				Point a = points[i - 1], b = points[i];
+				int steps = Math.Max(1, (int)(Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y)) / 10));
+				for (int s = 1; s <= steps; s++) Mouse(control, "OnMouseMove", new Point(a.X + (b.X - a.X) * s / steps, a.Y + (b.Y - a.Y) * s / steps));
+			}
+			Mouse(control, "OnMouseUp", points[points.Length - 1]);
+			Ui.Pump(50);
+		}
+
+		private static T Get<T>(Control parent, string name) where T : Control
+		{
+			T found = Ui.Find<T>(parent, name);
+			Assert.NotNull(found);
+			return found;
+		}
+
+		/// <summary> 開いているダイアログボード (なければ null) </summary>
+		private static Board Dialog(Form app)
+		{
+			Board board = app.GetType().GetField("dialogBoard", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(app) as Board;
+			return board == null || board.IsDisposed ? null : board;
+		}
+
+		private static T Private<T>(object target, string field)
+		{
+			return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+		}
+
+		/// <summary> 色 c に近い画素が矩形 r の中にあるか </summary>
+		private static bool Has(Bitmap image, Rectangle r, Func<Color, bool> match)
+		{
+			for (int x = r.Left; x < r.Right; x++) for (int y = r.Top; y < r.Bottom; y++) if (match(image.GetPixel(x, y))) return true;
+			return false;
+		}
+
+		private static Func<Color, bool> Near(Color c, int tolerance = 60)
+		{
+			return p => p.A > 0 && Math.Abs(p.R - c.R) + Math.Abs(p.G - c.G) + Math.Abs(p.B - c.B) < tolerance;
+		}
+
+		private static int Thickness(Bitmap image, int x, int y0, int y1)
+		{
+			int n = 0;
+			for (int y = y0; y < y1; y++) { Color p = image.GetPixel(x, y); if (p.R + p.G + p.B < 600) n++; }
+			return n;
+		}
+
+		/// <summary> Family を起動し、メニューから board の画面を開く </summary>
+		private static Board Open(Form app, string menu)
+		{
+			Board board = Ui.CurrentBoard(app);
+			Assert.Equal("FamilyMenuBoard", board.GetType().Name);
+			Ui.Pump(() => Ui.Find<Control>(board, menu) != null && Ui.Find<Control>(board, menu).Visible, 3000);
+			Tap(Get<Control>(board, menu));
+			Ui.Pump(() => Ui.CurrentBoard(app) != board, 3000);
+			return Ui.CurrentBoard(app);
+		}
+
+		/// <summary>
+		/// 仕事 1: メニューのボタンでおえかきとれんしゅうへ行き、戻るでメニューへ帰る
+		/// </summary>
+		[Fact]
+		public void MenuLeadsToDrawingAndPracticeAndBack()
+		{
+			Config("WRITING_TRAINING_MODE", "jp");
+			Form app = Ui.StartApp("Family");
+			Ui.Run(() =>
+			{
+				Board draw = Open(app, "MenuDraw");
+				Assert.Equal("DrawBoard", draw.GetType().Name);
+				Tap(Get<Control>(draw, "ButtonBack"));
+				Board training = Open(app, "MenuTraining");
+				Assert.Equal("TrainingBoard", training.GetType().Name);
+				Tap(Get<Control>(training, "ButtonBack"));
+				Assert.Equal("FamilyMenuBoard", Ui.CurrentBoard(app).GetType().Name);
+				app.Close();
+			});
+		}
+	}
+}
