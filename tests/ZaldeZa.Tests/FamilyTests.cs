@@ -161,5 +161,82 @@ namespace ZaldeZa.Tests
 				app.Close();
 			});
 		}
+			private static readonly string[] Colors = { "Red", "Yellow", "Yellowgreen", "Green", "Aqua", "Blue", "Pink", "Beige", "Brown", "Black", "Gray", "White" };
+		private static readonly Color[] Expected = { Color.Red, Color.Yellow, Color.YellowGreen, Color.Green, Color.Aqua, Color.Blue, Color.Pink, Color.Bisque, Color.Brown, Color.Black, Color.Gray, Color.Snow };
+
+		/// <summary>
+		/// 仕事 2: 鉛筆と絵の具で 12 色・2 つの太さ、消しゴム、マジカルペン (切り取って動かす)。一筆ごとに PNG が保存され、開き直すと最新の絵が戻る
+		/// </summary>
+		[Fact]
+		public void DrawStrokesAreSavedAndComeBack()
+		{
+			Config("DRAW_DOMINANT_HAND", "DOMINTNT_HAND_RIGHT", "SEND_DRAW_USER_INDEX", "0");
+			Form app = Ui.StartApp("Family");
+			Ui.Run(() =>
+			{
+				Board draw = Open(app, "MenuDraw");
+				Control area = Get<Control>(draw, "DrawArea");
+				Assert.Empty(Drawings());
+				// 鉛筆 (太い) で 12 色、y = 20 + 20i の横線
+				for (int i = 0; i < 12; i++)
+				{
+					Tap(Get<Control>(draw, Colors[i] + "Color"));
+					Drag(area, new Point(20, 20 + 20 * i), new Point(200, 20 + 20 * i));
+					Assert.Equal(1, Drawings().Length);
+				}
+				using (Bitmap saved = Load(Drawings()[0]))
+				{
+					for (int i = 0; i < 11; i++) Assert.True(Has(saved, new Rectangle(100, 12 + 20 * i, 4, 16), Near(Expected[i])), Colors[i]);
+				}
+				// 細い鉛筆、絵の具 (太い・細い) の青
+				Tap(Get<Control>(draw, "BlueColor"));
+				Tap(Get<Control>(draw, "SmallPenSize"));
+				Drag(area, new Point(300, 100), new Point(300, 300));
+				Tap(Get<Control>(draw, "Watercolor"));
+				Tap(Get<Control>(draw, "LargeWaterPenSize"));
+				Drag(area, new Point(400, 100), new Point(400, 300));
+				Tap(Get<Control>(draw, "SmallWaterPenSize"));
+				Drag(area, new Point(500, 100), new Point(500, 300));
+				using (Bitmap saved = Load(Drawings()[0]))
+				{
+					int pencilSmall = Thickness(saved.Clone(new Rectangle(0, 0, 700, 620), saved.PixelFormat) as Bitmap, 100, 12, 30);
+					Assert.True(Has(saved, new Rectangle(390, 190, 20, 20), p => p.B > p.R + 40), "watercolour");
+					Assert.True(Has(saved, new Rectangle(495, 190, 10, 20), p => p.B > p.R + 40), "small watercolour");
+					Assert.True(Enumerable.Range(380, 40).Count(x => saved.GetPixel(x, 200).B > saved.GetPixel(x, 200).R + 40)
+						> Enumerable.Range(480, 40).Count(x => saved.GetPixel(x, 200).B > saved.GetPixel(x, 200).R + 40), "two sizes");
+					Assert.True(Enumerable.Range(280, 40).Count(x => saved.GetPixel(x, 200).B > saved.GetPixel(x, 200).R + 40) < 12, "small pencil");
+				}
+				// 消しゴムで赤い線の中ほどを消す
+				Tap(Get<Control>(draw, "ButtonEraser"));
+				Drag(area, new Point(100, 0), new Point(100, 40));
+				using (Bitmap saved = Load(Drawings()[0]))
+				{
+					Assert.False(Has(saved, new Rectangle(105, 18, 20, 10), Near(Color.Red)));
+					Assert.True(Has(saved, new Rectangle(40, 18, 20, 10), Near(Color.Red)));
+				}
+				// マジカルペン: 黒い線の左端を囲んで切り取り、下へ動かす。別の道具を選ぶと合成して保存
+				Tap(Get<Control>(draw, "ButtonMagicalPen"));
+				Drag(area, new Point(10, 190), new Point(70, 190), new Point(70, 240), new Point(10, 240), new Point(10, 190));
+				Drag(area, new Point(35, 220), new Point(35, 520));
+				Tap(Get<Control>(draw, "Pencil"));
+				Tap(Get<Control>(draw, "RedColor"));
+				Drag(area, new Point(600, 600), new Point(650, 600));
+				using (Bitmap saved = Load(Drawings()[0]))
+				{
+					Assert.True(Has(saved, new Rectangle(25, 400, 30, 150), Near(Color.Black)), "moved piece");
+					Assert.False(Has(saved, new Rectangle(35, 200, 25, 12), Near(Color.Black)), "cut out");
+				}
+				// 戻ってまた開くと最新の絵が戻る
+				Tap(Get<Control>(draw, "ButtonBack"));
+				draw = Open(app, "MenuDraw");
+				Assert.Equal(Drawings()[0], Private<string>(draw, "imagePath"));
+				using (Bitmap shown = new Bitmap(Get<Control>(draw, "DrawArea").Width, Get<Control>(draw, "DrawArea").Height))
+				{
+					Get<Control>(draw, "DrawArea").DrawToBitmap(shown, new Rectangle(Point.Empty, shown.Size));
+					Assert.True(Has(shown, new Rectangle(40, 18, 20, 10), Near(Color.Red)));
+				}
+				app.Close();
+			});
+		}
 	}
 }
