@@ -238,5 +238,85 @@ namespace ZaldeZa.Tests
 				app.Close();
 			});
 		}
+			/// <summary>
+		/// 仕事 3: ページをめくる (前・次、ページ番号と日付)、新しい白いページ、確認してから削除
+		/// </summary>
+		[Fact]
+		public void PagesBrowseNewAndDelete()
+		{
+			Config("DRAW_DOMINANT_HAND", "DOMINTNT_HAND_RIGHT", "SEND_DRAW_USER_INDEX", "0");
+			Form app = Ui.StartApp("Family");
+			Ui.Run(() =>
+			{
+				Board draw = Open(app, "MenuDraw");
+				Drag(Get<Control>(draw, "DrawArea"), new Point(20, 20), new Point(200, 20));
+				Tap(Get<Control>(draw, "ButtonEditorMode"));
+				Board paging = Dialog(app);
+				Assert.Equal("DrawImagePaging", paging.GetType().Name);
+				Assert.Equal("1 / 1", Get<Control>(paging, "LabelPaging").Text);
+				string name = Path.GetFileName(Drawings()[0]);
+				Assert.Equal(name.Substring(0, 4) + "ねん" + name.Substring(4, 2) + "がつ" + name.Substring(6, 2) + "にち\r\n" + name.Substring(8, 2) + "じ" + name.Substring(10, 2) + "ふん", Get<Control>(paging, "LabelDate").Text);
+				Tap(Get<Control>(paging, "ButtonNewImage"));
+				Assert.Null(Dialog(app));
+				Assert.Equal(2, Drawings().Length);
+				Assert.Equal(Drawings()[1], Private<string>(draw, "imagePath"));
+				using (Bitmap blank = Load(Drawings()[1])) Assert.False(Has(blank, new Rectangle(0, 0, blank.Width, blank.Height), Near(Color.Red)));
+
+				Tap(Get<Control>(draw, "ButtonEditorMode"));
+				paging = Dialog(app);
+				Assert.Equal("2 / 2", Get<Control>(paging, "LabelPaging").Text);
+				Tap(Get<Control>(paging, "ButtonPreImage"));
+				Assert.Equal("1 / 2", Get<Control>(paging, "LabelPaging").Text);
+				Tap(Get<Control>(paging, "ButtonEditNoteRight"));
+				Assert.Null(Dialog(app));
+				Assert.Equal(Drawings()[0], Private<string>(draw, "imagePath"));
+
+				// 削除: やめると残り、OK で消えて前のページが出る
+				Tap(Get<Control>(draw, "ButtonDustBoxEmpty"));
+				Assert.Equal("DrawImageDeleteConfirm", Dialog(app).GetType().Name);
+				Tap(Get<Control>(Dialog(app), "ButtonCancel"));
+				Assert.Equal(2, Drawings().Length);
+				string second = Drawings()[1];
+				Tap(Get<Control>(draw, "ButtonDustBoxEmpty"));
+				Tap(Get<Control>(Dialog(app), "ButtonDeleteOK"));
+				Assert.Equal(new[] { second }, Drawings());
+				Assert.Equal(second, Private<string>(draw, "imagePath"));
+				app.Close();
+			});
+		}
+
+		/// <summary>
+		/// 仕事 4: 印刷はページ設定を開き (プリンターがないのでここまで)、その PrintDocument が保存した絵を描く
+		/// </summary>
+		[Fact]
+		public void PrintOpensSetupAndPreviewWithTheDrawing()
+		{
+			Config("DRAW_DOMINANT_HAND", "DOMINTNT_HAND_RIGHT", "SEND_DRAW_USER_INDEX", "0");
+			Form app = Ui.StartApp("Family");
+			Ui.Run(() =>
+			{
+				Board draw = Open(app, "MenuDraw");
+				Drag(Get<Control>(draw, "DrawArea"), new Point(20, 20), new Point(200, 20));
+				List<string> seen = new List<string>();
+				System.Windows.Forms.Timer closer = Ui.CloseDialogs(f => seen.Add(f.GetType().Name + ":" + string.Join(",", f.Controls.Cast<Control>().Select(c => c.Text))));
+				try { Tap(Get<Control>(draw, "ButtonPrintImage")); }
+				finally { closer.Stop(); }
+				// ページ設定は開かれるが、プリンターがないので Mono はエラーを出してプレビューへ進まない
+				Assert.NotEmpty(seen);
+				System.Drawing.Printing.PrintDocument document = Private<PageSetupDialog>(draw, "PageSetup").Document;
+				Assert.NotNull(document);
+				// PrintDocument の PrintPage を紙の代わりのビットマップで呼ぶ
+				using (Bitmap page = new Bitmap(800, 700))
+				using (Graphics g = Graphics.FromImage(page))
+				{
+					g.Clear(Color.White);
+					Rectangle r = new Rectangle(0, 0, 800, 700);
+					System.Drawing.Printing.PrintPageEventArgs args = new System.Drawing.Printing.PrintPageEventArgs(g, r, r, document.DefaultPageSettings);
+					typeof(System.Drawing.Printing.PrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(document, new object[] { args });
+					Assert.True(Has(page, new Rectangle(40, 18, 20, 10), Near(Color.Red)));
+				}
+				app.Close();
+			});
+		}
 	}
 }
