@@ -318,5 +318,84 @@ namespace ZaldeZa.Tests
 				app.Close();
 			});
 		}
+			/// <summary> ローカルのメールサーバーへ送る設定と、送信先 1 件 (test@localhost) を書く </summary>
+		private static void MailConfig(string displayName, string password)
+		{
+			Config("SERVER_HOST", "localhost", "SERVER_PORT", "5870", "SERVER_SECURITY", "true", "SERVER_TLS10", "true", "SERVER_SSL30", "false",
+				"MAIL_DISPLAY_NAME", displayName, "MAIL_ADDRESS", "test@localhost", "MAIL_USER_NAME", "test@localhost", "MAIL_PASSWORD", password,
+				"ADDRESS_BOOK_MAX_LENGTH", "1", "ADDRESS_BOOK_1", "test@localhost せんせい", "SEND_DRAW_USER_INDEX", "1", "SEND_TRAINING_USER_INDEX", "1");
+		}
+
+		/// <summary> 件名が subject のメールが届くまで待って返す </summary>
+		private static MimeMessage WaitForMail(string subject)
+		{
+			for (int i = 0; i < 40; i++)
+			{
+				using (Pop3Client client = new Pop3Client())
+				{
+					client.Connect("localhost", 9950, SecureSocketOptions.SslOnConnect);
+					client.Authenticate("test@localhost", "secret");
+					for (int n = 0; n < client.Count; n++)
+					{
+						MimeMessage message = client.GetMessage(n);
+						if (message.Subject == subject) return message;
+					}
+				}
+				Thread.Sleep(500);
+			}
+			throw new TimeoutException(subject);
+		}
+
+		/// <summary>
+		/// 仕事 5: 送信先があると送信ボードが絵を JPEG で送り (件名は表示名 + ボードの文)、届く。パスワード違いはエラーメニューと詳細ダイアログ
+		/// </summary>
+		[Fact]
+		public void SendDrawingByMail()
+		{
+			string name = "family-draw-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			MailConfig(name, "secret");
+			Config("DRAW_DOMINANT_HAND", "DOMINTNT_HAND_RIGHT");
+			Form app = Ui.StartApp("Family");
+			Ui.Run(() =>
+			{
+				Board draw = Open(app, "MenuDraw");
+				Drag(Get<Control>(draw, "DrawArea"), new Point(20, 20), new Point(200, 20));
+				Tap(Get<Control>(draw, "ButtonMailSend"));
+				Ui.Pump(() => Dialog(app) == null, 10000);
+				Assert.Null(Dialog(app));
+				Assert.True(Get<Control>(draw, "ButtonMailSend").Visible);
+			});
+			MimeMessage mail = WaitForMail(name + "さんから絵がとどきました");
+			Assert.Equal("え を おくります。", mail.TextBody.Trim());
+			MimePart attachment = mail.Attachments.OfType<MimePart>().Single();
+			Assert.Equal("image.jpg", attachment.FileName);
+			Assert.Equal("image/jpeg", attachment.ContentType.MimeType);
+			using (MemoryStream jpeg = new MemoryStream())
+			{
+				attachment.Content.DecodeTo(jpeg);
+				jpeg.Position = 0;
+				using (Bitmap image = new Bitmap(jpeg)) Assert.True(Has(image, new Rectangle(40, 18, 20, 10), Near(Color.Red, 120)));
+			}
+
+			// パスワード違い: エラーメニューが出て、詳細でエラーダイアログ
+			Config("MAIL_PASSWORD", "wrongpass");
+			Ui.Run(() =>
+			{
+				Board draw = Ui.CurrentBoard(app);
+				Tap(Get<Control>(draw, "ButtonMailSend"));
+				Board send = Dialog(app);
+				Assert.NotNull(send);
+				Ui.Pump(() => Get<Control>(send, "ErrorMenu").Visible, 5000);
+				Assert.True(Get<Control>(send, "ButtonDetail").Visible);
+				List<Form> seen = new List<Form>();
+				System.Windows.Forms.Timer closer = Ui.CloseDialogs(seen.Add);
+				try { Tap(Get<Control>(send, "ButtonDetail")); }
+				finally { closer.Stop(); }
+				Assert.Contains(seen, f => f is ErrorDialogForm);
+				Tap(Get<Control>(send, "ButtonClose"));
+				Assert.Null(Dialog(app));
+				app.Close();
+			});
+		}
 	}
 }
