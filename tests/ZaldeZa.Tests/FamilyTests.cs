@@ -397,5 +397,118 @@ namespace ZaldeZa.Tests
 				app.Close();
 			});
 		}
+			/// <summary> アプリのメニュー (設定) の index 番目を押す </summary>
+		private static Board AppMenu(Form app, int index)
+		{
+			ContextMenuStrip menu = (ContextMenuStrip)app.GetType().GetProperty("ApplicationMenu").GetValue(app, null);
+			menu.Items["ApplicationMenu" + index].PerformClick();
+			Ui.Pump(100);
+			return Dialog(app);
+		}
+
+		/// <summary> 練習ボードの例題の字をなぞり、認識されて次へ進むまで待つ </summary>
+		private static void Trace(Board training, char c)
+		{
+			TrainingWriteControl pad = Get<TrainingWriteControl>(training, "WriteArea");
+			Assert.Equal(c.ToString(), pad.ExampleText);
+			int position = Private<int>(training, "wordPosition");
+			foreach (Point[] stroke in Strokes[c]) Drag(pad, stroke);
+			Assert.True(Ui.Pump(() => Private<int>(training, "wordPosition") > position, 6000), "recognised " + c);
+		}
+
+		/// <summary> 書ける字だけの問題になるまで「つぎ」を押す </summary>
+		private static string Traceable(Board training)
+		{
+			for (int i = 0; i < 30; i++)
+			{
+				string word = Get<Control>(training, "TextWordArea").Text;
+				if (word.All(Strokes.ContainsKey)) return word;
+				training.GetType().GetMethod("ButtonNextQuestion_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(training, new object[] { null, EventArgs.Empty });
+			}
+			throw new InvalidOperationException("no traceable question");
+		}
+
+		/// <summary>
+		/// 仕事 6: 日本語・英語・手作りの問題の字と絵が出て、なぞると認識されて進み、全部書くと成功の絵、「つぎ」で別の問題。モードは切り替えて覚える
+		/// </summary>
+		[Fact]
+		public void PracticeTracesQuestionsInEveryMode()
+		{
+			string handmaid = Path.Combine(pictures, "ZaldeZa", "Kids", "questionImages", "jp");
+			Directory.CreateDirectory(handmaid);
+			using (Bitmap b = new Bitmap(8, 8)) b.Save(Path.Combine(handmaid, "一.png"), System.Drawing.Imaging.ImageFormat.Png);
+			Config("WRITING_TRAINING_MODE", "jp", "SEND_TRAINING_USER_INDEX", "0");
+			Form app = Ui.StartApp("Family");
+			Ui.Run(() =>
+			{
+				Board training = Open(app, "MenuTraining");
+				foreach (string mode in new[] { "jp", "en", "handmaid" })
+				{
+					if (mode != "jp") Tap(Get<Control>(training, mode == "en" ? "ButtonEnglishMode" : "ButtonHandmaidMode"));
+					Assert.Equal(mode, new UserConfig("family").GetConfig("WRITING_TRAINING_MODE"));
+					string word = Traceable(training);
+					Assert.NotNull(((PictureBox)Get<Control>(training, "QuestionImage")).Image);
+					foreach (char c in word) Trace(training, c);
+					Assert.True(Get<Control>(training, "QuestionImage").Visible);
+					Assert.True(Get<Control>(training, "SuccessAnimation").Visible);
+					if (mode == "handmaid") Assert.Equal("一", word);
+					if (mode == "en") Assert.True(word.All(char.IsDigit));
+				}
+				// 「つぎ」で前と違う問題
+				Tap(Get<Control>(training, "ButtonJapaneseMode"));
+				string before = Get<Control>(training, "TextWordArea").Text;
+				Tap(Get<Control>(training, "ButtonNextQuestion"));
+				Assert.NotEqual(before, Get<Control>(training, "TextWordArea").Text);
+				app.Close();
+			});
+			// モードは覚えていて、開き直すと日本語
+			Assert.Equal("jp", new UserConfig("family").GetConfig("WRITING_TRAINING_MODE"));
+		}
+
+		/// <summary>
+		/// 仕事 7: れんしゅうの設定で自由なことばを決め、なぞって、書いた字を 1 枚の絵としてメールで送る
+		/// </summary>
+		[Fact]
+		public void FreeWordIsTracedAndMailed()
+		{
+			string name = "family-free-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			MailConfig(name, "secret");
+			Config("WRITING_TRAINING_MODE", "jp");
+			Form app = Ui.StartApp("Family");
+			Ui.Run(() =>
+			{
+				Board training = Open(app, "MenuTraining");
+				Board setting = AppMenu(app, 2);
+				Assert.Equal("TrainingSetting", setting.GetType().Name);
+				Tap(Get<Control>(setting, "ToggleFreeword"));
+				Board word = Dialog(app);
+				Assert.Equal("TrainingWordSetting", word.GetType().Name);
+				Get<Control>(word, "TextFreeWord").Text = "十二";
+				Tap(Get<Control>(word, "ButtonOK"));
+				Assert.Null(Dialog(app));
+				Assert.Equal("free", new UserConfig("family").GetConfig("WRITING_TRAINING_MODE"));
+				Assert.True(Get<Control>(training, "ImageFreeWord").Visible);
+				Trace(training, '十');
+				Trace(training, '二');
+				Tap(Get<Control>(training, "ButtonSendMail"));
+				Ui.Pump(() => Dialog(app) == null, 10000);
+				Assert.Null(Dialog(app));
+				app.Close();
+			});
+			MimeMessage mail = WaitForMail(name + "さんから字がとどきました");
+			MimePart attachment = mail.Attachments.OfType<MimePart>().Single();
+			Assert.Equal("image/jpeg", attachment.ContentType.MimeType);
+			using (MemoryStream jpeg = new MemoryStream())
+			{
+				attachment.Content.DecodeTo(jpeg);
+				jpeg.Position = 0;
+				// 2 文字が 6x6 の升目の左上 2 つに並ぶ
+				using (Bitmap image = new Bitmap(jpeg))
+				{
+					int w = image.Width / 6, h = image.Height / 6;
+					for (int cell = 0; cell < 3; cell++) Assert.Equal(cell < 2, Has(image, new Rectangle(cell * w, 0, w, h), p => p.R + p.G + p.B < 300));
+				}
+			}
+		}
 	}
 }
