@@ -510,5 +510,131 @@ namespace ZaldeZa.Tests
 				}
 			}
 		}
+			/// <summary>
+		/// 仕事 8: 絵から問題を作る (名前、日本語か英語)。そのモードの問題に入る
+		/// </summary>
+		[Fact]
+		public void QuestionMadeFromDrawingJoinsItsMode()
+		{
+			Config("DRAW_DOMINANT_HAND", "DOMINTNT_HAND_RIGHT", "SEND_DRAW_USER_INDEX", "0", "WRITING_TRAINING_MODE", "en");
+			Form app = Ui.StartApp("Family");
+			Ui.Run(() =>
+			{
+				Board draw = Open(app, "MenuDraw");
+				Drag(Get<Control>(draw, "DrawArea"), new Point(20, 20), new Point(200, 20));
+				Tap(Get<Control>(draw, "ButtonEditorMode"));
+				Tap(Get<Control>(Dialog(app), "ButtonCreateQuestion"));
+				Board refer = Dialog(app);
+				Assert.Equal("ReferImage", refer.GetType().Name);
+				Get<Control>(refer, "QuestionName").Text = "7";
+				((RadioButton)Get<Control>(refer, "RadioEnglish")).Checked = true;
+				Tap(Get<Control>(refer, "ButtonRegist"));
+				Assert.Equal("DrawImagePaging", Dialog(app).GetType().Name);
+				string question = Path.Combine(pictures, "ZaldeZa", "Kids", "questionImages", "en", "7.png");
+				using (Bitmap image = Load(question)) Assert.True(Has(image, new Rectangle(40, 18, 20, 10), Near(Color.Red)));
+				Tap(Get<Control>(Dialog(app), "ButtonEditNoteRight"));
+				Tap(Get<Control>(draw, "ButtonBack"));
+				Board training = Open(app, "MenuTraining");
+				System.Collections.IEnumerable list = Private<System.Collections.IEnumerable>(training, "questionList");
+				Assert.Contains(list.Cast<object>(), q => (string)q.GetType().GetProperty("Word").GetValue(q, null) == "7");
+				app.Close();
+			});
+		}
+
+		/// <summary>
+		/// 仕事 9: メールの設定 (名前・アドレス・6-16 文字の同じパスワード)、送信先 (アドレス帳から、「送らない」)、アドレス帳の追加と削除、ききて (おえかきのパネルが入れ替わる)
+		/// </summary>
+		[Fact]
+		public void SettingsMailReceiversAddressBookAndHand()
+		{
+			MailConfig("old", "secret");
+			Config("DRAW_DOMINANT_HAND", "DOMINTNT_HAND_RIGHT");
+			Form app = Ui.StartApp("Family");
+			Ui.Run(() =>
+			{
+				List<Form> seen = new List<Form>();
+				System.Windows.Forms.Timer closer = Ui.CloseDialogs(seen.Add);
+				try
+				{
+					Board mail = AppMenu(app, 0);
+					Assert.Equal("MailSetting", mail.GetType().Name);
+					Get<Control>(mail, "TextDisplayName").Text = "たろう";
+					Get<Control>(mail, "MailAddress").Text = "taro@localhost";
+					Assert.Equal("taro@localhost", Get<Control>(mail, "UserName").Text);
+					foreach (string[] pw in new[] { new[] { "12345", "12345" }, new[] { "1234567", "7654321" }, new[] { "12345678901234567", "12345678901234567" } })
+					{
+						Get<Control>(mail, "Password").Text = pw[0];
+						Get<Control>(mail, "ConfirmPassword").Text = pw[1];
+						Tap(Get<Control>(mail, "ButtonOK"));
+						Assert.Same(mail, Dialog(app));
+					}
+					Assert.Equal("old", new UserConfig("family").GetConfig("MAIL_DISPLAY_NAME"));
+					Get<Control>(mail, "Password").Text = "abcdef";
+					Get<Control>(mail, "ConfirmPassword").Text = "abcdef";
+					Tap(Get<Control>(mail, "ButtonOK"));
+					Assert.Null(Dialog(app));
+					UserConfig config = new UserConfig("family");
+					Assert.Equal(new[] { "たろう", "taro@localhost", "taro@localhost", "abcdef" }, new[] { "MAIL_DISPLAY_NAME", "MAIL_ADDRESS", "MAIL_USER_NAME", "MAIL_PASSWORD" }.Select(config.GetConfig));
+
+					// アドレス帳に 1 件足して、送信先を選ぶ
+					Board receiver = AppMenu(app, 1);
+					Tap(Get<Control>(receiver, "ButtonAddress"));
+					Tap(Get<Control>(Dialog(app), "ButtonAddAddress"));
+					Board insert = Dialog(app);
+					Get<Control>(insert, "TextName").Text = "おばあちゃん";
+					Get<Control>(insert, "TextAddress").Text = "grandma@localhost";
+					Tap(Get<Control>(insert, "ButtonAdd"));
+					Board book = Dialog(app);
+					Assert.Equal(2, ((ListBox)Get<Control>(book, "AddressBoxList")).Items.Count);
+					Tap(Get<Control>(book, "ButtonBack"));
+					receiver = Dialog(app);
+					ComboBox draw = (ComboBox)Get<Control>(receiver, "SelectDrawReceiver"), trainingTo = (ComboBox)Get<Control>(receiver, "SelectTrainingReceiver");
+					Assert.Equal("送らない", draw.Items[0].ToString());
+					Assert.Equal(3, draw.Items.Count);
+					draw.SelectedIndex = 2;
+					trainingTo.SelectedIndex = 0;
+					Tap(Get<Control>(receiver, "ButtonOK"));
+					config = new UserConfig("family");
+					Assert.Equal("2", config.GetConfig("SEND_DRAW_USER_INDEX"));
+					Assert.Equal("0", config.GetConfig("SEND_TRAINING_USER_INDEX"));
+
+					// 送信先に選んだ人を消すと、送信先は「送らない」に戻る
+					receiver = AppMenu(app, 1);
+					Tap(Get<Control>(receiver, "ButtonAddress"));
+					book = Dialog(app);
+					((ListBox)Get<Control>(book, "AddressBoxList")).SelectedIndex = 1;
+					Tap(Get<Control>(book, "ButtonRemoveAddress"));
+					Assert.Equal(1, ((ListBox)Get<Control>(book, "AddressBoxList")).Items.Count);
+					config = new UserConfig("family");
+					Assert.Equal("0", config.GetConfig("SEND_DRAW_USER_INDEX"));
+					Assert.Equal("", config.GetConfig("ADDRESS_BOOK_2"));
+					Tap(Get<Control>(book, "ButtonClose"));
+
+					// ききて: 左ききにするとおえかきのパネルが入れ替わる
+					Board drawBoard = Open(app, "MenuDraw");
+					Assert.True(Get<Control>(drawBoard, "UtilityPanel").Left < Get<Control>(drawBoard, "DrawPanel").Left);
+					Board hand = AppMenu(app, 3);
+					Tap(Get<Control>(hand, "ButtonLeftHand"));
+					Assert.Null(Dialog(app));
+					Assert.Equal("DOMINANT_HAND_LEFT", new UserConfig("family").GetConfig("DRAW_DOMINANT_HAND"));
+					Assert.True(Get<Control>(drawBoard, "UtilityPanel").Left > Get<Control>(drawBoard, "DrawPanel").Left);
+				}
+				finally { closer.Stop(); }
+				app.Close();
+			});
+		}
+
+		/// <summary>
+		/// 数字でない SERVER_PORT は 587 に戻して使う (B2: 以前は port 0 で送っていた)
+		/// </summary>
+		[Fact]
+		public void NonNumericServerPortFallsBackTo587()
+		{
+			Config("SERVER_PORT", "abc");
+			MailSendComponent send = new MailSendComponent();
+			new ZaldeZa.Family.ServerManagerComponent().SetServerInfo(new UserConfig("family"), send);
+			Assert.Equal(587, send.ServerPort);
+			Assert.Equal("587", new UserConfig("family").GetConfig("SERVER_PORT"));
+		}
 	}
 }
