@@ -407,8 +407,9 @@ namespace ZaldeZa.Core
 			// 表示するイメージがある&Disposedでなければ、表示する
 			if (currentImage != null && !IsDisposed)
 			{
-				// ここで直接、ペイント
-				OnPrint(new PaintEventArgs(Graphics.FromHwnd(Handle), new Rectangle(0, 0, currentImage.Width, currentImage.Height)));
+				// ここで直接、ペイント (Mono の OnPrint は OnPaint を呼ばないので OnPaint で描き、Graphics を破棄して画面へ反映する)
+				using (Graphics g = Graphics.FromHwnd(Handle))
+					OnPaint(new PaintEventArgs(g, new Rectangle(0, 0, currentImage.Width, currentImage.Height)));
 			}
 		}
 
