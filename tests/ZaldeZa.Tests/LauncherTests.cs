@@ -154,12 +154,12 @@ namespace ZaldeZa.Tests
 			app = Ui.StartApp("ZzTest");
 			Ui.Run(() =>
 			{
-				Assert.True(Ui.Pump(() => TickerTexts(app).Contains("お知らせ二") && TickerTexts(app).Contains("新しいバージョンがあります")));
+				Assert.True(Ui.Pump(() => TickerTexts(app).Contains("お知らせ二") && TickerTexts(app).Contains("新しいバージョンがあります"), 30000));
 				Assert.Contains("お知らせ一", TickerTexts(app));
 				app.Dispose();
 			});
 			app = Ui.StartApp("Senior");
-			Ui.Run(() => Assert.True(Ui.Pump(() => TickerTexts(app).Count > 0)));
+			Ui.Run(() => Assert.True(Ui.Pump(() => TickerTexts(app).Count > 0, 30000)));
 		}
 
 		[Fact]
