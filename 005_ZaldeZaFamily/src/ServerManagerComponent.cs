@@ -61,19 +61,19 @@ namespace ZaldeZa.Family
             mail.ServerPort = serverPort;
             if (serverSecurityFlg)
             {
-                mail.Security = MailSendComponent.SmtpSecurity.Secure;
+                mail.Security = MailSendComponent.SmtpSecurity.StartTLS;
             }
             else
             {
-                mail.Security = MailSendComponent.SmtpSecurity.Unsecure;
+                mail.Security = MailSendComponent.SmtpSecurity.None;
             }
             if (serverTls10Flg)
             {
-                mail.TLSVersion |= MailSendComponent.TlsVersion.TLS10;
+                mail.TLSVersion |= MailSendComponent.TlsVersion.TLS1_0;
             }
             if (serverSsl30Flg)
             {
-                mail.TLSVersion |= MailSendComponent.TlsVersion.SSL30;
+                mail.TLSVersion |= MailSendComponent.TlsVersion.SSL3_0;
             }
 
         }
