@@ -400,7 +400,7 @@ namespace ZaldeZa.Innovator
                     int day = centerCalenderDayList[selectAreaRow, selectAreaColomn];
 
                     // 当月以外の日は受付しない
-                    if ((day <= 6 || selectAreaRow != 0) &&
+                    if ((day <= 7 || selectAreaRow != 0) &&
                         (day >= 15 || (selectAreaRow != 4 && selectAreaRow != 5)) && currentMonthNoteList.Contains(day.ToString()))
                     {
                         if (ClickMonthly != null)
@@ -905,7 +905,6 @@ namespace ZaldeZa.Innovator
 
             return list;
         }
-    }
 
     /// <summary>
     /// クリックイベント
@@ -925,5 +924,6 @@ namespace ZaldeZa.Innovator
         {
             this.SelectedDate = selectedDate;
         }
+    }
     }
 }

@@ -707,7 +707,7 @@ namespace ZaldeZa.Innovator
             }
 
             // Microsoft Office Word がインストールされているかどうかをチェックする
-            if (Type.GetTypeFromProgID("Word.Application") == null)
+            if (!WordComponent.IsInstalled())
             {
                 MessageBox.Show(this, this.ErrorWordNotFound.Text, "WORDで編集", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }

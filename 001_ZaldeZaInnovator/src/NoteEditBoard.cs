@@ -350,7 +350,7 @@ namespace ZaldeZa.Innovator
 
         private void EditWordButton_Click(object sender, EventArgs e)
         {
-            if (Type.GetTypeFromProgID("Word.Application") == null)
+            if (!WordComponent.IsInstalled())
             {
                 MessageBox.Show(this, ErrorWordNotFound.Text, "WORDで編集", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
