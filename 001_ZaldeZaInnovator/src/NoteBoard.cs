@@ -865,7 +865,7 @@ namespace ZaldeZa.Innovator
                 }
 
                 // 現在表示している日付単位を引き継ぐ
-                if (this.Session != null)
+                if (this.Session == null)
                 {
                     this.Session = new BoardSession();
                 }
@@ -926,8 +926,9 @@ namespace ZaldeZa.Innovator
         public override void OnDialogBoardClosing(DialogResult result, BoardSession session)
         {
             // ごみ箱から呼ばれていた場合は現在表示しているデータを削除して、新規作成の状態にする
-            if (this.Session != null && this.Session.GetData("FROM_DUST_BOARD") != null)
+            if (session != null && session.GetData("FROM_DUST_BOARD") != null)
             {
+                session.Remove("FROM_DUST_BOARD");
                 // OK from the trash board means the shown note was handled there. The board drops
                 // it and starts an empty new note.
                 if (result == DialogResult.OK)
@@ -944,11 +945,12 @@ namespace ZaldeZa.Innovator
             else
             {
                 // A calendar pick is taken only when both the id and the title keys are present.
-                if (this.Session != null && this.Session.GetData("FROM_CALENDAR_FILE_ID") != null && this.Session.GetData("FROM_CALENDAR_FILE_TITLE") != null)
+                if (session != null && session.GetData("FROM_CALENDAR_FILE_ID") != null && session.GetData("FROM_CALENDAR_FILE_TITLE") != null)
                 {
                     try
                     {
-                        string calendarId = this.Session.GetData("FROM_CALENDAR_FILE_ID");
+                        string calendarId = session.GetData("FROM_CALENDAR_FILE_ID");
+                        session.Remove("FROM_CALENDAR_FILE_ID");
 
                         string dbDirPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), DB_DIR_PATH);
                         string dbPath = System.IO.Path.Combine(dbDirPath, DB_FILE_NAME);

@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using ZaldeZa.Core;
+using ZaldeZa.Innovator;
+
+namespace ZaldeZa.Tests
+{
+	/// <summary>
+	/// Innovator (手書きノート) の仕事を、ランチャーと同じ起動 (Ui.StartApp("Innovator")) から画面の操作で確かめるテスト。
+	/// ノートは ApplicationData/ZaldeZa/Note/Data (Mono では $XDG_CONFIG_HOME か ~/.config) に置かれる。
+	/// </summary>
+	public class InnovatorTests
+	{
+		/// <summary>十 (認識される字)</summary>
+		private static readonly Point[][] Juu = { new[] { new Point(100, 160), new Point(320, 160) }, new[] { new Point(210, 60), new Point(210, 280) } };
+
+		private static string DataDir
+		{
+			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ZaldeZa", "Note", "Data"); }
+		}
+
+		private static NoteDataManager Db()
+		{
+			Directory.CreateDirectory(DataDir);
+			return new NoteDataManager(Path.Combine(DataDir, "note.db"));
+		}
+
+		private static string InkPath(NoteDataInfo info)
+		{
+			return Path.Combine(DataDir, info.CreateDate.ToString("yyyyMM"), info.Id);
+		}
+
+		private static object Field(object target, string name)
+		{
+			return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+		}
+
+		private static void Protected(Control control, string method, EventArgs e)
+		{
+			typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() == typeof(EventArgs) ? typeof(EventArgs) : typeof(MouseEventArgs) }, null).Invoke(control, new object[] { e });
+		}
+
+		/// <summary>コントロールのクリック (プログラム自身の OnClick を通す)</summary>
+		private static void Click(Control control)
+		{
+			Protected(control, "OnClick", EventArgs.Empty);
+		}
+
+		private static void Mouse(Control control, string method, Point p, int clicks = 1)
+		{
+			Protected(control, method, new MouseEventArgs(MouseButtons.Left, clicks, p.X, p.Y, 0));
+		}
+
+		/// <summary>点列を結ぶ線をマウスで書く (10 ピクセルごとに移動)</summary>
+		private static void Drag(Control control, Point a, Point b)
+		{
+			Mouse(control, "OnMouseDown", a);
+			int steps = Math.Max(1, (int)(Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y)) / 10));
+			for (int s = 1; s <= steps; s++)
+			{
+				Mouse(control, "OnMouseMove", new Point(a.X + (b.X - a.X) * s / steps, a.Y + (b.Y - a.Y) * s / steps));
+			}
+			Mouse(control, "OnMouseUp", b);
+		}
+
+		private static void Write(Control canvas, Point[][] character)
+		{
+			foreach (Point[] stroke in character)
+			{
+				Drag(canvas, stroke[0], stroke[1]);
+			}
+		}
+
+		/// <summary>モーダルダイアログが開くたびに answer で答える (MessageBox の文は seen に残す)</summary>
+		private static Timer Answer(List<string> seen, Func<Form, DialogResult> answer)
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
+				{
+					if (form.Modal && form.Visible)
+					{
+						seen.Add(form is NoteSaveForm ? "NoteSaveForm" : string.Join(" ", form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+							.Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(form))));
+						form.DialogResult = answer(form);
+						form.Close();
+					}
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		/// <summary>保存ダイアログにタイトルを入れて OK、質問には Yes、お知らせには OK で答える</summary>
+		private static Timer SaveAs(List<string> seen, string title)
+		{
+			return Answer(seen, form =>
+			{
+				NoteSaveForm save = form as NoteSaveForm;
+				if (save != null)
+				{
+					save.FileName = title;
+					return title == null ? DialogResult.Cancel : DialogResult.OK;
+				}
+				return seen.Last().Contains("保存しますか") ? DialogResult.Yes : DialogResult.OK;
+			});
+		}
+
+		private static T Board<T>(Form app) where T : Board
+		{
+			return Descendants(app).OfType<T>().FirstOrDefault();
+		}
+
+		private static IEnumerable<Control> Descendants(Control parent)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				yield return c;
+				foreach (Control d in Descendants(c)) yield return d;
+			}
+		}
+
+		private static NoteBoard Start(out Form app)
+		{
+			app = Ui.StartApp("Innovator");
+			Form form = app;
+			return Ui.Run(() => Assert.IsType<NoteBoard>(Ui.CurrentBoard(form)));
+		}
+
+		[Fact]
+		public void WritePenColoursSizesEraserGridZoomPanFullScreen()
+		{
+			Form app;
+			NoteBoard board = Start(out app);
+			Ui.Run(() =>
+			{
+				InkCanvasControl canvas = Ui.Find<InkCanvasControl>(board, "NoteCanvas");
+				Click(Ui.Find<Control>(board, "PenColorButton3"));
+				Click(Ui.Find<Control>(board, "PenSizeButton3"));
+				Write(canvas, Juu);
+				Assert.Equal(2, canvas.StrokeCount);
+				Assert.Equal(Color.Blue.ToArgb(), canvas.GetStrokes().GetStroke(0).Color.ToArgb());
+				Assert.Equal(new Size(200, 200), canvas.PenSize);
+				Assert.True(Ui.Find<ToggleImageControl>(board, "PenColorButton3").Checked, "T1");
+				Assert.False(Ui.Find<ToggleImageControl>(board, "PenColorButton12").Checked, "T2");
+
+				// 消しゴムで縦線を消す
+				Click(Ui.Find<Control>(board, "EraserButton"));
+				Assert.Equal(InkCanvasControl.PenModeType.Erase, canvas.PenMode);
+				Drag(canvas, new Point(200, 250), new Point(220, 250));
+				Assert.Equal(1, canvas.StrokeCount);
+				Click(Ui.Find<Control>(board, "PenButton"));
+				Assert.Equal(InkCanvasControl.PenModeType.Ink, canvas.PenMode);
+
+				foreach (var grid in new[] { Tuple.Create("ToggleGridStyleNone", InkCanvasControl.GridDrawStyle.Clear), Tuple.Create("ToggleGridStyleRowLine", InkCanvasControl.GridDrawStyle.RowLine), Tuple.Create("ToggleGridStyleGrid", InkCanvasControl.GridDrawStyle.Grid) })
+				{
+					Click(Ui.Find<Control>(board, grid.Item1));
+					Assert.Equal(grid.Item2, canvas.GridStyle);
+				}
+
+				TrackBar zoom = Ui.Find<TrackBar>(board, "ZoomBar");
+				zoom.Value = 20;
+				typeof(TrackBar).GetMethod("OnScroll", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(zoom, new object[] { EventArgs.Empty });
+				Assert.Equal(2f, canvas.ZoomFactor);
+
+				// 編集 (移動) モードでは全体図が出る
+				Mouse(Ui.Find<Control>(board, "ModeEditButton"), "OnMouseDown", new Point(5, 5));
+				Assert.True(canvas.GestureEnable, "T3");
+				Assert.True(Ui.Find<Control>(canvas, "ScaleModel").Visible, "T4");
+				Mouse(Ui.Find<Control>(board, "ModeDrawButton"), "OnMouseDown", new Point(5, 5));
+				Assert.False(canvas.GestureEnable, "T5");
+
+				// 全画面表示と戻し
+				ToolStripMenuItem full = (ToolStripMenuItem)Field(board, "NoteCanvasMenuScreenSize");
+				Size normal = canvas.Size;
+				full.PerformClick();
+				Assert.Same(app, canvas.Parent);
+				Assert.Equal(app.Size, canvas.Size);
+				full.PerformClick();
+				Assert.Same(board, canvas.Parent);
+				Assert.Equal(normal, canvas.Size);
+				app.Close();
+			});
+		}
+	}
+}
