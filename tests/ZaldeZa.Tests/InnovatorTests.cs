@@ -36,6 +36,13 @@ namespace ZaldeZa.Tests
 			return Path.Combine(DataDir, info.CreateDate.ToString("yyyyMM"), info.Id);
 		}
 
+		private static int StrokesIn(string path)
+		{
+			InkStrokesInfo saved = new InkStrokesInfo();
+			saved.Load(path);
+			return saved.StrokesCount;
+		}
+
 		private static object Field(object target, string name)
 		{
 			return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
@@ -186,6 +193,76 @@ namespace ZaldeZa.Tests
 				full.PerformClick();
 				Assert.Same(board, canvas.Parent);
 				Assert.Equal(normal, canvas.Size);
+				app.Close();
+			});
+		}
+			[Fact]
+		public void SaveAsksTitleWritesRowAndInkCancelSavesNothingSaveAgainUpdates()
+		{
+			Form app;
+			NoteBoard board = Start(out app);
+			List<string> seen = new List<string>();
+			Ui.Run(() =>
+			{
+				InkCanvasControl canvas = Ui.Find<InkCanvasControl>(board, "NoteCanvas");
+				Write(canvas, Juu);
+				Control save = Ui.Find<Control>(board, "SaveButton");
+
+				// キャンセルは何も保存しない
+				int before = Db().GetMonthlyData().Count;
+				Timer t = SaveAs(seen, null);
+				Click(save);
+				t.Stop();
+				Assert.Equal(new[] { "NoteSaveForm" }, seen);
+				Assert.Equal(before, Db().GetMonthlyData().Count);
+				Assert.Null(Field(board, "noteInfo"));
+
+				// OK で行とインクのファイルができる
+				string title = "保存" + Guid.NewGuid().ToString("N").Substring(0, 8);
+				t = SaveAs(seen, title);
+				Click(save);
+				t.Stop();
+				NoteDataInfo info = (NoteDataInfo)Field(board, "noteInfo");
+				NoteDataInfo row = Db().GetDataById(info.Id);
+				Assert.Equal(title, row.Title);
+				Assert.Null(row.UpdateDate);
+				Assert.Contains(seen, m => m.Contains("ノートを保存しました。"));
+				Assert.Equal(title, Ui.Find<Control>(board, "LabelTitle").Text);
+				Assert.Equal(2, StrokesIn(InkPath(row)));
+
+				// もう一度保存すると同じ行が更新される
+				Drag(canvas, new Point(400, 100), new Point(500, 100));
+				t = SaveAs(seen, title + "改");
+				Click(save);
+				t.Stop();
+				row = Db().GetDataById(info.Id);
+				Assert.Equal(title + "改", row.Title);
+				Assert.NotNull(row.UpdateDate);
+				Assert.Equal(3, StrokesIn(InkPath(row)));
+				app.Close();
+			});
+		}
+
+		[Fact]
+		public void NewAsksToSaveUnsavedStrokesThenClearsPage()
+		{
+			Form app;
+			NoteBoard board = Start(out app);
+			List<string> seen = new List<string>();
+			Ui.Run(() =>
+			{
+				InkCanvasControl canvas = Ui.Find<InkCanvasControl>(board, "NoteCanvas");
+				Write(canvas, Juu);
+				string title = "新規" + Guid.NewGuid().ToString("N").Substring(0, 8);
+				Timer t = SaveAs(seen, title);
+				Click(Ui.Find<Control>(board, "NewButton"));
+				t.Stop();
+				Assert.Contains("保存しますか", seen[0]);
+				Assert.Equal("NoteSaveForm", seen[1]);
+				Assert.Contains(Db().GetMonthlyData(), n => n.Title == title);
+				Assert.Equal(0, canvas.StrokeCount);
+				Assert.Null(Field(board, "noteInfo"));
+				Assert.Equal("", Ui.Find<Control>(board, "LabelTitle").Text);
 				app.Close();
 			});
 		}
