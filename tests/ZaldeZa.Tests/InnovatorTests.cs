@@ -266,5 +266,78 @@ namespace ZaldeZa.Tests
 				app.Close();
 			});
 		}
+			private const string Bing = "http://www.bing.com/search?q={searchTerms}&form=OSDSRC";
+
+		/// <summary>検索ペンで字をなぞり、開いたブラウザ窓の URL を返す (窓は閉じる)</summary>
+		private static string Mark(NoteBoard board, string penButton)
+		{
+			Click(Ui.Find<Control>(board, penButton));
+			InkCanvasControl canvas = Ui.Find<InkCanvasControl>(board, "NoteCanvas");
+			Assert.Equal(InkCanvasControl.PenModeType.Mark, canvas.PenMode);
+			int strokes = canvas.StrokeCount;
+			Drag(canvas, new Point(90, 50), new Point(330, 290));
+			Assert.Equal(strokes, canvas.StrokeCount);
+			BrowserWindowForm window = Ui.OpenForm<BrowserWindowForm>();
+			Assert.NotNull(window);
+			window.Close();
+			return window.URL;
+		}
+
+		[Fact]
+		public void SearchPenAndDictionaryPenOpenBrowserOnRecognisedWord()
+		{
+			UserConfig config = new UserConfig("innovator");
+			config.SetConfig("SEARCH_ENGINE_SETTING", Bing);
+			config.SetConfig("DICTIONARY_ENGINE_SETTING", "http://dic.example/search?p={searchTerms}");
+			config.Save();
+			Form app;
+			NoteBoard board = Start(out app);
+			Ui.Run(() =>
+			{
+				Write(Ui.Find<InkCanvasControl>(board, "NoteCanvas"), Juu);
+				Assert.Equal("http://www.bing.com/search?q=%e5%8d%81&form=OSDSRC", Mark(board, "SearchPenButton"));
+				Assert.Equal("http://dic.example/search?p=%e5%8d%81", Mark(board, "DictionaryPenButton"));
+				app.Close();
+			});
+		}
+
+		[Fact]
+		public void SearchEngineChosenFromMenuIsSavedAndUsedEvenAfterTrashVisit()
+		{
+			UserConfig config = new UserConfig("innovator");
+			config.SetConfig("SEARCH_ENGINE_SETTING", Bing);
+			config.Save();
+			Form app;
+			NoteBoard board = Start(out app);
+			Ui.Run(() =>
+			{
+				InkCanvasControl canvas = Ui.Find<InkCanvasControl>(board, "NoteCanvas");
+				Write(canvas, Juu);
+
+				// ごみ箱を開いてキャンセルで戻る
+				Mouse(Ui.Find<Control>(board, "ModeEditButton"), "OnMouseDown", new Point(5, 5));
+				Mouse(canvas, "OnMouseDoubleClick", new Point(300, 300), 2);
+				DustBoxBoard dust = Board<DustBoxBoard>(app);
+				Click(Ui.Find<Control>(dust, "ButtonCancel"));
+				Assert.Null(Board<DustBoxBoard>(app));
+				Assert.Equal(2, canvas.StrokeCount);
+				Mouse(Ui.Find<Control>(board, "ModeDrawButton"), "OnMouseDown", new Point(5, 5));
+
+				// ロゴのメニューから検索エンジンの設定を開く
+				ContextMenuStrip menu = ((ZaldeZa.Application)app).ApplicationMenu;
+				menu.Items["ApplicationMenu0"].PerformClick();
+				SearchEngineSettingBoard setting = Board<SearchEngineSettingBoard>(app);
+				ComboBox combo = Ui.Find<ComboBox>(setting, "ComboSearchEngin");
+				Assert.Equal(new[] { "Bing", "Google", "Yahoo! JAPAN", "Wikipedia" }, combo.Items.Cast<object>().Select(o => o.ToString()));
+				Assert.Equal("Bing", combo.Text);
+				combo.SelectedIndex = 1;
+				Assert.Equal("http://www.google.co.jp/search?q={searchTerms}&ie=UTF-8", new UserConfig("innovator").GetConfig("SEARCH_ENGINE_SETTING"));
+				Click(Ui.Find<Control>(setting, "CloseButton"));
+				Assert.Null(Board<SearchEngineSettingBoard>(app));
+
+				Assert.Equal("http://www.google.co.jp/search?q=%e5%8d%81&ie=UTF-8", Mark(board, "SearchPenButton"));
+				app.Close();
+			});
+		}
 	}
 }
