@@ -339,5 +339,50 @@ namespace ZaldeZa.Tests
 				app.Close();
 			});
 		}
+			/// <summary>新しいノートを書いて保存し、その行を返す</summary>
+		private static NoteDataInfo WriteAndSave(NoteBoard board, List<string> seen, string title)
+		{
+			Write(Ui.Find<InkCanvasControl>(board, "NoteCanvas"), Juu);
+			Timer t = SaveAs(seen, title);
+			Click(Ui.Find<Control>(board, "SaveButton"));
+			t.Stop();
+			return (NoteDataInfo)Field(board, "noteInfo");
+		}
+
+		[Fact]
+		public void TrashInEditModeCancelKeepsOkDeletesFileAndRowAfterAnimation()
+		{
+			Form app;
+			NoteBoard board = Start(out app);
+			List<string> seen = new List<string>();
+			Ui.Run(() =>
+			{
+				InkCanvasControl canvas = Ui.Find<InkCanvasControl>(board, "NoteCanvas");
+				NoteDataInfo info = WriteAndSave(board, seen, "ごみ箱");
+				Assert.True(File.Exists(InkPath(info)), "T7");
+
+				// 書くモードではダブルクリックしても開かない
+				Mouse(canvas, "OnMouseDoubleClick", new Point(300, 300), 2);
+				Assert.Null(Board<DustBoxBoard>(app));
+
+				Mouse(Ui.Find<Control>(board, "ModeEditButton"), "OnMouseDown", new Point(5, 5));
+				Mouse(canvas, "OnMouseDoubleClick", new Point(300, 300), 2);
+				Click(Ui.Find<Control>(Board<DustBoxBoard>(app), "ButtonCancel"));
+				Assert.True(File.Exists(InkPath(info)), "T8");
+				Assert.NotNull(Db().GetDataById(info.Id));
+				Assert.Equal(2, canvas.StrokeCount);
+
+				Mouse(canvas, "OnMouseDoubleClick", new Point(300, 300), 2);
+				DustBoxBoard dust = Board<DustBoxBoard>(app);
+				Click(Ui.Find<Control>(dust, "ButtonOk"));
+				Assert.False(File.Exists(InkPath(info)), "T9");
+				Assert.Null(Db().GetDataById(info.Id));
+				Assert.Equal(2, canvas.StrokeCount);
+				Assert.True(Ui.Pump(() => Board<DustBoxBoard>(app) == null, 5000), "T10");
+				Assert.Equal(0, canvas.StrokeCount);
+				Assert.Null(Field(board, "noteInfo"));
+				app.Close();
+			});
+		}
 	}
 }
