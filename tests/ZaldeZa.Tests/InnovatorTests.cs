@@ -384,5 +384,135 @@ namespace ZaldeZa.Tests
 				app.Close();
 			});
 		}
+			/// <summary>決まった日付のノートを用意する。ink が false ならインクのファイルはない</summary>
+		private static NoteDataInfo Note(InkCanvasControl canvas, string id, bool ink = true)
+		{
+			NoteDataInfo info = new NoteDataInfo(id);
+			info.Title = "ノート" + id;
+			info.CreateDate = DateTime.ParseExact(id, "yyyyMMddHHmmss", null);
+			Db().InsertCalendarData(info);
+			Directory.CreateDirectory(Path.GetDirectoryName(InkPath(info)));
+			if (ink) canvas.SaveInk(InkPath(info));
+			return info;
+		}
+
+		private static List<string> Rows(NoteCalendarBoard calendar)
+		{
+			return ((List<NoteDataInfo>)Field(Ui.Find<CalendarList>(calendar, "DailyList"), "list")).Select(n => n.Id).ToList();
+		}
+
+		/// <summary>月のカレンダーの日をタップする (2001 年 3 月は木曜始まり)</summary>
+		private static void TapDay(NoteCalendarBoard calendar, int dayIndex)
+		{
+			MonthlyCalendar month = Ui.Find<MonthlyCalendar>(calendar, "MonthlyCalendar");
+			Point p = new Point(month.SelectAreaLeft + dayIndex % 7 * month.SelectAreaWidth + 30, month.SelectAreaTop + dayIndex / 7 * month.SelectAreaHeight + 30);
+			Mouse(month, "OnMouseMove", p);
+			Mouse(month, "OnMouseUp", p);
+		}
+
+		private static void TapRow(NoteCalendarBoard calendar, string id)
+		{
+			CalendarList list = Ui.Find<CalendarList>(calendar, "DailyList");
+			Point p = new Point(100, Rows(calendar).IndexOf(id) * list.ListRowHeight + list.ListRowHeight / 2);
+			Mouse(list, "OnMouseMove", p);
+			Click(list);
+		}
+
+		private static NoteCalendarBoard OpenCalendar(Form app, NoteBoard board)
+		{
+			Click(Ui.Find<Control>(board, "CalendarButton"));
+			NoteCalendarBoard calendar = Board<NoteCalendarBoard>(app);
+			Ui.Pump(300);
+			return calendar;
+		}
+
+		[Fact]
+		public void CalendarMarksDaysMovesMonthsListsPageAndOpensNote()
+		{
+			Form app;
+			NoteBoard board = Start(out app);
+			List<string> seen = new List<string>();
+			Ui.Run(() =>
+			{
+				InkCanvasControl canvas = Ui.Find<InkCanvasControl>(board, "NoteCanvas");
+				Write(canvas, Juu);
+				NoteDataInfo a = Note(canvas, "20010305100000"), missing = Note(canvas, "20010305120000", false), b = Note(canvas, "20010308100000"), c = Note(canvas, "20010410100000");
+				canvas.Reset();
+				board.GetType().GetField("noteInfo", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(board, a);
+				board.GetType().GetField("isNessesarySaveDate", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(board, false);
+
+				NoteCalendarBoard calendar = OpenCalendar(app, board);
+				MonthlyCalendar month = Ui.Find<MonthlyCalendar>(calendar, "MonthlyCalendar");
+				Assert.Equal(new DateTime(2001, 3, 1), ((DateTime)Field(month, "target")).Date.AddDays(1 - ((DateTime)Field(month, "target")).Day));
+				Assert.Equal(new[] { "5", "8" }, ((List<string>)Field(month, "currentMonthNoteList")).Distinct().OrderBy(d => d));
+
+				// 矢印で月を移る
+				Click(Ui.Find<Control>(calendar, "ButtonRightArrow"));
+				Assert.True(Ui.Pump(() => ((DateTime)Field(month, "target")).Month == 4, 5000), "T11");
+				Assert.Equal(new[] { "10" }, (List<string>)Field(month, "currentMonthNoteList"));
+				Click(Ui.Find<Control>(calendar, "ButtonLeftArrow"));
+				Assert.True(Ui.Pump(() => ((DateTime)Field(month, "target")).Month == 3, 5000), "T12");
+				Ui.Pump(200);
+
+				// 日をタップすると日の一覧、矢印で次・前の日、週と月の一覧
+				TapDay(calendar, 4 + 5 - 1);
+				Assert.True(Ui.Find<Control>(calendar, "CalendarList").Visible, "T13");
+				Assert.Equal(new[] { a.Id, missing.Id }, Rows(calendar));
+				Click(Ui.Find<Control>(calendar, "ButtonNextList"));
+				Assert.Equal(new[] { b.Id }, Rows(calendar));
+				Click(Ui.Find<Control>(calendar, "ButtonPreList"));
+				Assert.Equal(new[] { a.Id, missing.Id }, Rows(calendar));
+				Click(Ui.Find<Control>(calendar, "ButtonWeekList"));
+				Assert.Equal(new[] { a.Id, missing.Id, b.Id }, Rows(calendar));
+				Click(Ui.Find<Control>(calendar, "ButtonNextList"));
+				Assert.Equal(new[] { c.Id }, Rows(calendar));
+				Click(Ui.Find<Control>(calendar, "ButtonMonthList"));
+				Assert.Equal(new[] { c.Id }, Rows(calendar));
+				Click(Ui.Find<Control>(calendar, "ButtonPreList"));
+				Assert.Equal(new[] { a.Id, missing.Id, b.Id }, Rows(calendar));
+
+				// ファイルのないノートは知らせて行を消す
+				Timer t = SaveAs(seen, null);
+				TapRow(calendar, missing.Id);
+				t.Stop();
+				Assert.Contains(seen, m => m.Contains("ファイルが存在しません。"));
+				Assert.Null(Db().GetDataById(missing.Id));
+				Assert.DoesNotContain(missing.Id, Rows(calendar));
+
+				// ノートを選ぶとページに読み込まれる
+				TapRow(calendar, b.Id);
+				Assert.Null(Board<NoteCalendarBoard>(app));
+				Assert.Equal(b.Id, ((NoteDataInfo)Field(board, "noteInfo")).Id);
+				Assert.Equal(2, canvas.StrokeCount);
+				Assert.Equal(b.Title, Ui.Find<Control>(board, "LabelTitle").Text);
+
+				// 閉じるだけなら何も読み込まない
+				canvas.Reset();
+				calendar = OpenCalendar(app, board);
+				Click(Ui.Find<Control>(calendar, "CloseButton"));
+				Assert.Null(Board<NoteCalendarBoard>(app));
+				Assert.Equal(0, canvas.StrokeCount);
+				app.Close();
+			});
+		}
+			[Fact]
+		public void SeventhOfMonthStartingOnSundayCanBeTapped()
+		{
+			Form app;
+			NoteBoard board = Start(out app);
+			Ui.Run(() =>
+			{
+				InkCanvasControl canvas = Ui.Find<InkCanvasControl>(board, "NoteCanvas");
+				Write(canvas, Juu);
+				NoteDataInfo seventh = Note(canvas, "20020907090000");
+				board.GetType().GetField("noteInfo", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(board, seventh);
+				board.GetType().GetField("isNessesarySaveDate", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(board, false);
+				NoteCalendarBoard calendar = OpenCalendar(app, board);
+				TapDay(calendar, 6);
+				Assert.True(Ui.Find<Control>(calendar, "CalendarList").Visible, "T14");
+				Assert.Equal(new[] { seventh.Id }, Rows(calendar));
+				app.Close();
+			});
+		}
 	}
 }
