@@ -36,7 +36,7 @@ namespace Word
         /// <summary>
         /// 終了する (開いている文書は保存せずに閉じる)
         /// </summary>
-        public void Quit(ref object saveChanges, ref object originalFormat, ref object routeDocument)
+        public void Quit([Optional] ref object saveChanges, [Optional] ref object originalFormat, [Optional] ref object routeDocument)
         {
             this.Documents.Items.Clear();
         }
@@ -53,10 +53,10 @@ namespace Word
         /// <summary>
         /// ファイルを開く。形式 (format) は RTF (3) だけを受け付ける
         /// </summary>
-        public Document Open(ref object fileName, ref object confirmConversions, ref object readOnly, ref object addToRecentFiles,
-            ref object passwordDocument, ref object passwordTemplate, ref object revert, ref object writePasswordDocument,
-            ref object writePasswordTemplate, ref object format, ref object encoding, ref object visible,
-            ref object openAndRepair, ref object documentDirection, ref object noEncodingDialog, ref object xmlTransform)
+        public Document Open(ref object fileName, [Optional] ref object confirmConversions, [Optional] ref object readOnly, [Optional] ref object addToRecentFiles,
+            [Optional] ref object passwordDocument, [Optional] ref object passwordTemplate, [Optional] ref object revert, [Optional] ref object writePasswordDocument,
+            [Optional] ref object writePasswordTemplate, [Optional] ref object format, [Optional] ref object encoding, [Optional] ref object visible,
+            [Optional] ref object openAndRepair, [Optional] ref object documentDirection, [Optional] ref object noEncodingDialog, [Optional] ref object xmlTransform)
         {
             if (!(format is System.Reflection.Missing) && Convert.ToInt32(format) != 3)
             {
@@ -92,10 +92,10 @@ namespace Word
         /// <summary>
         /// 指定のパスへ保存する
         /// </summary>
-        public void SaveAs(ref object fileName, ref object fileFormat, ref object lockComments, ref object password,
-            ref object addToRecentFiles, ref object writePassword, ref object readOnlyRecommended, ref object embedTrueTypeFonts,
-            ref object saveNativePictureFormat, ref object saveFormsData, ref object saveAsAOCELetter, ref object encoding,
-            ref object insertLineBreaks, ref object allowSubstitutions, ref object lineEnding, ref object addBiDiMarks)
+        public void SaveAs(ref object fileName, [Optional] ref object fileFormat, [Optional] ref object lockComments, [Optional] ref object password,
+            [Optional] ref object addToRecentFiles, [Optional] ref object writePassword, [Optional] ref object readOnlyRecommended, [Optional] ref object embedTrueTypeFonts,
+            [Optional] ref object saveNativePictureFormat, [Optional] ref object saveFormsData, [Optional] ref object saveAsAOCELetter, [Optional] ref object encoding,
+            [Optional] ref object insertLineBreaks, [Optional] ref object allowSubstitutions, [Optional] ref object lineEnding, [Optional] ref object addBiDiMarks)
         {
             File.WriteAllText((string)fileName, this.content);
         }
@@ -103,7 +103,7 @@ namespace Word
         /// <summary>
         /// 閉じる
         /// </summary>
-        public void Close(ref object saveChanges, ref object originalFormat, ref object routeDocument)
+        public void Close([Optional] ref object saveChanges, [Optional] ref object originalFormat, [Optional] ref object routeDocument)
         {
             this.owner.Items.Remove(this);
         }

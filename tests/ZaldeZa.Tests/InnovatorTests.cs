@@ -96,7 +96,9 @@ namespace ZaldeZa.Tests
 					{
 						seen.Add(form is NoteSaveForm ? "NoteSaveForm" : string.Join(" ", form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
 							.Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(form))));
-						form.DialogResult = answer(form);
+						DialogResult result = answer(form);
+						if (result == DialogResult.None) continue;
+						form.DialogResult = result;
 						form.Close();
 					}
 				}
@@ -343,6 +345,11 @@ namespace ZaldeZa.Tests
 		private static NoteDataInfo WriteAndSave(NoteBoard board, List<string> seen, string title)
 		{
 			Write(Ui.Find<InkCanvasControl>(board, "NoteCanvas"), Juu);
+			return WriteAndSaveNoWrite(board, seen, title);
+		}
+
+		private static NoteDataInfo WriteAndSaveNoWrite(NoteBoard board, List<string> seen, string title)
+		{
 			Timer t = SaveAs(seen, title);
 			Click(Ui.Find<Control>(board, "SaveButton"));
 			t.Stop();
@@ -513,6 +520,74 @@ namespace ZaldeZa.Tests
 				Assert.Equal(new[] { seventh.Id }, Rows(calendar));
 				app.Close();
 			});
+		}
+			[Fact]
+		public void ConvertBoardRecognisesLinesInInkColoursAddsImageSavesWordAndGoesBack()
+		{
+			Form app;
+			NoteBoard board = Start(out app);
+			List<string> seen = new List<string>();
+			string doc = Path.Combine(Path.GetTempPath(), "innovator-" + Guid.NewGuid().ToString("N") + ".doc");
+			Ui.Run(() =>
+			{
+				InkCanvasControl canvas = Ui.Find<InkCanvasControl>(board, "NoteCanvas");
+				Click(Ui.Find<Control>(board, "PenColorButton3"));
+				Write(canvas, Juu);
+				Click(Ui.Find<Control>(board, "PenColorButton1"));
+				Write(canvas, new[] { new[] { new Point(100, 460), new Point(320, 460) }, new[] { new Point(210, 360), new Point(210, 580) } });
+				NoteDataInfo info = WriteAndSaveNoWrite(board, seen, "変換");
+
+				seen.Clear();
+				Timer t = Answer(seen, form =>
+				{
+					NoteEditBoard shown = Ui.CurrentBoard(app) as NoteEditBoard;
+					if (shown == null || seen.Last().Contains("WORD") || seen.Last().Contains("変換")) return DialogResult.OK;
+					// 保存先のファイルダイアログ: 名前を入れて「保存」を押す
+					SaveFileDialog dialog = (SaveFileDialog)Field(shown, "DialogSaveFile");
+					((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = doc;
+					typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+					return DialogResult.None;
+				});
+				Click(Ui.Find<Control>(board, "EditButton"));
+				NoteEditBoard edit = Assert.IsType<NoteEditBoard>(Ui.CurrentBoard(app));
+				Assert.Empty(seen);
+				Assert.Equal(4, Ui.Find<InkCanvasControl>(edit, "NoteCanvas").StrokeCount);
+				Assert.Equal("変換", Ui.Find<Control>(edit, "TitleLabel").Text);
+
+				// 変換: 1 行ずつ、インクの色で
+				RichTextBox text = Ui.Find<RichTextBox>(edit, "RichTextBox");
+				Click(Ui.Find<Control>(edit, "ConvertButton"));
+				Assert.True(Ui.Pump(() => seen.Any(m => m.Contains("文字変換が終了しました。")), 30000), "T15");
+				Assert.Equal(new[] { "十", "十", "" }, text.Lines);
+				text.Select(0, 1);
+				Assert.Equal(Color.Blue.ToArgb(), text.SelectionColor.ToArgb());
+				text.Select(2, 1);
+				Assert.Equal(Color.Red.ToArgb(), text.SelectionColor.ToArgb());
+
+				// 画像にする
+				Click(Ui.Find<Control>(edit, "ConvertImageButton"));
+				Assert.Equal(0, Ui.Find<InkCanvasControl>(edit, "NoteCanvas").StrokeCount);
+				// (Mono の RichTextBox は画像を表示できないので、貼り付ける画像の一覧で確かめる)
+				Assert.Single((List<InkImage>)Field(edit, "cutedImageList"));
+
+				// Word の文書に保存
+				// 保存のあと文書を開く Process.Start は、.doc を開くプログラムのないこの機械では Win32Exception になる
+				try { Click(Ui.Find<Control>(edit, "EditWordButton")); }
+				catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception) { }
+				t.Stop();
+				Assert.Contains(seen, m => m.Contains("WORD ファイルに保存しました。"));
+				Assert.StartsWith("{\\rtf", File.ReadAllText(doc));
+				Assert.Contains("\\cf", File.ReadAllText(doc));
+
+				// 戻るとノートが開く
+				Click(Ui.Find<Control>(edit, "BackButton"));
+				NoteBoard back = Assert.IsType<NoteBoard>(Ui.CurrentBoard(app));
+				Assert.Equal(info.Id, ((NoteDataInfo)Field(back, "noteInfo")).Id);
+				Assert.Equal(4, Ui.Find<InkCanvasControl>(back, "NoteCanvas").StrokeCount);
+				Assert.Equal("変換", Ui.Find<Control>(back, "LabelTitle").Text);
+				app.Close();
+			});
+			File.Delete(doc);
 		}
 	}
 }
