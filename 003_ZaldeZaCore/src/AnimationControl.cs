@@ -407,9 +407,8 @@ namespace ZaldeZa.Core
 			// 表示するイメージがある&Disposedでなければ、表示する
 			if (currentImage != null && !IsDisposed)
 			{
-				// ここで直接、ペイント (Mono の OnPrint は OnPaint を呼ばないので OnPaint で描き、Graphics を破棄して画面へ反映する)
-				using (Graphics g = Graphics.FromHwnd(Handle))
-					OnPaint(new PaintEventArgs(g, new Rectangle(0, 0, currentImage.Width, currentImage.Height)));
+				// 再描画させる (OnPrint は Mono では OnPaint を呼ばず何も描かない)
+				Invalidate();
 			}
 		}
 
