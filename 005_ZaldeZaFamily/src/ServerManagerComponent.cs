@@ -27,6 +27,7 @@ namespace ZaldeZa.Family
             if (userConfig.GetConfig("SERVER_PORT") == null
                 || !int.TryParse(userConfig.GetConfig("SERVER_PORT").ToLower(), out serverPort))
             {
+                serverPort = 587;
                 userConfig.SetConfig("SERVER_PORT", "587");
             }
 
