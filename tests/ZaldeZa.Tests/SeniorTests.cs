@@ -153,14 +153,18 @@ namespace ZaldeZa.Tests
 					new[] { "", User, Password, Password },
 					new[] { "花子", "test@", Password, Password },
 					new[] { "花子", User, "abc", "abc" },
-					new[] { "花子", User, Password, "secreT" } };
+					new[] { "花子", User, Password, "secreT" },
+					new[] { "花子", "hanako@" + new string('a', 21) + "!", Password, Password } };
 				foreach (string[] input in refused)
 				{
 					Type(dialog, "TextDisplayName", input[0]);
 					Type(dialog, "MailAddress", input[1]);
 					Type(dialog, "Password", input[2]);
 					Type(dialog, "ConfirmPassword", input[3]);
+					DateTime start = DateTime.Now;
 					Tap(dialog, "ButtonOK");
+					// アドレスの検査は長い誤りでもすぐ終わる (入れ子の繰り返しで指数時間かかり画面が止まっていた)
+					Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(1), input[1]);
 					Assert.Same(dialog, Dialog(app));
 					Assert.Null(ConfigValue("MAIL_ADDRESS"));
 				}
