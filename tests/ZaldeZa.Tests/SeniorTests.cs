@@ -22,14 +22,6 @@ namespace ZaldeZa.Tests
 		public SeniorTests()
 		{
 			ResetMailBox();
-			// Mono の WindowsFormsSynchronizationContext は最初に WinForms を使ったスレッドの部品へ Post する。
-			// UI スレッド以外でフォームを作るテストが先に走ると BackgroundWorker の完了 (送信結果) が届かないので、UI スレッドの部品にする
-			Ui.Run(() =>
-			{
-				Control own = new Control();
-				own.CreateControl();
-				typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, own);
-			});
 		}
 
 		public void Dispose()

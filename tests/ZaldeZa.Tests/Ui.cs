@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -87,6 +88,11 @@ namespace ZaldeZa.Tests
 		{
 			return Run(() =>
 			{
+				// Mono の WindowsFormsSynchronizationContext は最初に WinForms を使ったスレッドの部品へ Post する。
+				// UI スレッド以外でフォームを作るテストが先に走ると、ダウンロードや BackgroundWorker の完了が届かないので、UI スレッドの部品にする
+				Control own = new Control();
+				own.CreateControl();
+				typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, own);
 				ApplicationManager manager = new ApplicationManager();
 				Assert.True(manager.Initialize(id == null ? new string[0] : new string[] { id }));
 				manager.MainForm.Show();
