@@ -65,12 +65,31 @@ namespace ZaldeZa.Tests
 		}
 
 		[Fact]
-		public void StartOpensInitialAppsOrTheArgumentsAppWithItsSkin()
+		public void StartWithoutArgumentOpensTheAppNamedByInitialApps()
 		{
-			app = Ui.StartApp(null);
-			Ui.Run(() => Assert.Equal("SENIOR COMM", app.Text));
-			Ui.Run(() => app.Dispose());
+			// 利用者と同じく実行フォルダーの ZaldeZa.exe を引数なしで起動する (ZaldeZa.exe.config の InitialApps は Family)
+			string exeDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../002_ZaldeZa/bin/Debug/net48"));
+			string home = Path.Combine(Path.GetTempPath(), "zz-start-" + Guid.NewGuid().ToString("N"));
+			System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo("mono", "ZaldeZa.exe") { WorkingDirectory = exeDir, UseShellExecute = false };
+			info.EnvironmentVariables["XDG_CONFIG_HOME"] = home;
+			string log = Path.Combine(home, "ZaldeZa/log/ZaldeZa.log");
+			using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(info))
+			{
+				string text = "";
+				for (int i = 0; i < 300 && !text.Contains("メインウィンドウの設定"); i++)
+				{
+					System.Threading.Thread.Sleep(100);
+					text = File.Exists(log) ? File.ReadAllText(log) : "";
+				}
+				process.Kill();
+				Assert.Contains("起動アプリケーション[Family]", text);
+				Assert.DoesNotContain("見つかりませんでした", text);
+			}
+		}
 
+		[Fact]
+		public void StartWithAnArgumentOpensThatAppWithItsSkin()
+		{
 			app = Ui.StartApp("ZzTest");
 			Ui.Run(() =>
 			{
