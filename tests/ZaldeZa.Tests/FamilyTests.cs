@@ -301,8 +301,9 @@ namespace ZaldeZa.Tests
 				System.Windows.Forms.Timer closer = Ui.CloseDialogs(f => seen.Add(f.GetType().Name + ":" + string.Join(",", f.Controls.Cast<Control>().Select(c => c.Text))));
 				try { Tap(Get<Control>(draw, "ButtonPrintImage")); }
 				finally { closer.Stop(); }
-				// ページ設定は開かれるが、プリンターがないので Mono はエラーを出してプレビューへ進まない
-				Assert.NotEmpty(seen);
+				// ページ設定 (OK) のあと、絵の PrintDocument のプレビューが開く (プリンターは CUPS の PDF プリンター)
+				Assert.StartsWith("DialogForm:", seen[0]);
+				Assert.StartsWith("PrintPreviewDialog:", seen[1]);
 				System.Drawing.Printing.PrintDocument document = Private<PageSetupDialog>(draw, "PageSetup").Document;
 				Assert.NotNull(document);
 				// PrintDocument の PrintPage を紙の代わりのビットマップで呼ぶ
