@@ -579,6 +579,22 @@ namespace ZaldeZa.Tests
 				Assert.StartsWith("{\\rtf", File.ReadAllText(doc));
 				Assert.Contains("\\cf", File.ReadAllText(doc));
 
+				// 書いた字を投げ縄で選び、テキストの上へドロップすると画像として加わる
+				InkCanvasControl noteCanvas = Ui.Find<InkCanvasControl>(edit, "NoteCanvas");
+				noteCanvas.PenMode = InkCanvasControl.PenModeType.Draw;
+				Write(noteCanvas, Juu);
+				Click(Ui.Find<Control>(edit, "PenTypeSelectButton"));
+				Point[] lasso = { new Point(20, 20), new Point(560, 20), new Point(560, 510), new Point(20, 510), new Point(20, 20) };
+				Mouse(noteCanvas, "OnMouseDown", lasso[0]);
+				for (int i = 1; i < lasso.Length; i++)
+					for (int k = 1; k <= 20; k++)
+						Mouse(noteCanvas, "OnMouseMove", new Point(lasso[i - 1].X + (lasso[i].X - lasso[i - 1].X) * k / 20, lasso[i - 1].Y + (lasso[i].Y - lasso[i - 1].Y) * k / 20));
+				Mouse(noteCanvas, "OnMouseUp", lasso[4]);
+				Assert.Equal(2, noteCanvas.StrokeCount);
+				Drag(noteCanvas, new Point(210, 160), new Point(-240, 160));
+				Assert.Equal(2, ((List<InkImage>)Field(edit, "cutedImageList")).Count);
+				Assert.Equal(0, noteCanvas.StrokeCount);
+
 				// 戻るとノートが開く
 				Click(Ui.Find<Control>(edit, "BackButton"));
 				NoteBoard back = Assert.IsType<NoteBoard>(Ui.CurrentBoard(app));
