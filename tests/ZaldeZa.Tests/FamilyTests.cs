@@ -319,7 +319,7 @@ namespace ZaldeZa.Tests
 				app.Close();
 			});
 		}
-			/// <summary> ローカルのメールサーバーへ送る設定と、送信先 1 件 (test@localhost) を書く </summary>
+		/// <summary> ローカルのメールサーバーへ送る設定と、送信先 1 件 (test@localhost) を書く </summary>
 		private static void MailConfig(string displayName, string password)
 		{
 			Config("SERVER_HOST", "localhost", "SERVER_PORT", "5870", "SERVER_SECURITY", "true", "SERVER_TLS10", "true", "SERVER_SSL30", "false",

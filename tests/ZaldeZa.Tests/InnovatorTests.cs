@@ -198,7 +198,7 @@ namespace ZaldeZa.Tests
 				app.Close();
 			});
 		}
-			[Fact]
+		[Fact]
 		public void SaveAsksTitleWritesRowAndInkCancelSavesNothingSaveAgainUpdates()
 		{
 			Form app;
@@ -502,7 +502,7 @@ namespace ZaldeZa.Tests
 				app.Close();
 			});
 		}
-			[Fact]
+		[Fact]
 		public void SeventhOfMonthStartingOnSundayCanBeTapped()
 		{
 			Form app;
@@ -521,7 +521,7 @@ namespace ZaldeZa.Tests
 				app.Close();
 			});
 		}
-			[Fact]
+		[Fact]
 		public void ConvertBoardRecognisesLinesInInkColoursAddsImageSavesWordAndGoesBack()
 		{
 			Form app;
