@@ -61,34 +61,21 @@ namespace ZaldeZa.Tests
 			config.Save();
 		}
 
-		private static void Mouse(Control control, string method, Point p)
-		{
-			MethodInfo m = typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(MouseEventArgs) }, null);
-			m.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
-		}
-
 		/// <summary> ボタンを押す (押す・離す・Click・MouseClick をコントロール自身の処理に通す) </summary>
 		private static void Tap(Control control)
 		{
 			Assert.True(control.Visible && control.Enabled, control.Name);
-			Mouse(control, "OnMouseDown", new Point(2, 2));
-			Mouse(control, "OnMouseUp", new Point(2, 2));
+			Ui.Mouse(control, "OnMouseDown", new Point(2, 2));
+			Ui.Mouse(control, "OnMouseUp", new Point(2, 2));
 			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
-			Mouse(control, "OnMouseClick", new Point(2, 2));
+			Ui.Mouse(control, "OnMouseClick", new Point(2, 2));
 			Ui.Pump(100);
 		}
 
 		/// <summary> 点を 10 ピクセルごとに結んでマウスで線を引く </summary>
 		private static void Drag(Control control, params Point[] points)
 		{
-			Mouse(control, "OnMouseDown", points[0]);
-			for (int i = 1; i < points.Length; i++)
-			{
-				Point a = points[i - 1], b = points[i];
-				int steps = Math.Max(1, (int)(Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y)) / 10));
-				for (int s = 1; s <= steps; s++) Mouse(control, "OnMouseMove", new Point(a.X + (b.X - a.X) * s / steps, a.Y + (b.Y - a.Y) * s / steps));
-			}
-			Mouse(control, "OnMouseUp", points[points.Length - 1]);
+			Ui.Drag(control, points);
 			Ui.Pump(50);
 		}
 

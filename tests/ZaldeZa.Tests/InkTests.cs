@@ -23,33 +23,6 @@ namespace ZaldeZa.Tests
 		private static readonly Point[][] Ni = { new[] { new Point(80, 100), new Point(220, 100) }, new[] { new Point(40, 200), new Point(260, 200) } };
 
 		/// <summary>
-		/// 保護メソッド On(Mouse)xxx を呼びます (プログラム自身のマウス処理を通す)。
-		/// </summary>
-		private static void Mouse(Control control, string method, MouseButtons button, Point p)
-		{
-			MethodInfo m = typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(MouseEventArgs) }, null);
-			m.Invoke(control, new object[] { new MouseEventArgs(button, 1, p.X, p.Y, 0) });
-		}
-
-		/// <summary>
-		/// 点列を結ぶ線をマウスで書きます (10 ピクセルごとに移動)。
-		/// </summary>
-		private static void Drag(Control control, params Point[] points)
-		{
-			Mouse(control, "OnMouseDown", MouseButtons.Left, points[0]);
-			for (int i = 1; i < points.Length; i++)
-			{
-				Point a = points[i - 1], b = points[i];
-				int steps = Math.Max(1, (int)(Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y)) / 10));
-				for (int s = 1; s <= steps; s++)
-				{
-					Mouse(control, "OnMouseMove", MouseButtons.Left, new Point(a.X + (b.X - a.X) * s / steps, a.Y + (b.Y - a.Y) * s / steps));
-				}
-			}
-			Mouse(control, "OnMouseUp", MouseButtons.Left, points[points.Length - 1]);
-		}
-
-		/// <summary>
 		/// 字 (ストロークの並び) を dx だけ右にずらして書きます。
 		/// </summary>
 		private static void Write(Control control, Point[][] character, int dx = 0)
@@ -57,7 +30,7 @@ namespace ZaldeZa.Tests
 			foreach (Point[] stroke in character)
 			{
 				Point[] moved = Array.ConvertAll(stroke, p => new Point(p.X + dx, p.Y));
-				Drag(control, moved);
+				Ui.Drag(control, moved);
 			}
 		}
 
@@ -144,21 +117,21 @@ namespace ZaldeZa.Tests
 
 				// 消しゴムで右の横線をこすると、その線だけが消える
 				canvas.PenMode = InkCanvasControl.PenModeType.Erase;
-				Drag(canvas, new Point(500, 120), new Point(500, 180));
+				Ui.Drag(canvas, new Point(500, 120), new Point(500, 180));
 				Assert.Equal(2, canvas.StrokeCount);
 
 				// 十を投げ縄で選んでドラッグすると画像としてドロップされる。拒否すると元の位置に戻り、受け入れるとキャンバスから消える
 				canvas.PenMode = InkCanvasControl.PenModeType.Select;
-				Drag(canvas, new Point(10, 10), new Point(290, 10), new Point(290, 290), new Point(10, 290), new Point(10, 10));
+				Ui.Drag(canvas, new Point(10, 10), new Point(290, 10), new Point(290, 290), new Point(10, 290), new Point(10, 10));
 				Point[] original = canvas.GetStrokes().GetStroke(0).GetPoints();
 				List<DropImageEventArg> drops = new List<DropImageEventArg>();
 				canvas.DropImage += (s, e) => { drops.Add(e); e.Cancel = drops.Count == 1; };
-				Drag(canvas, new Point(150, 140), new Point(250, 200));
+				Ui.Drag(canvas, new Point(150, 140), new Point(250, 200));
 				Assert.Single(drops);
 				Bitmap dropped = (Bitmap)drops[0].InkImage.GetImage();
 				Assert.True(IsDark(dropped.GetPixel(dropped.Width / 2, dropped.Height / 2)));
 				Assert.Equal(original, canvas.GetStrokes().GetStroke(0).GetPoints());
-				Drag(canvas, new Point(150, 140), new Point(250, 200));
+				Ui.Drag(canvas, new Point(150, 140), new Point(250, 200));
 				Assert.Equal(2, drops.Count);
 				Assert.Equal(0, canvas.StrokeCount);
 			}
@@ -259,12 +232,12 @@ namespace ZaldeZa.Tests
 				InkCanvasControl canvas = ShowCanvas(form);
 				Write(canvas, Juu);
 				Write(canvas, Ichi, 400);
-				Drag(canvas, new Point(600, 250), new Point(600, 250));
+				Ui.Drag(canvas, new Point(600, 250), new Point(600, 250));
 				Assert.Equal(3, canvas.StrokeCount);
 				canvas.PenMode = InkCanvasControl.PenModeType.Marker;
 				List<MarkingEventArgs> marks = new List<MarkingEventArgs>();
 				canvas.Marking += (s, e) => marks.Add(e);
-				Drag(canvas, new Point(20, 20), new Point(280, 280));
+				Ui.Drag(canvas, new Point(20, 20), new Point(280, 280));
 				Assert.Single(marks);
 				Assert.Equal(2, marks[0].Strokes.StrokesCount);
 				Assert.Equal(3, canvas.StrokeCount);
@@ -285,7 +258,7 @@ namespace ZaldeZa.Tests
 				canvas.PenMode = InkCanvasControl.PenModeType.ImageDrawEllipse;
 				int raised = 0;
 				canvas.InkStroke += (s, e) => raised++;
-				Drag(canvas, new Point(500, 120), new Point(500, 180));
+				Ui.Drag(canvas, new Point(500, 120), new Point(500, 180));
 				Assert.Equal(1, raised);
 				Assert.Equal(2, canvas.StrokeCount);
 			}

@@ -59,28 +59,11 @@ namespace ZaldeZa.Tests
 			Protected(control, "OnClick", EventArgs.Empty);
 		}
 
-		private static void Mouse(Control control, string method, Point p, int clicks = 1)
-		{
-			Protected(control, method, new MouseEventArgs(MouseButtons.Left, clicks, p.X, p.Y, 0));
-		}
-
-		/// <summary>点列を結ぶ線をマウスで書く (10 ピクセルごとに移動)</summary>
-		private static void Drag(Control control, Point a, Point b)
-		{
-			Mouse(control, "OnMouseDown", a);
-			int steps = Math.Max(1, (int)(Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y)) / 10));
-			for (int s = 1; s <= steps; s++)
-			{
-				Mouse(control, "OnMouseMove", new Point(a.X + (b.X - a.X) * s / steps, a.Y + (b.Y - a.Y) * s / steps));
-			}
-			Mouse(control, "OnMouseUp", b);
-		}
-
 		private static void Write(Control canvas, Point[][] character)
 		{
 			foreach (Point[] stroke in character)
 			{
-				Drag(canvas, stroke[0], stroke[1]);
+				Ui.Drag(canvas, stroke[0], stroke[1]);
 			}
 		}
 
@@ -163,7 +146,7 @@ namespace ZaldeZa.Tests
 				// 消しゴムで縦線を消す
 				Click(Ui.Find<Control>(board, "EraserButton"));
 				Assert.Equal(InkCanvasControl.PenModeType.Erase, canvas.PenMode);
-				Drag(canvas, new Point(200, 250), new Point(220, 250));
+				Ui.Drag(canvas, new Point(200, 250), new Point(220, 250));
 				Assert.Equal(1, canvas.StrokeCount);
 				Click(Ui.Find<Control>(board, "PenButton"));
 				Assert.Equal(InkCanvasControl.PenModeType.Ink, canvas.PenMode);
@@ -180,10 +163,10 @@ namespace ZaldeZa.Tests
 				Assert.Equal(2f, canvas.ZoomFactor);
 
 				// 編集 (移動) モードでは全体図が出る
-				Mouse(Ui.Find<Control>(board, "ModeEditButton"), "OnMouseDown", new Point(5, 5));
+				Ui.Mouse(Ui.Find<Control>(board, "ModeEditButton"), "OnMouseDown", new Point(5, 5));
 				Assert.True(canvas.GestureEnable, "T3");
 				Assert.True(Ui.Find<Control>(canvas, "ScaleModel").Visible, "T4");
-				Mouse(Ui.Find<Control>(board, "ModeDrawButton"), "OnMouseDown", new Point(5, 5));
+				Ui.Mouse(Ui.Find<Control>(board, "ModeDrawButton"), "OnMouseDown", new Point(5, 5));
 				Assert.False(canvas.GestureEnable, "T5");
 
 				// 全画面表示と戻し
@@ -233,7 +216,7 @@ namespace ZaldeZa.Tests
 				Assert.Equal(2, StrokesIn(InkPath(row)));
 
 				// もう一度保存すると同じ行が更新される
-				Drag(canvas, new Point(400, 100), new Point(500, 100));
+				Ui.Drag(canvas, new Point(400, 100), new Point(500, 100));
 				t = SaveAs(seen, title + "改");
 				Click(save);
 				t.Stop();
@@ -277,7 +260,7 @@ namespace ZaldeZa.Tests
 			InkCanvasControl canvas = Ui.Find<InkCanvasControl>(board, "NoteCanvas");
 			Assert.Equal(InkCanvasControl.PenModeType.Mark, canvas.PenMode);
 			int strokes = canvas.StrokeCount;
-			Drag(canvas, new Point(90, 50), new Point(330, 290));
+			Ui.Drag(canvas, new Point(90, 50), new Point(330, 290));
 			Assert.Equal(strokes, canvas.StrokeCount);
 			BrowserWindowForm window = Ui.OpenForm<BrowserWindowForm>();
 			Assert.NotNull(window);
@@ -317,13 +300,13 @@ namespace ZaldeZa.Tests
 				Write(canvas, Juu);
 
 				// ごみ箱を開いてキャンセルで戻る
-				Mouse(Ui.Find<Control>(board, "ModeEditButton"), "OnMouseDown", new Point(5, 5));
-				Mouse(canvas, "OnMouseDoubleClick", new Point(300, 300), 2);
+				Ui.Mouse(Ui.Find<Control>(board, "ModeEditButton"), "OnMouseDown", new Point(5, 5));
+				Ui.Mouse(canvas, "OnMouseDoubleClick", new Point(300, 300), 2);
 				DustBoxBoard dust = Board<DustBoxBoard>(app);
 				Click(Ui.Find<Control>(dust, "ButtonCancel"));
 				Assert.Null(Board<DustBoxBoard>(app));
 				Assert.Equal(2, canvas.StrokeCount);
-				Mouse(Ui.Find<Control>(board, "ModeDrawButton"), "OnMouseDown", new Point(5, 5));
+				Ui.Mouse(Ui.Find<Control>(board, "ModeDrawButton"), "OnMouseDown", new Point(5, 5));
 
 				// ロゴのメニューから検索エンジンの設定を開く
 				ContextMenuStrip menu = ((ZaldeZa.Application)app).ApplicationMenu;
@@ -369,17 +352,17 @@ namespace ZaldeZa.Tests
 				Assert.True(File.Exists(InkPath(info)), "T7");
 
 				// 書くモードではダブルクリックしても開かない
-				Mouse(canvas, "OnMouseDoubleClick", new Point(300, 300), 2);
+				Ui.Mouse(canvas, "OnMouseDoubleClick", new Point(300, 300), 2);
 				Assert.Null(Board<DustBoxBoard>(app));
 
-				Mouse(Ui.Find<Control>(board, "ModeEditButton"), "OnMouseDown", new Point(5, 5));
-				Mouse(canvas, "OnMouseDoubleClick", new Point(300, 300), 2);
+				Ui.Mouse(Ui.Find<Control>(board, "ModeEditButton"), "OnMouseDown", new Point(5, 5));
+				Ui.Mouse(canvas, "OnMouseDoubleClick", new Point(300, 300), 2);
 				Click(Ui.Find<Control>(Board<DustBoxBoard>(app), "ButtonCancel"));
 				Assert.True(File.Exists(InkPath(info)), "T8");
 				Assert.NotNull(Db().GetDataById(info.Id));
 				Assert.Equal(2, canvas.StrokeCount);
 
-				Mouse(canvas, "OnMouseDoubleClick", new Point(300, 300), 2);
+				Ui.Mouse(canvas, "OnMouseDoubleClick", new Point(300, 300), 2);
 				DustBoxBoard dust = Board<DustBoxBoard>(app);
 				Click(Ui.Find<Control>(dust, "ButtonOk"));
 				Assert.False(File.Exists(InkPath(info)), "T9");
@@ -413,15 +396,15 @@ namespace ZaldeZa.Tests
 		{
 			MonthlyCalendar month = Ui.Find<MonthlyCalendar>(calendar, "MonthlyCalendar");
 			Point p = new Point(month.SelectAreaLeft + dayIndex % 7 * month.SelectAreaWidth + 30, month.SelectAreaTop + dayIndex / 7 * month.SelectAreaHeight + 30);
-			Mouse(month, "OnMouseMove", p);
-			Mouse(month, "OnMouseUp", p);
+			Ui.Mouse(month, "OnMouseMove", p);
+			Ui.Mouse(month, "OnMouseUp", p);
 		}
 
 		private static void TapRow(NoteCalendarBoard calendar, string id)
 		{
 			CalendarList list = Ui.Find<CalendarList>(calendar, "DailyList");
 			Point p = new Point(100, Rows(calendar).IndexOf(id) * list.ListRowHeight + list.ListRowHeight / 2);
-			Mouse(list, "OnMouseMove", p);
+			Ui.Mouse(list, "OnMouseMove", p);
 			Click(list);
 		}
 
@@ -585,13 +568,13 @@ namespace ZaldeZa.Tests
 				Write(noteCanvas, Juu);
 				Click(Ui.Find<Control>(edit, "PenTypeSelectButton"));
 				Point[] lasso = { new Point(20, 20), new Point(560, 20), new Point(560, 510), new Point(20, 510), new Point(20, 20) };
-				Mouse(noteCanvas, "OnMouseDown", lasso[0]);
+				Ui.Mouse(noteCanvas, "OnMouseDown", lasso[0]);
 				for (int i = 1; i < lasso.Length; i++)
 					for (int k = 1; k <= 20; k++)
-						Mouse(noteCanvas, "OnMouseMove", new Point(lasso[i - 1].X + (lasso[i].X - lasso[i - 1].X) * k / 20, lasso[i - 1].Y + (lasso[i].Y - lasso[i - 1].Y) * k / 20));
-				Mouse(noteCanvas, "OnMouseUp", lasso[4]);
+						Ui.Mouse(noteCanvas, "OnMouseMove", new Point(lasso[i - 1].X + (lasso[i].X - lasso[i - 1].X) * k / 20, lasso[i - 1].Y + (lasso[i].Y - lasso[i - 1].Y) * k / 20));
+				Ui.Mouse(noteCanvas, "OnMouseUp", lasso[4]);
 				Assert.Equal(2, noteCanvas.StrokeCount);
-				Drag(noteCanvas, new Point(210, 160), new Point(-240, 160));
+				Ui.Drag(noteCanvas, new Point(210, 160), new Point(-240, 160));
 				Assert.Equal(2, ((List<InkImage>)Field(edit, "cutedImageList")).Count);
 				Assert.Equal(0, noteCanvas.StrokeCount);
 

@@ -70,20 +70,14 @@ namespace ZaldeZa.Tests
 			typeof(MailBoxComponent).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		}
 
-		private static void Mouse(Control control, string method, Point p)
-		{
-			MethodInfo m = typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(MouseEventArgs) }, null);
-			m.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
-		}
-
 		/// <summary> コントロールをタップする (プログラム自身のマウス処理: 押す、クリック、離す) </summary>
 		private static void Tap(Control control, Point? at = null)
 		{
 			Point p = at ?? new Point(control.Width / 2, control.Height / 2);
-			Mouse(control, "OnMouseDown", p);
+			Ui.Mouse(control, "OnMouseDown", p);
 			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
-			Mouse(control, "OnMouseClick", p);
-			Mouse(control, "OnMouseUp", p);
+			Ui.Mouse(control, "OnMouseClick", p);
+			Ui.Mouse(control, "OnMouseUp", p);
 			Ui.Pump(50);
 		}
 
@@ -283,7 +277,7 @@ namespace ZaldeZa.Tests
 			ButtonGroupControl keys = Ui.Find<ButtonGroupControl>(board, group);
 			ButtonInfo info = keys.ButtonList.First(b => b.Value == value);
 			Rectangle r = keys.GetButtonBounds(info);
-			Mouse(keys, "OnMouseClick", new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+			Ui.Mouse(keys, "OnMouseClick", new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
 			Ui.Pump(20);
 		}
 
@@ -382,9 +376,9 @@ namespace ZaldeZa.Tests
 				// 手書き: 一 を書いて認識候補から選ぶ
 				Tap(write, "ChangeWriteButton2");
 				InkCanvasControl canvas = Ui.Find<InkCanvasControl>(write, "MailWriteCanvas");
-				Mouse(canvas, "OnMouseDown", new Point(30, 80));
-				for (int x = 40; x <= 130; x += 10) Mouse(canvas, "OnMouseMove", new Point(x, 80));
-				Mouse(canvas, "OnMouseUp", new Point(130, 80));
+				Ui.Mouse(canvas, "OnMouseDown", new Point(30, 80));
+				for (int x = 40; x <= 130; x += 10) Ui.Mouse(canvas, "OnMouseMove", new Point(x, 80));
+				Ui.Mouse(canvas, "OnMouseUp", new Point(130, 80));
 				Candidate(write, "WriteCandidateList", "一");
 				Assert.Equal(id + " 漢字ねこ\n一", edit.Text);
 				Tap(write, "SendMailButton");
@@ -515,9 +509,9 @@ namespace ZaldeZa.Tests
 		private static void WriteIchi(Control canvas)
 		{
 			int y = canvas.Height / 2, left = canvas.Width / 10, right = canvas.Width * 6 / 10;
-			Mouse(canvas, "OnMouseDown", new Point(left, y));
-			for (int x = left + 10; x < right; x += 10) Mouse(canvas, "OnMouseMove", new Point(x, y));
-			Mouse(canvas, "OnMouseUp", new Point(right, y));
+			Ui.Mouse(canvas, "OnMouseDown", new Point(left, y));
+			for (int x = left + 10; x < right; x += 10) Ui.Mouse(canvas, "OnMouseMove", new Point(x, y));
+			Ui.Mouse(canvas, "OnMouseUp", new Point(right, y));
 		}
 
 		/// <summary>

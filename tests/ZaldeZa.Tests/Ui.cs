@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -115,6 +116,33 @@ namespace ZaldeZa.Tests
 		public static T OpenForm<T>(Func<T, bool> condition = null) where T : Form
 		{
 			return System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(f => condition == null || condition(f));
+		}
+
+		/// <summary>
+		/// 保護メソッド On(Mouse)xxx を呼ぶ (プログラム自身のマウス処理を通す)
+		/// </summary>
+		public static void Mouse(Control control, string method, Point p, int clicks = 1, MouseButtons button = MouseButtons.Left)
+		{
+			MethodInfo m = typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(MouseEventArgs) }, null);
+			m.Invoke(control, new object[] { new MouseEventArgs(button, clicks, p.X, p.Y, 0) });
+		}
+
+		/// <summary>
+		/// 点列を結ぶ線をマウスで書く (10 ピクセルごとに移動)
+		/// </summary>
+		public static void Drag(Control control, params Point[] points)
+		{
+			Mouse(control, "OnMouseDown", points[0]);
+			for (int i = 1; i < points.Length; i++)
+			{
+				Point a = points[i - 1], b = points[i];
+				int steps = Math.Max(1, (int)(Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y)) / 10));
+				for (int s = 1; s <= steps; s++)
+				{
+					Mouse(control, "OnMouseMove", new Point(a.X + (b.X - a.X) * s / steps, a.Y + (b.Y - a.Y) * s / steps));
+				}
+			}
+			Mouse(control, "OnMouseUp", points[points.Length - 1]);
 		}
 
 		/// <summary>
