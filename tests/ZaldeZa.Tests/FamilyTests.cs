@@ -64,7 +64,8 @@ namespace ZaldeZa.Tests
 		/// <summary> ボタンを押す (押す・離す・Click・MouseClick をコントロール自身の処理に通す) </summary>
 		private static void Tap(Control control)
 		{
-			Assert.True(control.Visible && control.Enabled, control.Name);
+			Assert.True(control.Enabled, control.Name);
+			Ui.Reachable(control);
 			Ui.Mouse(control, "OnMouseDown", new Point(2, 2));
 			Ui.Mouse(control, "OnMouseUp", new Point(2, 2));
 			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
@@ -96,6 +97,14 @@ namespace ZaldeZa.Tests
 		private static T Private<T>(object target, string field)
 		{
 			return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+		}
+
+		/// <summary> ページ一覧が total 枚中 page 枚目を、その絵のファイル名の日付で表示している </summary>
+		private void Shows(Board paging, int page, int total)
+		{
+			Assert.Equal(page + " / " + total, Get<Control>(paging, "LabelPaging").Text);
+			string name = Path.GetFileName(Drawings()[page - 1]);
+			Assert.Equal(name.Substring(0, 4) + "ねん" + name.Substring(4, 2) + "がつ" + name.Substring(6, 2) + "にち\r\n" + name.Substring(8, 2) + "じ" + name.Substring(10, 2) + "ふん", Get<Control>(paging, "LabelDate").Text);
 		}
 
 		/// <summary> 色 c に近い画素が矩形 r の中にあるか </summary>
@@ -232,42 +241,63 @@ namespace ZaldeZa.Tests
 		public void PagesBrowseNewAndDelete()
 		{
 			Config("DRAW_DOMINANT_HAND", "DOMINTNT_HAND_RIGHT", "SEND_DRAW_USER_INDEX", "0");
+			// 前に描いた 2 枚 (日付の違うファイル名)
+			Directory.CreateDirectory(DrawDir);
+			foreach (string old in new[] { "202401021030000000", "202403041545000000" })
+			{
+				using (Bitmap page = new Bitmap(700, 620))
+				{
+					using (Graphics g = Graphics.FromImage(page)) g.Clear(Color.White);
+					page.Save(Path.Combine(DrawDir, old + ".png"), System.Drawing.Imaging.ImageFormat.Png);
+				}
+			}
 			Form app = Ui.StartApp("Family");
 			Ui.Run(() =>
 			{
 				Board draw = Open(app, "MenuDraw");
-				Drag(Get<Control>(draw, "DrawArea"), new Point(20, 20), new Point(200, 20));
 				Tap(Get<Control>(draw, "ButtonEditorMode"));
 				Board paging = Dialog(app);
 				Assert.Equal("DrawImagePaging", paging.GetType().Name);
-				Assert.Equal("1 / 1", Get<Control>(paging, "LabelPaging").Text);
-				string name = Path.GetFileName(Drawings()[0]);
-				Assert.Equal(name.Substring(0, 4) + "ねん" + name.Substring(4, 2) + "がつ" + name.Substring(6, 2) + "にち\r\n" + name.Substring(8, 2) + "じ" + name.Substring(10, 2) + "ふん", Get<Control>(paging, "LabelDate").Text);
+				Shows(paging, 2, 2);
+				Tap(Get<Control>(paging, "ButtonPreImage"));
+				Shows(paging, 1, 2);
+				Tap(Get<Control>(paging, "ButtonNextImage"));
+				Shows(paging, 2, 2);
+				// 最後のページでは次の代わりに新しいページ: 3 枚目の白いページで絵の画面に戻り、描いた線がその絵に入る
 				Tap(Get<Control>(paging, "ButtonNewImage"));
 				Assert.Null(Dialog(app));
-				Assert.Equal(2, Drawings().Length);
-				Assert.Equal(Drawings()[1], Private<string>(draw, "imagePath"));
-				using (Bitmap blank = Load(Drawings()[1])) Assert.False(Has(blank, new Rectangle(0, 0, blank.Width, blank.Height), Near(Color.Red)));
+				Assert.Equal(3, Drawings().Length);
+				Assert.Equal(Drawings()[2], Private<string>(draw, "imagePath"));
+				using (Bitmap blank = Load(Drawings()[2])) Assert.False(Has(blank, new Rectangle(0, 0, blank.Width, blank.Height), Near(Color.Red)));
+				Drag(Get<Control>(draw, "DrawArea"), new Point(20, 20), new Point(200, 20));
+				using (Bitmap drawn = Load(Drawings()[2])) Assert.True(Has(drawn, new Rectangle(0, 0, drawn.Width, drawn.Height), Near(Color.Red)));
 
 				Tap(Get<Control>(draw, "ButtonEditorMode"));
 				paging = Dialog(app);
-				Assert.Equal("2 / 2", Get<Control>(paging, "LabelPaging").Text);
+				Shows(paging, 3, 3);
 				Tap(Get<Control>(paging, "ButtonPreImage"));
-				Assert.Equal("1 / 2", Get<Control>(paging, "LabelPaging").Text);
+				Shows(paging, 2, 3);
+				Tap(Get<Control>(paging, "ButtonPreImage"));
+				Shows(paging, 1, 3);
+				Tap(Get<Control>(paging, "ButtonNextImage"));
+				Shows(paging, 2, 3);
+				Tap(Get<Control>(paging, "ButtonNextImage"));
+				Shows(paging, 3, 3);
+				Tap(Get<Control>(paging, "ButtonPreImage"));
 				Tap(Get<Control>(paging, "ButtonEditNoteRight"));
 				Assert.Null(Dialog(app));
-				Assert.Equal(Drawings()[0], Private<string>(draw, "imagePath"));
+				Assert.Equal(Drawings()[1], Private<string>(draw, "imagePath"));
 
 				// 削除: やめると残り、OK で消えて前のページが出る
 				Tap(Get<Control>(draw, "ButtonDustBoxEmpty"));
 				Assert.Equal("DrawImageDeleteConfirm", Dialog(app).GetType().Name);
 				Tap(Get<Control>(Dialog(app), "ButtonCancel"));
-				Assert.Equal(2, Drawings().Length);
-				string second = Drawings()[1];
+				Assert.Equal(3, Drawings().Length);
+				string[] rest = { Drawings()[0], Drawings()[2] };
 				Tap(Get<Control>(draw, "ButtonDustBoxEmpty"));
 				Tap(Get<Control>(Dialog(app), "ButtonDeleteOK"));
-				Assert.Equal(new[] { second }, Drawings());
-				Assert.Equal(second, Private<string>(draw, "imagePath"));
+				Assert.Equal(rest, Drawings());
+				Assert.Equal(rest[0], Private<string>(draw, "imagePath"));
 				app.Close();
 			});
 		}
@@ -314,6 +344,27 @@ namespace ZaldeZa.Tests
 				"ADDRESS_BOOK_MAX_LENGTH", "1", "ADDRESS_BOOK_1", "test@localhost せんせい", "SEND_DRAW_USER_INDEX", "1", "SEND_TRAINING_USER_INDEX", "1");
 		}
 
+		/// <summary> 送信に失敗するとエラーメニューの閉じる・詳細・FAQ が見え、詳細でエラーダイアログ、閉じるで元のボードに戻って続けて使える </summary>
+		private static void SendFails(Form app, Control sendButton)
+		{
+			Board board = Ui.CurrentBoard(app);
+			Tap(sendButton);
+			Board send = Dialog(app);
+			Assert.NotNull(send);
+			Ui.Pump(() => Get<Control>(send, "ErrorMenu").Visible, 5000);
+			Ui.Reachable(Get<Control>(send, "ButtonFAQ"));
+			List<Form> seen = new List<Form>();
+			System.Windows.Forms.Timer closer = Ui.CloseDialogs(seen.Add);
+			try { Tap(Get<Control>(send, "ButtonDetail")); }
+			finally { closer.Stop(); }
+			Assert.Contains(seen, f => f is ErrorDialogForm);
+			Tap(Get<Control>(send, "ButtonClose"));
+			Assert.Null(Dialog(app));
+			Assert.Same(board, Ui.CurrentBoard(app));
+			Tap(Get<Control>(board, "ButtonBack"));
+			Assert.Equal("FamilyMenuBoard", Ui.CurrentBoard(app).GetType().Name);
+		}
+
 		/// <summary> 件名が subject のメールが届くまで待って返す </summary>
 		private static MimeMessage WaitForMail(string subject)
 		{
@@ -335,7 +386,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 5: 送信先があると送信ボードが絵を JPEG で送り (件名は表示名 + ボードの文)、届く。パスワード違いはエラーメニューと詳細ダイアログ
+		/// 仕事 5: 送信先があると送信ボードが絵を JPEG で送り (件名は表示名 + ボードの文)、届く。パスワード違いはエラーメニュー (詳細ダイアログ、閉じて続ける)
 		/// </summary>
 		[Fact]
 		public void SendDrawingByMail()
@@ -369,19 +420,7 @@ namespace ZaldeZa.Tests
 			Config("MAIL_PASSWORD", "wrongpass");
 			Ui.Run(() =>
 			{
-				Board draw = Ui.CurrentBoard(app);
-				Tap(Get<Control>(draw, "ButtonMailSend"));
-				Board send = Dialog(app);
-				Assert.NotNull(send);
-				Ui.Pump(() => Get<Control>(send, "ErrorMenu").Visible, 5000);
-				Assert.True(Get<Control>(send, "ButtonDetail").Visible);
-				List<Form> seen = new List<Form>();
-				System.Windows.Forms.Timer closer = Ui.CloseDialogs(seen.Add);
-				try { Tap(Get<Control>(send, "ButtonDetail")); }
-				finally { closer.Stop(); }
-				Assert.Contains(seen, f => f is ErrorDialogForm);
-				Tap(Get<Control>(send, "ButtonClose"));
-				Assert.Null(Dialog(app));
+				SendFails(app, Get<Control>(Ui.CurrentBoard(app), "ButtonMailSend"));
 				app.Close();
 			});
 		}
@@ -454,7 +493,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 7: れんしゅうの設定で自由なことばを決め、なぞって、書いた字を 1 枚の絵としてメールで送る
+		/// 仕事 7: れんしゅうの設定で自由なことばを決め、なぞって、書いた字を 1 枚の絵としてメールで送る。パスワード違いはエラーメニュー
 		/// </summary>
 		[Fact]
 		public void FreeWordIsTracedAndMailed()
@@ -481,6 +520,8 @@ namespace ZaldeZa.Tests
 				Tap(Get<Control>(training, "ButtonSendMail"));
 				Ui.Pump(() => Dialog(app) == null, 10000);
 				Assert.Null(Dialog(app));
+				Config("MAIL_PASSWORD", "wrongpass");
+				SendFails(app, Get<Control>(training, "ButtonSendMail"));
 				app.Close();
 			});
 			MimeMessage mail = WaitForMail(name + "さんから字がとどきました");

@@ -146,6 +146,22 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
+		/// 画面で見えて押せること: 表示され、その中心が親ごとの表示域の中にあり、上に重なる兄弟がない
+		/// </summary>
+		public static void Reachable(Control control)
+		{
+			Assert.True(control.Visible, control.Name + " visible");
+			Point p = new Point(control.Width / 2, control.Height / 2);
+			for (Control c = control; c.Parent != null; c = c.Parent)
+			{
+				p.Offset(c.Left, c.Top);
+				Assert.True(c.Parent.ClientRectangle.Contains(p), c.Name + " " + c.Bounds + " inside " + c.Parent.Name + " " + c.Parent.ClientRectangle);
+				Control top = c.Parent.GetChildAtPoint(p, GetChildAtPointSkip.Invisible);
+				Assert.True(top == c, c.Name + " covered by " + (top == null ? "nothing" : top.Name));
+			}
+		}
+
+		/// <summary>
 		/// 名前でコントロールを深さ優先で探す
 		/// </summary>
 		public static T Find<T>(Control parent, string name) where T : Control
