@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace ZaldeZa.Innovator
@@ -72,6 +73,20 @@ namespace ZaldeZa.Innovator
             this.Text = "ノートの保存";
             this.ResumeLayout(false);
             this.PerformLayout();
+        }
+
+        /// <summary>
+        /// CenterParent で持ち主なしに開かれたときも、操作中 (なければ表示中) のウィンドウの中央に出す (Mono は左上に置く)
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            Form parent = this.Owner ?? Form.ActiveForm ?? System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != this && f.Visible);
+            if (this.StartPosition == FormStartPosition.CenterParent && parent != null && parent != this)
+            {
+                this.StartPosition = FormStartPosition.Manual;
+                this.Location = new Point(parent.Left + (parent.Width - this.Width) / 2, parent.Top + (parent.Height - this.Height) / 2);
+            }
         }
 
         /// <summary>

@@ -56,6 +56,7 @@ namespace ZaldeZa.Tests
 		/// <summary>コントロールのクリック (プログラム自身の OnClick を通す)</summary>
 		private static void Click(Control control)
 		{
+			Ui.Reachable(control);
 			Protected(control, "OnClick", EventArgs.Empty);
 		}
 
@@ -554,7 +555,7 @@ namespace ZaldeZa.Tests
 				Assert.Single((List<InkImage>)Field(edit, "cutedImageList"));
 
 				// Word の文書に保存
-				// 保存のあと文書を開く Process.Start は、.doc を開くプログラムのないこの機械では Win32Exception になる
+				// 保存のあと文書を開く Process.Start は、Mono 6.8 では実行できないファイルを xdg-open に渡さないので Win32Exception になる
 				try { Click(Ui.Find<Control>(edit, "EditWordButton")); }
 				catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception) { }
 				t.Stop();
