@@ -780,6 +780,11 @@ namespace ZaldeZa
 
             mainPanel.Resize += new System.EventHandler(MainPanel_Resize);
             mainBoard.Parent = mainPanel;
+            // 破棄したボードが持っていたフォーカスを新しいボードへ移す (Mono では破棄したコントロールへ送られたキーがどこにも届かない)
+            if (!mainBoard.ContainsFocus)
+            {
+                mainBoard.Focus();
+            }
             this.ResumeLayout();
         }
 

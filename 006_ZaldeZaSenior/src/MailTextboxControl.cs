@@ -225,6 +225,20 @@ namespace ZaldeZa.Senior
             eofMaker.Visible = true;
         }
 
+        /// <summary>子コントロールが加わったとき、ファイルの終わりを示すパネルをその後ろへ送ります。
+        /// </summary>
+        /// <param name="e">イベント データを格納している ControlEventArgs。 </param>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            // Mono ではスクロールバーも子ウィンドウで、BringToFront した子はその直下に置かれるため、
+            // スクロールバーより上にあるこのパネルに隠れる
+            if (e.Control != eofMaker)
+            {
+                eofMaker.SendToBack();
+            }
+        }
+
         /// <summary>コントロールのサイズ変更時に、ファイルの終わりを示すパネルの位置を更新します。
         /// </summary>
         /// <param name="e">イベント データを格納しているEventArgs。 </param>

@@ -186,15 +186,20 @@ namespace ZaldeZa.Tests
 		{
 			app = Ui.StartApp("ZzTest");
 			List<string> seen = new List<string>();
+			// 利用者と同じく、ボードをクリックしてから F5 を押すたびに読み直す (X の入力)
+			Board before = Ui.Run(() => Ui.CurrentBoard(app));
+			Point center = Ui.Run(() => app.PointToScreen(new Point(app.ClientSize.Width / 2, app.ClientSize.Height / 2)));
+			Ui.X("mousemove", center.X, center.Y, "click", 1);
+			for (int i = 0; i < 2; i++)
+			{
+				Ui.X("key", "F5");
+				Board after = null;
+				Assert.True(Ui.Run(() => Ui.Pump(() => (after = Ui.CurrentBoard(app)) != before, 5000)), "F5 " + (i + 1));
+				Assert.Equal(before.Config.ConfigPath, after.Config.ConfigPath);
+				before = after;
+			}
 			Ui.Run(() =>
 			{
-				Board before = Ui.CurrentBoard(app);
-				MethodInfo onKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
-				onKeyDown.Invoke(app, new object[] { new KeyEventArgs(Keys.F5) });
-				Board after = Ui.CurrentBoard(app);
-				Assert.NotSame(before, after);
-				Assert.Equal(before.Config.ConfigPath, after.Config.ConfigPath);
-
 				using (Ui.CloseDialogs(f => seen.Add(((ErrorDialogForm)f).DetailMessage)))
 				{
 					Field<ContextMenuStrip>(app, "mainMenu").Items[2].PerformClick();

@@ -73,6 +73,7 @@ namespace ZaldeZa.Tests
 		/// <summary> コントロールをタップする (プログラム自身のマウス処理: 押す、クリック、離す) </summary>
 		private static void Tap(Control control, Point? at = null)
 		{
+			Ui.Reachable(control);
 			Point p = at ?? new Point(control.Width / 2, control.Height / 2);
 			Ui.Mouse(control, "OnMouseDown", p);
 			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
@@ -103,6 +104,7 @@ namespace ZaldeZa.Tests
 		private static Board Menu(Form app, string name)
 		{
 			Board menu = Ui.CurrentBoard(app);
+			Ui.Pump(() => Ui.Find<Control>(menu, name).Visible, 3000);
 			Tap(menu, name);
 			Assert.True(Ui.Pump(() => Ui.CurrentBoard(app) != menu, 5000), "menu " + name);
 			return Ui.CurrentBoard(app);

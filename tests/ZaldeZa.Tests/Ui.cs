@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -146,7 +147,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 画面で見えて押せること: 表示され、その中心が親ごとの表示域の中にあり、上に重なる兄弟がない
+		/// 画面で見えて押せること: 表示され、その中心が親ごとの表示域の中にあり、そこに重なる兄弟より X の重なり順で上にある
 		/// </summary>
 		public static void Reachable(Control control)
 		{
@@ -156,8 +157,51 @@ namespace ZaldeZa.Tests
 			{
 				p.Offset(c.Left, c.Top);
 				Assert.True(c.Parent.ClientRectangle.Contains(p), c.Name + " " + c.Bounds + " inside " + c.Parent.Name + " " + c.Parent.ClientRectangle);
-				Control top = c.Parent.GetChildAtPoint(p, GetChildAtPointSkip.Invisible);
-				Assert.True(top == c, c.Name + " covered by " + (top == null ? "nothing" : top.Name));
+				IntPtr[] order = Children(c.Parent.Handle);
+				foreach (Control other in c.Parent.Controls)
+				{
+					if (other != c && other.Visible && other.Bounds.Contains(p))
+						Assert.True(Array.IndexOf(order, Frame(other)) < Array.IndexOf(order, Frame(c)), c.Name + " covered by " + other.Name);
+				}
+			}
+		}
+
+		[DllImport("libX11.so.6")]
+		private static extern IntPtr XOpenDisplay(IntPtr name);
+		[DllImport("libX11.so.6")]
+		private static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+		private static IntPtr display;
+
+		/// <summary> X の子ウィンドウ (下から上への重なり順) </summary>
+		private static IntPtr[] Children(IntPtr window)
+		{
+			if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
+			IntPtr root, parent, list;
+			int count;
+			XQueryTree(display, window, out root, out parent, out list, out count);
+			IntPtr[] children = new IntPtr[count];
+			if (count > 0) Marshal.Copy(list, children, 0, count);
+			return children;
+		}
+
+		/// <summary> コントロールの表示域を包む X ウィンドウ (兄弟と重なり順を比べる単位) </summary>
+		private static IntPtr Frame(Control control)
+		{
+			IntPtr root, parent, list;
+			int count;
+			XQueryTree(display, control.Handle, out root, out parent, out list, out count);
+			return parent;
+		}
+
+		/// <summary>
+		/// 利用者と同じ X のマウスとキーの入力を xdotool で送る
+		/// </summary>
+		public static void X(params object[] args)
+		{
+			using (System.Diagnostics.Process xdotool = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", string.Join(" ", args)) { UseShellExecute = false }))
+			{
+				xdotool.WaitForExit();
+				Assert.Equal(0, xdotool.ExitCode);
 			}
 		}
 
