@@ -361,7 +361,7 @@ namespace ZaldeZa.Tests
 				closer = CollectDialogs(dialogs);
 				Board write = OpenMailWrite(app, dialogs);
 				RichTextBox edit = Ui.Find<RichTextBox>(write, "MailKeyboardEdit");
-				// 50 音キーボード: 数字で件名を書いて空白で確定、かなを書いて漢字候補を選ぶ
+				// 50 音キーボード: 数字で件名を書いて空白で確定、かなを書いて漢字候補を選び、改行 (SendKeys のキー) で次の行へ
 				Tap(write, "ChangeKeyboardButton");
 				Tap(write, "NumberTypeButton");
 				foreach (char c in id) Key(write, "KeyboradButton", c.ToString());
@@ -369,12 +369,14 @@ namespace ZaldeZa.Tests
 				Tap(write, "HiraganaTypeButton");
 				foreach (string k in new[] { "か", "ん", "し", "゛" }) Key(write, "KeyboradButton", k);
 				Candidate(write, "CandidateList", "漢字");
+				Key(write, "KeyboradButton", "\n");
+				Assert.True(Ui.Pump(() => edit.Text == id + " 漢字\n", 3000), "改行: " + edit.Text);
 				// 携帯キー: な を 4 回で ね、か を 5 回で こ、改行で確定
 				Tap(write, "MobileTypeSelectButton1");
 				for (int i = 0; i < 4; i++) Key(write, "MobileKeyboardButton", "なにぬねの");
 				for (int i = 0; i < 5; i++) Key(write, "MobileKeyboardButton", "かきくけこ");
 				Tap(write, "MobileEnterButton");
-				Assert.Equal(id + " 漢字ねこ\n", edit.Text);
+				Assert.Equal(id + " 漢字\nねこ\n", edit.Text);
 				// 手書き: 一 を書いて認識候補から選ぶ
 				Tap(write, "ChangeWriteButton2");
 				InkCanvasControl canvas = Ui.Find<InkCanvasControl>(write, "MailWriteCanvas");
@@ -382,16 +384,16 @@ namespace ZaldeZa.Tests
 				for (int x = 40; x <= 130; x += 10) Ui.Mouse(canvas, "OnMouseMove", new Point(x, 80));
 				Ui.Mouse(canvas, "OnMouseUp", new Point(130, 80));
 				Candidate(write, "WriteCandidateList", "一");
-				Assert.Equal(id + " 漢字ねこ\n一", edit.Text);
+				Assert.Equal(id + " 漢字\nねこ\n一", edit.Text);
 				Tap(write, "SendMailButton");
 				Board send = Dialog(app);
 				Assert.Equal("MailSendBoard", send.GetType().Name);
 				PictureBox done = Ui.Find<PictureBox>(send, "ImageSendComplete");
 				Assert.True(Ui.Pump(() => done.Visible, 30000));
-				MimeKit.MimeMessage mail = WaitForMail(id + " 漢字ねこ");
-				Assert.Equal(id + " 漢字ねこ\n一\n", mail.TextBody.Replace("\r\n", "\n"));
+				MimeKit.MimeMessage mail = WaitForMail(id + " 漢字");
+				Assert.Equal(id + " 漢字\nねこ\n一\n", mail.TextBody.Replace("\r\n", "\n"));
 				Assert.Equal("山田花子", ((MimeKit.MailboxAddress)mail.From[0]).Name);
-				Assert.Contains(MailBoxComponent.Instance.GetSendHeaderList(), m => m.Subject == id + " 漢字ねこ");
+				Assert.Contains(MailBoxComponent.Instance.GetSendHeaderList(), m => m.Subject == id + " 漢字");
 				Tap(done);
 				Assert.Null(Dialog(app));
 				Assert.IsType<MenuBaseBoard>(Ui.CurrentBoard(app));
