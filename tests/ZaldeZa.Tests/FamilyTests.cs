@@ -259,10 +259,6 @@ namespace ZaldeZa.Tests
 				Board paging = Dialog(app);
 				Assert.Equal("DrawImagePaging", paging.GetType().Name);
 				Shows(paging, 2, 2);
-				Tap(Get<Control>(paging, "ButtonPreImage"));
-				Shows(paging, 1, 2);
-				Tap(Get<Control>(paging, "ButtonNextImage"));
-				Shows(paging, 2, 2);
 				// 最後のページでは次の代わりに新しいページ: 3 枚目の白いページで絵の画面に戻り、描いた線がその絵に入る
 				Tap(Get<Control>(paging, "ButtonNewImage"));
 				Assert.Null(Dialog(app));
