@@ -81,8 +81,8 @@ namespace ZaldeZa.Innovator
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            Form parent = this.Owner ?? Form.ActiveForm ?? System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != this && f.Visible);
-            if (this.StartPosition == FormStartPosition.CenterParent && parent != null && parent != this)
+            Form parent = this.Owner ?? Form.ActiveForm ?? Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != this && f.Visible);
+            if (this.StartPosition == FormStartPosition.CenterParent && parent != null)
             {
                 this.StartPosition = FormStartPosition.Manual;
                 this.Location = new Point(parent.Left + (parent.Width - this.Width) / 2, parent.Top + (parent.Height - this.Height) / 2);

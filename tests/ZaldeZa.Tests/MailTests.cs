@@ -268,9 +268,8 @@ namespace ZaldeZa.Tests
 					box.MailReceiveError -= onError;
 				}
 				Assert.IsType<MailComponentException>(error);
-				Thread.Sleep(200);
-				Assert.False(box.Running);
-				Assert.False(box.Connectiong);
+				// 切断 (Disconnect) のあとで接続中が下りる
+				Assert.True(SpinWait.SpinUntil(() => !box.Running && !box.Connectiong, 10000), "running " + box.Running + ", connecting " + box.Connectiong);
 			}
 		}
 	}
