@@ -170,15 +170,14 @@ namespace ZaldeZa.Tests
 		private static extern IntPtr XOpenDisplay(IntPtr name);
 		[DllImport("libX11.so.6")]
 		private static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
-		private static IntPtr display;
+		private static readonly Lazy<IntPtr> display = new Lazy<IntPtr>(() => XOpenDisplay(IntPtr.Zero));
 
 		/// <summary> X の子ウィンドウ (下から上への重なり順) </summary>
 		private static IntPtr[] Children(IntPtr window)
 		{
-			if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
 			IntPtr root, parent, list;
 			int count;
-			XQueryTree(display, window, out root, out parent, out list, out count);
+			XQueryTree(display.Value, window, out root, out parent, out list, out count);
 			IntPtr[] children = new IntPtr[count];
 			if (count > 0) Marshal.Copy(list, children, 0, count);
 			return children;
@@ -189,7 +188,7 @@ namespace ZaldeZa.Tests
 		{
 			IntPtr root, parent, list;
 			int count;
-			XQueryTree(display, control.Handle, out root, out parent, out list, out count);
+			XQueryTree(display.Value, control.Handle, out root, out parent, out list, out count);
 			return parent;
 		}
 
