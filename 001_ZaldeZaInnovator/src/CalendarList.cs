@@ -373,6 +373,7 @@ namespace ZaldeZa.Innovator
             // selectListType decides which time format CreateCalendarImage uses, so it must be set
             // before the image is built.
             this.selectListType = LIST_TYPE_DAY;
+            this.isInit = false;
 
             this.target = target;
             //リストのサイズ決め
@@ -447,8 +448,11 @@ namespace ZaldeZa.Innovator
                 this.AddList(info.CreateDate.ToString("yyyy-MM"), info);
             }
 
-            // infoList[0] requires at least one note in the month. An empty month throws here.
-            DateLabel.Text = infoList[0].CreateDate.ToString("yyyy年MM月");
+            // With no notes for the month, the label keeps its previous text.
+            if (infoList.Count > 0)
+            {
+                DateLabel.Text = infoList[0].CreateDate.ToString("yyyy年MM月");
+            }
 
             //カレンダーイメージを作る
             this.CreateCalendarImage();
