@@ -80,7 +80,7 @@ namespace ZaldeZa.Innovator {
             param.Add(info.CreateDate.Day);
             param.Add(info.CreateDate.ToString("HH:mm:ss"));
 			// A duplicate id violates the primary key; the failure is logged inside ExecuteNoQuery
-			// and the caller is not told.
+			// and rethrown to the caller.
 			ExecuteNoQuery("INSERT INTO t_note_data (" +
                     " id," +
 			        " title," +
@@ -207,7 +207,7 @@ namespace ZaldeZa.Innovator {
 
 		/// <summary>
 		/// Parameters bind by position to the "?" markers, so the list order must match the SQL
-		/// text. Errors are only logged, never rethrown.
+		/// text. Errors are logged and then rethrown.
 		/// </summary>
 		private void ExecuteNoQuery(string sql, List<object> paramList) {
 			using (SQLiteConnection con = GetConnection()) {
@@ -226,6 +226,7 @@ namespace ZaldeZa.Innovator {
 					con.Close();
 				} catch (Exception ex) {
 					log.Error(ex);
+					throw;
 				}
 			} }
 		}
