@@ -367,7 +367,16 @@ namespace ZaldeZa.Innovator
                 Application.DoEvents();
 
                 savedFilePath = DialogSaveFile.FileName;
-                if (SaveWordDocument(savedFilePath))
+                bool saved;
+                try
+                {
+                    saved = SaveWordDocument(savedFilePath);
+                }
+                catch
+                {
+                    saved = false;
+                }
+                if (saved)
                 {
                     MessageBox.Show("WORD ファイルに保存しました。", "WORD の編集", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -556,6 +565,10 @@ namespace ZaldeZa.Innovator
                             result.RemoveAt(rIx);
                         }
                     }
+                    else if (result.Count == 0)
+                    {
+                        s_ix = e_ix + 1;
+                    }
                     else
                     {
                         // 1行目
@@ -675,6 +688,12 @@ namespace ZaldeZa.Innovator
             if (e.Cancelled)
             {
                 MessageBox.Show(this, "変換をキャンセルしました。", "変換処理", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+
+            if (e.Error != null)
+            {
+                MessageBox.Show(this, "文字変換に失敗しました。", "変換処理", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
