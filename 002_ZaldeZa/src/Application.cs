@@ -649,7 +649,15 @@ namespace ZaldeZa
                 // The bytes are always decoded as UTF-8, whatever encoding the feed declares. Trim
                 // strips leading whitespace, which would otherwise make LoadXml reject a document
                 // that starts with an XML declaration.
-                xmlHelpDocument.LoadXml(str.Trim());
+                try
+                {
+                    xmlHelpDocument.LoadXml(str.Trim());
+                }
+                catch (XmlException ex)
+                {
+                    log.Error(ex);
+                    return;
+                }
 
                 XmlElement rootElement = xmlHelpDocument.DocumentElement;
 
