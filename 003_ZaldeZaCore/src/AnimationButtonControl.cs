@@ -189,9 +189,10 @@ namespace ZaldeZa.Core
 					}
 					else
 					{
-						// With no click image the click is passed on at once and isClicked stays
-						// true, so later left clicks are ignored.
+						// With no click image the click is passed on at once and isClicked is
+						// cleared again afterwards.
 						base.OnMouseClick(e);
+						isClicked = false;
 						return;
 					}
 				}
