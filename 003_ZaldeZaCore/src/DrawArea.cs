@@ -765,7 +765,7 @@ namespace ZaldeZa.Core
             {
                 // 切り抜く.
                 CutImage(drawBitmap);
-                isCutEnd = true;
+                isCutEnd = (cutInfo != null && cutInfo.Img != null);
             }
             else if (isMagicalMode == false)
             {
@@ -1105,12 +1105,12 @@ namespace ZaldeZa.Core
                 cutTop = 1;
             }
 
-            if (cutRight >= this.Width)
+            if (cutRight > this.Width - 5)
             {
                 cutRight = this.Width - 5;
             }
 
-            if (cutBottm >= this.Height)
+            if (cutBottm > this.Height - 5)
             {
                 cutBottm = this.Height - 5;
             }
