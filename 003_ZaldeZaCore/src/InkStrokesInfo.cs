@@ -66,8 +66,7 @@ namespace ZaldeZa.Core
         /// </summary>
         public InkStrokesInfo()
         {
-            // The InkPicture is created only by this constructor, so Load works only on instances
-            // made this way; on others it throws NullReferenceException.
+            // The InkPicture is created only by this constructor.
             inkPicture = new InkPicture();
             Strokes = inkPicture.Ink.Strokes;
         }
@@ -162,11 +161,12 @@ namespace ZaldeZa.Core
                 fs.Close();
 
                 // バイナリから読込
-                inkPicture.Ink.Load(data);
+                Ink loadedInk = new Ink();
+                loadedInk.Load(data);
 
                 // Strokes is re-read after Load, so any earlier Strokes reference held by callers
                 // is stale.
-                Strokes = inkPicture.Ink.Strokes;
+                Strokes = loadedInk.Strokes;
             }
         }
 
