@@ -322,9 +322,9 @@ namespace ZaldeZa.Core
 					// characters.
 					this.inkOverlay.Renderer.InkSpaceToPixel(this.Handle, ref topLeft);
 					this.inkOverlay.Renderer.InkSpaceToPixel(this.Handle, ref bottomRight);
-					// Adding the scroll offset (zero or negative) moves from client to content
+					// Subtracting the scroll offset (zero or negative) moves from client to content
 					// coordinates.
-					RectangleF drawRectangle = new Rectangle(new Point(topLeft.X + this.AutoScrollPosition.X, topLeft.Y + this.AutoScrollPosition.Y), new Size(bottomRight.X - topLeft.X, bottomRight.Y - topLeft.Y));
+					RectangleF drawRectangle = new Rectangle(new Point(topLeft.X - this.AutoScrollPosition.X, topLeft.Y - this.AutoScrollPosition.Y), new Size(bottomRight.X - topLeft.X, bottomRight.Y - topLeft.Y));
 					// A character is erased when the box covers at least half of both its width
 					// and height.
 					this.EraseRect(drawRectangle, 50.0f);
@@ -474,6 +474,7 @@ namespace ZaldeZa.Core
 				gridBrush.Dispose();
 				g.Dispose();
 				e.Graphics.DrawImageUnscaled(image, Point.Empty);
+				image.Dispose();
 			}
 		}
 		protected override void OnScroll(ScrollEventArgs se)
