@@ -40,17 +40,49 @@ namespace ZaldeZa.Core
         public static implicit operator MailAddressCollection(string addresses)
         {
             MailAddressCollection mailbox = new MailAddressCollection();
-            // Entries are split on commas only and are not trimmed, so "a@x, b@x" yields " b@x"
-            // with a leading space. A display name that contains a comma is split into two
-            // entries. A null string throws NullReferenceException.
-            string[] list = addresses.Split(',');
+            // Entries are split on commas outside quoted display names and are not trimmed, so
+            // "a@x, b@x" yields " b@x" with a leading space. Blank entries are skipped.
+            // A null string throws NullReferenceException.
+            string[] list = SplitAddresses(addresses);
 
             foreach (var address in list)
             {
+                if (string.IsNullOrWhiteSpace(address))
+                {
+                    continue;
+                }
+
                 mailbox.Add(new MailAddress(address));
             }
 
             return mailbox;
+        }
+
+        private static string[] SplitAddresses(string addresses)
+        {
+            var list = new List<string>();
+            bool quoted = false;
+            int start = 0;
+            for (int i = 0; i < addresses.Length; i++)
+            {
+                char c = addresses[i];
+                if (quoted && c == '\\')
+                {
+                    i++;
+                }
+                else if (c == '"')
+                {
+                    quoted = !quoted;
+                }
+                else if (c == ',' && !quoted)
+                {
+                    list.Add(addresses.Substring(start, i - start));
+                    start = i + 1;
+                }
+            }
+
+            list.Add(addresses.Substring(start));
+            return list.ToArray();
         }
 
         #endregion
