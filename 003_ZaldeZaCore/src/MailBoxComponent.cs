@@ -275,6 +275,7 @@ namespace ZaldeZa.Core
                         server.Disconnect();
                     }
 
+                    try
                     {
                         // トランザクション開始
                         SQLiteTransaction tran = cnn.BeginTransaction();
@@ -287,6 +288,10 @@ namespace ZaldeZa.Core
 
                         // トランザクション終了
                         tran.Commit();
+                    }
+                    catch (Exception e)
+                    {
+                        log.Error(e);
                     }
                 }
             }
@@ -515,7 +520,8 @@ namespace ZaldeZa.Core
             // 添付データ登録
             foreach (MailMessage.Attachment attach in body.Attachments)
             {
-                string rpath = System.IO.Path.Combine(head.UniqueId, attach.FileName);
+                string fileName = System.IO.Path.GetFileName(attach.FileName);
+                string rpath = System.IO.Path.Combine(head.UniqueId, fileName);
                 
                 command.Parameters.Clear();
                 param = command.CreateParameter();
@@ -531,7 +537,7 @@ namespace ZaldeZa.Core
                 command.ExecuteNonQuery();
 
                 // 添付ファイルの保存
-                System.IO.File.Move(attach.TemporaryFilePath, System.IO.Path.Combine(path, attach.FileName));
+                System.IO.File.Move(attach.TemporaryFilePath, System.IO.Path.Combine(path, fileName));
             }
         }
 
@@ -626,6 +632,10 @@ namespace ZaldeZa.Core
                     }
 
                     // 添付情報取得
+                    if (mail == null)
+                    {
+                        return null;
+                    }
                     command.CommandText = "SELECT path, content_id FROM t_receive_messages_attaches WHERE receive_id = ?";
                     command.Parameters.Clear();
                     param = command.CreateParameter();
@@ -802,6 +812,10 @@ namespace ZaldeZa.Core
                     }
 
                     // 添付情報取得
+                    if (mail == null)
+                    {
+                        return null;
+                    }
                     command.CommandText = "SELECT path FROM t_send_messages_attaches WHERE send_id = ?";
                     command.Parameters.Clear();
                     param = command.CreateParameter();
