@@ -448,10 +448,11 @@ namespace ZaldeZa.Core
         {
             // 本文の初期化
             BodyText = msg.BodyText;
-            // This constructor leaves To, CC, Bcc, From, Subject and the other headers unset, and
-            // it sets CC and To to null. Calling GetMailMessage on such an instance fails at the
-            // CC loop.
+            // This constructor leaves Bcc, From, Subject and the other headers unset, and it
+            // starts CC and To as empty collections.
             BodyHtml = msg.BodyHtml;
+            CC = new MailAddressCollection();
+            To = new MailAddressCollection();
 
             // 添付ファイルの初期化
             // リソース内の添付ファイル
