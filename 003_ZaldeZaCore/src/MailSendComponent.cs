@@ -415,6 +415,7 @@ namespace ZaldeZa.Core
 					// and rethrows.
 					throw new MailComponentException("メールの送信に失敗しました。\n", ex);
 				}
+				smtp.Disconnect();
 			}
 			catch (Exception ex)
 			{
@@ -602,13 +603,24 @@ namespace ZaldeZa.Core
 		/// <param name="asyncResult"></param>
 		private void AsyncSendCompletedProxy(IAsyncResult asyncResult)
 		{
-			if (mainForm != null)
+			try
 			{
-				// Completion is marshalled to mainForm's UI thread. When mainForm is null the
-				// callback does nothing, so EndSend, FinishSend and Disconnect are all skipped.
-				// Invoke blocks the worker thread, and exceptions thrown by the handler come back
-				// on that thread.
-				mainForm.Invoke(new FinishEventHandler(OnAsyncSendCompleted), new object[] { asyncResult });
+				if (mainForm != null)
+				{
+					// Completion is marshalled to mainForm's UI thread. When mainForm is null the
+					// completion runs directly on this thread.
+					// Invoke blocks the worker thread, and exceptions thrown by the handler come back
+					// on that thread, where they are caught below.
+					mainForm.Invoke(new FinishEventHandler(OnAsyncSendCompleted), new object[] { asyncResult });
+				}
+				else
+				{
+					OnAsyncSendCompleted(asyncResult);
+				}
+			}
+			catch (Exception)
+			{
+				// 接続とダイアログは OnAsyncSendCompleted で解放済み。このスレッドには受け手がない。
 			}
 		}
 
