@@ -63,7 +63,7 @@ namespace ZaldeZa.Core
             Rectangle wordRect = word.Strokes.GetBoundingBox();
             if (Rect.X > wordRect.X)
             {
-                Rect = new Rectangle(new Point(wordRect.X, Rect.Y), Rect.Size);
+                Rect = new Rectangle(new Point(wordRect.X, Rect.Y), new Size(Rect.X + Rect.Width - wordRect.X, Rect.Height));
             }
 
             if (Rect.X + Rect.Width < wordRect.X + wordRect.Width)
@@ -75,7 +75,7 @@ namespace ZaldeZa.Core
 
             if (Rect.Y > wordRect.Y)
             {
-                Rect = new Rectangle(new Point(Rect.X, wordRect.Y), Rect.Size);
+                Rect = new Rectangle(new Point(Rect.X, wordRect.Y), new Size(Rect.Width, Rect.Y + Rect.Height - wordRect.Y));
             }
 
             if (Rect.Y + Rect.Height < wordRect.Y + wordRect.Height)
