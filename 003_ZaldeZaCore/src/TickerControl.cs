@@ -160,6 +160,8 @@ namespace ZaldeZa.Core
         /// </summary>
         private void TickerControl_Disposed(object sender, EventArgs e)
         {
+            this.tickerTimer.Stop();
+            this.tickerTimer.Dispose();
             this.DisposeBuffer();
         }
 
@@ -255,7 +257,7 @@ namespace ZaldeZa.Core
         protected override void OnResize(EventArgs e)
         {
             this.ClearBackgroundBuffer();
-            this.ClearBuffer();
+            this.DisposeBuffer();
             base.OnResize(e);
         }
 
@@ -609,6 +611,11 @@ namespace ZaldeZa.Core
                     font = new Font(this.Font, FontStyle.Underline);
                 }
                 graphics.DrawString(this.TextInfo.Text, font, b, this.Location);
+                b.Dispose();
+                if (font != this.Font)
+                {
+                    font.Dispose();
+                }
             }
         }
     }
