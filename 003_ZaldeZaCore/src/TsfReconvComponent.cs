@@ -24,6 +24,8 @@ namespace ZaldeZa.Core
 		/// </summary>
 		private static readonly object syncObject = new object();
 
+		private bool disposed = false;
+
 		/// <summary>
 		/// 新しいTsfReconvComponentインスタンスを初期化する
 		/// </summary>
@@ -86,6 +88,11 @@ namespace ZaldeZa.Core
 		{
 			lock (syncObject)
 			{
+				if (disposed)
+				{
+					return;
+				}
+				disposed = true;
 				useCount--;
 				// The last release frees the shared converter; extra Dispose calls clamp the count
 				// at zero.
