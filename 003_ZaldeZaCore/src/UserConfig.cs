@@ -228,6 +228,10 @@ namespace ZaldeZa.Core
 				// nesting below them are dropped.
 				foreach (XmlNode childNode in node.ChildNodes)
 				{
+					if (childNode.NodeType != XmlNodeType.Element)
+					{
+						continue;
+					}
 					writer.WriteStartElement(childNode.Name);
 					writer.WriteValue(childNode.InnerText);
 					writer.WriteEndElement();
@@ -343,6 +347,10 @@ namespace ZaldeZa.Core
 					{
 						foreach (XmlNode childNode in node.ChildNodes)
 						{
+							if (childNode.NodeType != XmlNodeType.Element)
+							{
+								continue;
+							}
 							// Later elements with the same name overwrite earlier ones, so the
 							// last value wins.
 							userConfigCollection[childNode.Name] = childNode.InnerText;
@@ -354,6 +362,10 @@ namespace ZaldeZa.Core
 				{
 					foreach (XmlNode childNode in node.ChildNodes)
 					{
+						if (childNode.NodeType != XmlNodeType.Element)
+						{
+							continue;
+						}
 						userConfigCollection[childNode.Name] = childNode.InnerText;
 					}
 				}
