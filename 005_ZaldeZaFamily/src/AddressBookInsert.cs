@@ -111,7 +111,7 @@ namespace ZaldeZa.Family
             this.TextAddress.Font = new System.Drawing.Font("MS UI Gothic", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
             this.TextAddress.ImeMode = System.Windows.Forms.ImeMode.Off;
             this.TextAddress.Location = new System.Drawing.Point(230, 273);
-            this.TextAddress.MatchRegex = "^([a-zA-Z0-9])+([a-zA-Z0-9\\._-]){1,63}@([a-zA-Z0-9_-])+([a-zA-Z0-9\\._-]+){1,46}$";
+            this.TextAddress.MatchRegex = "^([a-zA-Z0-9])+([a-zA-Z0-9\\._-]){1,63}@([a-zA-Z0-9_-])([a-zA-Z0-9\\._-]+)$";
             this.TextAddress.MaxLength = 112;
             this.TextAddress.Name = "TextAddress";
             this.TextAddress.Size = new System.Drawing.Size(400, 31);
