@@ -26,6 +26,7 @@ namespace ZaldeZa.Family {
 
             GetMaxLength();
 
+            addressList = new List<AddressInfo>();
             // Keys are numbered from 1 up to the stored maximum. Deleted entries are blank and
             // skipped, so ListIndex keeps the key number rather than the position in the list.
             for (int i = 1; i <= maxLength; i++) {
