@@ -122,21 +122,15 @@ namespace ZaldeZa.Family
                 string bydir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), directoryPath);
                 filePath = Path.Combine(bydir, fileName + @".png");
  
-                // A failed save is swallowed here, and the generated path is still returned even
-                // though no file may exist.
-                try
-                {
-                    //保存
-                    saveImage.Save(filePath, format);
-                }
-                catch (Exception)
-                {
-                }
+                // A failed save is passed on to the caller, so the generated path is returned only
+                // when the file was written.
+                //保存
+                saveImage.Save(filePath, format);
                 
             }
             else
             {
-                // The existing file is removed first; unlike the branch above, errors from either
+                // The existing file is removed first; as in the branch above, errors from either
                 // call reach the caller.
                 File.Delete(filePath);
                 saveImage.Save(filePath, format);
@@ -305,15 +299,17 @@ namespace ZaldeZa.Family
             }
             // Uses the list from the last scan without rescanning; an out-of-range index here
             // throws.
-            Bitmap ret = GetImage(ImageNameList[ImageIndex]);
+            string prePath = ImageNameList[ImageIndex];
+            Bitmap ret = GetImage(prePath);
             if (ret == null)
             {
                 ImageNameList = ScanImageNameList();
-                // After a failed load the index is set past the end, then the recursive call steps
-                // back to the last image.
-                ImageIndex = ImageNameList.Count;
+                // After a failed load the index is set to the failed file, or past the end if it
+                // is gone, then the recursive call steps back one image.
+                int failedIndex = ImageNameList.IndexOf(prePath);
+                ImageIndex = failedIndex < 0 ? ImageNameList.Count : failedIndex;
 
-                if (ImageNameList.Count == 0)
+                if (ImageNameList.Count == 0 || failedIndex == 0)
                 {
                     ImageIndex = 0;
                     return null;
