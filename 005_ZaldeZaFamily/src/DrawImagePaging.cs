@@ -298,6 +298,10 @@ namespace ZaldeZa.Family
 
 		private void EditArea_FlickRight(object sender, EventArgs e)
 		{
+			if (this.drawImageManager.ImageIndex == 0)
+			{
+				return;
+			}
 			this.PreImage();
 			this.SetPagingLabel();
 			this.SetDateLabel();
