@@ -371,7 +371,7 @@ namespace ZaldeZa.Family
             float h = QuestionImage.Height;
 
             // プレビューエリアより縦か横の長い方に合わせる
-            if (original.Width >= original.Height)
+            if (original.Width * h >= original.Height * w)
             {
                 scale = w / original.Width;
                 h = (int)(original.Height * scale);
