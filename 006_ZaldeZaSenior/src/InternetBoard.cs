@@ -450,6 +450,14 @@ namespace ZaldeZa.Senior
                 AppendKeyboardEditText(candidateText);
                 AppendKeyboardEditText(" ");
                 ClearCandidateList();
+                preCandidateText = "";
+            }
+            else if (e.Value == "\n")
+            {
+                AppendKeyboardEditText(candidateText);
+                AppendKeyboardEditText("{ENTER}", false);
+                ClearCandidateList();
+                preCandidateText = "";
             }
             else if (preCandidateText != "" && e.Value.Contains(preCandidateText) && e.Value.Length > 1)
             {
