@@ -130,7 +130,7 @@ namespace ZaldeZa.Senior
             string username = config.GetConfig("MAIL_USER_NAME");
 
             // ユーザ情報を SMTPコンポ ーネントに格納(送信元ユーザ, パスワード)
-            sendMailComponent.UserName = mailAddress;
+            sendMailComponent.UserName = string.IsNullOrEmpty(username) ? mailAddress : username;
             sendMailComponent.Password = password;
 
             // メール送付準備
