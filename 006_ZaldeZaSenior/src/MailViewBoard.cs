@@ -688,7 +688,7 @@ namespace ZaldeZa.Senior
 			text = System.Web.HttpUtility.HtmlDecode(html);
 			// タグを削除
 			text = System.Text.RegularExpressions.Regex.Replace(
-				text, "<style.*</style>", "",
+				text, "<style.*?</style>", "",
 				System.Text.RegularExpressions.RegexOptions.Singleline
 				| System.Text.RegularExpressions.RegexOptions.IgnoreCase
 				);
