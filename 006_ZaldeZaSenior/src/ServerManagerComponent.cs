@@ -66,8 +66,8 @@ namespace ZaldeZa.Senior {
             SMTPTlsVersion_TLS10 = bufBoolTls;
 
             if (userConfig.GetConfig(SMTP_SERVER_SSL30) == null || !bool.TryParse(userConfig.GetConfig(SMTP_SERVER_SSL30).ToLower(), out bufBoolTls)) {
-                bufBoolTls = true;
-                userConfig.SetConfig(SMTP_SERVER_SSL30, "true");
+                bufBoolTls = false;
+                userConfig.SetConfig(SMTP_SERVER_SSL30, "false");
             }
             SMTPTlsVersion_SSL30 = bufBoolTls;
 
