@@ -201,7 +201,7 @@ namespace ZaldeZa.Family
             this.MailAddress.Font = new System.Drawing.Font("MS UI Gothic", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
             this.MailAddress.ImeMode = System.Windows.Forms.ImeMode.Off;
             this.MailAddress.Location = new System.Drawing.Point(229, 200);
-            this.MailAddress.MatchRegex = "^([a-zA-Z0-9])+([a-zA-Z0-9\\._-]){1,63}@([a-zA-Z0-9_-])+([a-zA-Z0-9\\._-]+){1,46}$" +
+            this.MailAddress.MatchRegex = "^([a-zA-Z0-9])+([a-zA-Z0-9\\._-]){1,63}@([a-zA-Z0-9_-])([a-zA-Z0-9\\._-]+)$" +
                 "";
             this.MailAddress.MaxLength = 112;
             this.MailAddress.Name = "MailAddress";
