@@ -483,6 +483,21 @@ namespace ZaldeZa.Tests
 				Click(Ui.Find<Control>(calendar, "CloseButton"));
 				Assert.Null(Board<NoteCalendarBoard>(app));
 				Assert.Equal(0, canvas.StrokeCount);
+
+				// 最後のノートを消して空になった月の一覧は空 (2001 年 2 月も木曜始まり)
+				NoteDataInfo gone = Note(canvas, "20010205100000", false);
+				calendar = OpenCalendar(app, board);
+				month = Ui.Find<MonthlyCalendar>(calendar, "MonthlyCalendar");
+				Control left = Ui.Find<Control>(calendar, "ButtonLeftArrow");
+				Click(left);
+				Assert.True(Ui.Pump(() => ((DateTime)Field(month, "target")).Month == 2 && left.Visible, 5000), "T14");
+				Ui.Pump(200);
+				TapDay(calendar, 4 + 5 - 1);
+				t = SaveAs(seen, null);
+				TapRow(calendar, gone.Id);
+				t.Stop();
+				Click(Ui.Find<Control>(calendar, "ButtonMonthList"));
+				Assert.Empty(Rows(calendar));
 				app.Close();
 			});
 		}

@@ -377,6 +377,12 @@ namespace ZaldeZa.Tests
 				for (int i = 0; i < 5; i++) Key(write, "MobileKeyboardButton", "かきくけこ");
 				Tap(write, "MobileEnterButton");
 				Assert.Equal(id + " 漢字\nねこ\n", edit.Text);
+				// 空白で確定した後の同じキーは初めの字 (な) から
+				for (int i = 0; i < 4; i++) Key(write, "MobileKeyboardButton", "なにぬねの");
+				Tap(write, "MobileSpaceButton");
+				Key(write, "MobileKeyboardButton", "なにぬねの");
+				Tap(write, "MobileEnterButton");
+				Assert.Equal(id + " 漢字\nねこ\nね な\n", edit.Text);
 				// 手書き: 一 を書いて認識候補から選ぶ
 				Tap(write, "ChangeWriteButton2");
 				InkCanvasControl canvas = Ui.Find<InkCanvasControl>(write, "MailWriteCanvas");
@@ -384,14 +390,14 @@ namespace ZaldeZa.Tests
 				for (int x = 40; x <= 130; x += 10) Ui.Mouse(canvas, "OnMouseMove", new Point(x, 80));
 				Ui.Mouse(canvas, "OnMouseUp", new Point(130, 80));
 				Candidate(write, "WriteCandidateList", "一");
-				Assert.Equal(id + " 漢字\nねこ\n一", edit.Text);
+				Assert.Equal(id + " 漢字\nねこ\nね な\n一", edit.Text);
 				Tap(write, "SendMailButton");
 				Board send = Dialog(app);
 				Assert.Equal("MailSendBoard", send.GetType().Name);
 				PictureBox done = Ui.Find<PictureBox>(send, "ImageSendComplete");
 				Assert.True(Ui.Pump(() => done.Visible, 30000));
 				MimeKit.MimeMessage mail = WaitForMail(id + " 漢字");
-				Assert.Equal(id + " 漢字\nねこ\n一\n", mail.TextBody.Replace("\r\n", "\n"));
+				Assert.Equal(id + " 漢字\nねこ\nね な\n一\n", mail.TextBody.Replace("\r\n", "\n"));
 				Assert.Equal("山田花子", ((MimeKit.MailboxAddress)mail.From[0]).Name);
 				Assert.Contains(MailBoxComponent.Instance.GetSendHeaderList(), m => m.Subject == id + " 漢字");
 				Tap(done);
