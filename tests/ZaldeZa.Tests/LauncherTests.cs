@@ -68,7 +68,7 @@ namespace ZaldeZa.Tests
 		public void StartWithoutArgumentOpensTheAppNamedByInitialApps()
 		{
 			// 利用者と同じく実行フォルダーの ZaldeZa.exe を引数なしで起動する (ZaldeZa.exe.config の InitialApps は Family)
-			string exeDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../002_ZaldeZa/bin/Debug/net48"));
+			string exeDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../ZaldeZa/bin/Debug/net48"));
 			string home = Path.Combine(Path.GetTempPath(), "zz-start-" + Guid.NewGuid().ToString("N"));
 			System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo("mono", "ZaldeZa.exe") { WorkingDirectory = exeDir, UseShellExecute = false };
 			info.EnvironmentVariables["XDG_CONFIG_HOME"] = home;
