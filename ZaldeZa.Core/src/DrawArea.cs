@@ -594,19 +594,19 @@ namespace ZaldeZa.Core
                 // IsFlick in place.
                 if (this.flickDirection.Equals(TouchEventComponent.FlickDirection.Left))
                 {
-                    touchFlickDirction = 1;
+                    touchFlickDirction = FLICK_DIRECTION_LEFT;
                 }
                 else if (this.flickDirection.Equals(TouchEventComponent.FlickDirection.Min))
                 {
-                    touchFlickDirction = 2;
+                    touchFlickDirction = FLICK_DIRECTION_RIGHT;
                 }
                 else if (this.flickDirection.Equals(TouchEventComponent.FlickDirection.Down))
                 {
-                    touchFlickDirction = 3;
+                    touchFlickDirction = FLICK_DIRECTION_DOWN;
                 }
                 else if (this.flickDirection.Equals(TouchEventComponent.FlickDirection.Up))
                 {
-                    touchFlickDirction = 0;
+                    touchFlickDirction = FLICK_DIRECTION_UP;
                 }
 
                 // フリックの切り抜き画像は大きさは常に固定なので、ここで値を代入する.
@@ -929,25 +929,25 @@ namespace ZaldeZa.Core
                     // タイマー開始. 
                     flickStartTimer.Enabled = true;
                     isFlick = true;
-                    touchFlickDirction = 1;
+                    touchFlickDirction = FLICK_DIRECTION_LEFT;
 
                     // どの方向にフリックされたのか判別する.
                     if (Math.Abs(width) > Math.Abs(height))
                     {
                         if (width > 0)
                         {
-                            touchFlickDirction = 2;
+                            touchFlickDirction = FLICK_DIRECTION_RIGHT;
                         }
                     }
                     else
                     {
                         if (height > 0)
                         {
-                            touchFlickDirction = 3;
+                            touchFlickDirction = FLICK_DIRECTION_DOWN;
                         }
                         else
                         {
-                            touchFlickDirction = 0;
+                            touchFlickDirction = FLICK_DIRECTION_UP;
                         }
                     }
                 }

@@ -572,11 +572,11 @@ namespace ZaldeZa.Core
         /// 表示のリセット
         /// </summary>
         public void Reset() {
-            // Zoom(1) also rebuilds the ink transform and raises ZoomChanged with the last stored
+            // Zoom(DEFAULT_ZOOM_FACTOR) also rebuilds the ink transform and raises ZoomChanged with the last stored
             // zoomCenterPoint.
             this.inkOverlay.Ink.DeleteStrokes();
             this.AreaLocation = new Point(0, 0);
-            this.Zoom(1);
+            this.Zoom(DEFAULT_ZOOM_FACTOR);
 
             this.Refresh();
         }
@@ -1380,9 +1380,9 @@ namespace ZaldeZa.Core
             }
             // 中央にくるように移動位置修正
             Point point = GetCenterPoint(e.Center);
-            // The canvas point under the fingers is taken before Zoom(1), so it uses the old zoom.
+            // The canvas point under the fingers is taken before Zoom(DEFAULT_ZOOM_FACTOR), so it uses the old zoom.
             // Centering then keeps that point under the fingers at 1.0.
-            Zoom(1.0F);
+            Zoom(DEFAULT_ZOOM_FACTOR);
             Centering(point, e.Center);
             Refresh();
         }

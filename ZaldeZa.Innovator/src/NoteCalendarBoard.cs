@@ -18,7 +18,7 @@ namespace ZaldeZa.Innovator
         private const int LIST_TYPE_WEEK = 1;
         private const int LIST_TYPE_MONTH = 2;
         private DateTime selectedDate;
-        private int displayType = 3; 
+        private int displayType = CALENDAR_TYPE; 
 
         #endregion
 

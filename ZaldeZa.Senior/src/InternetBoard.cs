@@ -1275,7 +1275,7 @@ namespace ZaldeZa.Senior
         {
             // This pages forward by the number of rows shown, CANDIDATE_LIST_COUNT, and wraps to
             // the start. With 7 candidates the page starts go 0, 3, 6, 0.
-            candidateIndex += 3;
+            candidateIndex += CANDIDATE_LIST_COUNT;
             if (candidateIndex >= candidateList.Count)
             {
                 candidateIndex = 0;
