@@ -1297,7 +1297,7 @@ namespace ZaldeZa.Core
 
             int width = 0;
             int height = 0;
-            double tilt = (double)0;
+            double tilt = 0;
 
             // ポイントがかぶっているタッチはダメなのでしなしてる.
             if (!pointDict.ContainsKey(id))
@@ -1433,8 +1433,7 @@ namespace ZaldeZa.Core
                     // half-diagonal and the finger half-distance. Later frames scale by this fixed
                     // ratio, so when the fingers spread apart the image grows by the same factor.
                     // For example, a half-diagonal of 100 with fingers 50 apart gives a zoom of 2.
-                    initZoom = (float)cutInfo.CenterDist / (float)touchInfo.CenterDist;
-                    double range2 = 0.0;
+                    initZoom = cutInfo.CenterDist / touchInfo.CenterDist;
 
                     // Both angles are converted from radians to degrees, because Matrix.RotateAt
                     // takes degrees. initTilt is the offset that makes the image keep its current
@@ -1442,8 +1441,7 @@ namespace ZaldeZa.Core
                     float cutInfoTilt = (float)(cutInfo.Radian  * 180 / Math.PI) + 180;
                     float touchTilt = (float)(360 - (180 - (tilt * 180 / Math.PI) * -1));
 
-                    range2 = cutInfoTilt - touchTilt;
-                    initTilt = (float)range2 * -1;
+                    initTilt = (cutInfoTilt - touchTilt) * -1;
                     // Stores the gap between the image centre and the finger midpoint. It is reset
                     // only when isMoveInit is cleared, which happens on TouchUp in magical mode.
                     initDistancePoint.X = cutInfo.CenterPoint.X - touchInfo.CenterPoint.X;
@@ -1454,12 +1452,12 @@ namespace ZaldeZa.Core
                     // Moves the image by the midpoint's change since the last processed frame.
                     // preCenterPoint is zero after a reset, so only frames after the first one
                     // take this path.
-                    dx = preCenterPoint.X - (int)touchInfo.CenterPoint.X;
-                    dy = preCenterPoint.Y - (int)touchInfo.CenterPoint.Y;
+                    dx = preCenterPoint.X - touchInfo.CenterPoint.X;
+                    dy = preCenterPoint.Y - touchInfo.CenterPoint.Y;
                     cutInfo.CenterPoint.X = cutInfo.CenterPoint.X - dx;
                     cutInfo.CenterPoint.Y = cutInfo.CenterPoint.Y - dy;
 
-                    dd = (int)touchInfo.CenterDist - (int)preDistance;
+                    dd = (int)touchInfo.CenterDist - preDistance;
                     rotation = (float)preTilt - (float)tilt;
 
                     cutInfo.CenterDist += dd;
@@ -1473,10 +1471,10 @@ namespace ZaldeZa.Core
                 // 拡大行列を初期化.
                 this.cutMatrix.Reset();
                 // 現在の状態を基準に.
-                this.cutMatrix.RotateAt(initTilt, new Point((int)touchInfo.CenterPoint.X, (int)touchInfo.CenterPoint.Y), System.Drawing.Drawing2D.MatrixOrder.Append);
+                this.cutMatrix.RotateAt(initTilt, new Point(touchInfo.CenterPoint.X, touchInfo.CenterPoint.Y), System.Drawing.Drawing2D.MatrixOrder.Append);
                 
                 // 切り抜いた画像の中心座標からの移動座標を元に切り抜いた画像情報を回転させる.
-                this.cutMatrix.Translate((int)touchInfo.CenterPoint.X * (-1), (int)touchInfo.CenterPoint.Y * (-1), System.Drawing.Drawing2D.MatrixOrder.Append);
+                this.cutMatrix.Translate(touchInfo.CenterPoint.X * (-1), touchInfo.CenterPoint.Y * (-1), System.Drawing.Drawing2D.MatrixOrder.Append);
                 // 拡大に合わせてサイズを調整する.
                 this.cutMatrix.Scale(initZoom, initZoom, System.Drawing.Drawing2D.MatrixOrder.Append);
                 // Keeps the image centre inside the control before it becomes the final
@@ -1500,7 +1498,7 @@ namespace ZaldeZa.Core
                 }
 
                 // 切り抜いた画像の中心座標を移動座標に移動させる.
-                this.cutMatrix.Translate((int)cutInfo.CenterPoint.X, (int)cutInfo.CenterPoint.Y, System.Drawing.Drawing2D.MatrixOrder.Append);
+                this.cutMatrix.Translate(cutInfo.CenterPoint.X, cutInfo.CenterPoint.Y, System.Drawing.Drawing2D.MatrixOrder.Append);
                         
                 // 切り抜いた画像情報の状態を移動行列情報に合わせて調整する.
                 this.cutMatrix.TransformPoints(destPara);
@@ -1527,8 +1525,8 @@ namespace ZaldeZa.Core
                 // These values are saved after drawing and used as the baseline for the next
                 // frame's deltas. They are not saved on frames skipped by the refreshCounter
                 // check, so the next delta spans those skipped frames.
-                this.preCenterPoint.X = (int)touchInfo.CenterPoint.X;
-                this.preCenterPoint.Y = (int)touchInfo.CenterPoint.Y;
+                this.preCenterPoint.X = touchInfo.CenterPoint.X;
+                this.preCenterPoint.Y = touchInfo.CenterPoint.Y;
                 this.prePoint2.X = touchInfo.Point2.X;
                 this.prePoint2.Y = touchInfo.Point2.Y;
                 this.preDistance = (int)touchInfo.CenterDist;

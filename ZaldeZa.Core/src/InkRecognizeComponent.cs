@@ -155,7 +155,7 @@ namespace ZaldeZa.Core
             string line = part.ToString();
 
             // 認識結果を文字ごとで取得
-            for (int i = 0; i < line.ToString().Length; i++)
+            for (int i = 0; i < line.Length; i++)
             {
                 int firstCharacterIndex = i;        // スタート位置
                 int characterCount = 1;             // 文字数
@@ -222,7 +222,7 @@ namespace ZaldeZa.Core
             string line = part.ToString();
 
             // 認識結果を文字ごとで取得
-            for (int i = 0; i < line.ToString().Length; i++)
+            for (int i = 0; i < line.Length; i++)
             {
                 int firstCharacterIndex = i;        // スタート位置
                 int characterCount = 1;             // 文字数

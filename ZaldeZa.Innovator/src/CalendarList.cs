@@ -267,12 +267,12 @@ namespace ZaldeZa.Innovator
             {
                 isInit = true;
                 //リストの高さを変更した分の高さ
-                this.MaximumSize = new Size(this.Width, (list.Count * ListRowHeight + 1));
+                this.MaximumSize = new Size(this.Width, (list.Count * ListRowHeight + ADD_SEPARATOR_LINE));
 
                 //スクロールバーを表示
                 this.AutoScroll = true;
                 //自動スクロールの範囲を設定
-                this.AutoScrollMinSize = new Size(listWidth, (list.Count * ListRowHeight + 1));
+                this.AutoScrollMinSize = new Size(listWidth, (list.Count * ListRowHeight + ADD_SEPARATOR_LINE));
                 // Height is set after AutoScrollMinSize, so the view starts at InitHeight and
                 // scrolls through the rest of the list.
                 this.Height = InitHeight;
@@ -327,8 +327,7 @@ namespace ZaldeZa.Innovator
             // Note files live under ApplicationData, then DIR_PATH, then the note's creation month
             // as yyyyMM, then the note Id.
             filePath = System.IO.Path.Combine(filePath, list[listIndex].Id);
-            bool IsFileExist = System.IO.File.Exists(filePath);
-            if (!IsFileExist)
+            if (!System.IO.File.Exists(filePath))
             {
                 MessageBox.Show("ファイルが存在しません。削除された可能性があります。");
                 //データベースの該当データを削除する
@@ -528,9 +527,7 @@ namespace ZaldeZa.Innovator
                 NoteDataManager dataManager = new NoteDataManager(path);
                 // The search for the next day starts at pagingDate + 1, so the current day is
                 // skipped.
-                DateTime nextDay = dataManager.SelectNextDay(pagingDate.AddDays(ADD_SEPARATOR_LINE));
-
-                return nextDay;
+                return dataManager.SelectNextDay(pagingDate.AddDays(1));
 
             }
             else
@@ -543,10 +540,7 @@ namespace ZaldeZa.Innovator
                 NoteDataManager dataManager = new NoteDataManager(path);
                 // This passes pagingDate itself. Whether the current day is included depends on
                 // SelectPreDay.
-                DateTime preDay = dataManager.SelectPreDay(pagingDate);
-
-
-                return preDay;
+                return dataManager.SelectPreDay(pagingDate);
 
             }
 
@@ -583,8 +577,7 @@ namespace ZaldeZa.Innovator
                 string path = System.IO.Path.Combine(root, DB_FILE_NAME);
 
                 NoteDataManager dataManager = new NoteDataManager(path);
-                DateTime nextDay = dataManager.SelectNextDay(pagingDate.AddDays(dEnd));
-                return nextDay;
+                return dataManager.SelectNextDay(pagingDate.AddDays(dEnd));
             }
             else
             {
@@ -595,8 +588,7 @@ namespace ZaldeZa.Innovator
                 string path = System.IO.Path.Combine(root, DB_FILE_NAME);
 
                 NoteDataManager dataManager = new NoteDataManager(path);
-                DateTime preDay = dataManager.SelectPreDay(pagingDate.AddDays(dStart));
-                return preDay;
+                return dataManager.SelectPreDay(pagingDate.AddDays(dStart));
             }
 
         }
@@ -616,11 +608,10 @@ namespace ZaldeZa.Innovator
                 NoteDataManager dataManager = new NoteDataManager(path);
                 // This steps into the next month without the day-overflow clamping of AddMonths.
                 // For example, January 31 becomes February 1 as the start of the search.
-                int nextMonth = pagingDate.AddMonths(ADD_SEPARATOR_LINE).Month;
-                int nextYear = pagingDate.AddMonths(ADD_SEPARATOR_LINE).Year;
+                int nextMonth = pagingDate.AddMonths(1).Month;
+                int nextYear = pagingDate.AddMonths(1).Year;
                 DateTime target = new DateTime(nextYear, nextMonth, 1);
-                DateTime nextDay = dataManager.SelectNextDay(target);
-                return nextDay;
+                return dataManager.SelectNextDay(target);
 
 
             }
@@ -630,13 +621,9 @@ namespace ZaldeZa.Innovator
                 string path = System.IO.Path.Combine(root, DB_FILE_NAME);
 
                 NoteDataManager dataManager = new NoteDataManager(path);
-                int nextMonth = pagingDate.Month;
-                int nextYear = pagingDate.Year;
-                int nextDay = 1;
                 // The search for the previous note starts at the first day of the current month.
-                DateTime target = new DateTime(nextYear, nextMonth, nextDay);
-                DateTime preDay = dataManager.SelectPreDay(target);
-                return preDay;
+                DateTime target = new DateTime(pagingDate.Year, pagingDate.Month, 1);
+                return dataManager.SelectPreDay(target);
 
 
             }

@@ -782,8 +782,7 @@ namespace ZaldeZa.Senior {
 			int lineCnt = MailKeyboardEdit.LineCount;
 			StringBuilder sb = new StringBuilder();
 			for (int i = 0; i < lineCnt; i++) {
-				String wk = MailKeyboardEdit.GetLine(i);
-				sb.Append(wk + "\n");
+				sb.Append(MailKeyboardEdit.GetLine(i) + "\n");
 			}
 			return sb.ToString();
 		}
@@ -803,9 +802,9 @@ namespace ZaldeZa.Senior {
 			IntPtr canvasDC = gCanvas.GetHdc();
 			//BitBltで画像をImageにコピー
 			BitBlt(canvasDC, 0, 0,
-				Convert.ToInt32(canvas.Width), Convert.ToInt32(canvas.Height),
+				canvas.Width, canvas.Height,
 				sourceDC,
-				Convert.ToInt32(rect.X), Convert.ToInt32(rect.Y), SRCCOPY);
+				rect.X, rect.Y, SRCCOPY);
 			//DCを解放
 			g.ReleaseHdc(sourceDC);
 			gCanvas.ReleaseHdc(canvasDC);
