@@ -571,8 +571,8 @@ namespace ZaldeZa.Core
 					isImageFile = true;
 					break;
 			}
-			AnimationImage mes = new AnimationImage(baseDir);
-			mes.Name = System.IO.Path.GetFileName(filename);
+			AnimationImage animationImage = new AnimationImage(baseDir);
+			animationImage.Name = System.IO.Path.GetFileName(filename);
 			// Any other extension is read as a text list with one frame path per line. Relative
 			// paths resolve against the list file's folder, and Path.Combine keeps absolute paths
 			// as they are.
@@ -586,15 +586,15 @@ namespace ZaldeZa.Core
 						string data = line;
 						// Every line is added, empty ones included. An empty line fails to load
 						// later and so ends the first pass at that point.
-						mes.AddFrame(data);
+						animationImage.AddFrame(data);
 					}
 				}
 			}
 			else
 			{
-				mes.AddFrame(filename);
+				animationImage.AddFrame(filename);
 			}
-			return mes;
+			return animationImage;
 		}
 
 		/// <summary>

@@ -1512,8 +1512,8 @@ namespace ZaldeZa.Core
                 g = Graphics.FromHwnd(Handle);
             }
 
-            Matrix identity = new Matrix();
-            identity.Scale(ZoomFactor, ZoomFactor);
+            Matrix viewTransform = new Matrix();
+            viewTransform.Scale(ZoomFactor, ZoomFactor);
             Point pt1;
             Point pt2;
             Point viewPoint = AreaLocation;
@@ -1525,16 +1525,16 @@ namespace ZaldeZa.Core
             inkOverlay.Renderer.PixelToInkSpace(g, ref pt1);
             inkOverlay.Renderer.PixelToInkSpace(g, ref pt2);
 
-            identity.Translate((pt1.X - pt2.X) * ZoomFactor, (pt1.Y - pt2.Y) * ZoomFactor);
+            viewTransform.Translate((pt1.X - pt2.X) * ZoomFactor, (pt1.Y - pt2.Y) * ZoomFactor);
 
             // NativePen.CreatePenData例外エラー対策
             try
             {
                 // If this throws, the previous view transform stays in place.
-                inkOverlay.Renderer.SetViewTransform(identity);
+                inkOverlay.Renderer.SetViewTransform(viewTransform);
             }
             catch (Exception) { }
-            identity.Dispose();
+            viewTransform.Dispose();
         }
         #endregion
         #region 各種プロパティ

@@ -65,7 +65,7 @@ namespace ZaldeZa.Core
                 return results;
             }
 
-            RecognitionResult reclusive;                        // 認識した日本語の語句の結果
+            RecognitionResult recognizeResult;                        // 認識した日本語の語句の結果
             RecognitionResult enResult;                         // 認識した英文字の語句の結果
             RecognitionResult enMailResult;                     // 辞書で認識した英文字の語句の結果
             RecognitionStatus status;                           // 日本語認識終了後の状態
@@ -87,7 +87,7 @@ namespace ZaldeZa.Core
                 {
                     return results;
                 }
-                reclusive = defaultContext.Recognize(out status);                                       // 認識
+                recognizeResult = defaultContext.Recognize(out status);                                       // 認識
             }
 
             lock (infoStrokes.Strokes.SyncRoot)
@@ -111,7 +111,7 @@ namespace ZaldeZa.Core
             // The English result is used only when the default and dictionary-based English passes
             // agree on the top string and the Japanese top string looks non-Japanese. Every other
             // case falls back to the Japanese alternates.
-            if (enResult.TopString == enMailResult.TopString && !IsJapanese(reclusive.TopString))
+            if (enResult.TopString == enMailResult.TopString && !IsJapanese(recognizeResult.TopString))
             {
                 foreach (RecognitionAlternate part in enMailResult.GetAlternatesFromSelection())
                 {
@@ -120,7 +120,7 @@ namespace ZaldeZa.Core
             }
             else
             {
-                foreach (RecognitionAlternate part in reclusive.GetAlternatesFromSelection())
+                foreach (RecognitionAlternate part in recognizeResult.GetAlternatesFromSelection())
                 {
                     results.Add(part.ToString());
                 }
@@ -148,10 +148,10 @@ namespace ZaldeZa.Core
                 return results;                                                                 // 空のリストを返す
             }
             RecognitionStatus status;                                                           // 認識の状態
-            RecognitionResult reclusive = defaultContext.Recognize(out status);                 // 認識
+            RecognitionResult recognizeResult = defaultContext.Recognize(out status);                 // 認識
             // Index 0 is the top alternate. This assumes Recognize returned at least one alternate
             // for a non-empty stroke set.
-            RecognitionAlternate part = reclusive.GetAlternatesFromSelection()[0];              // 認識結果中で上位の結果を採用
+            RecognitionAlternate part = recognizeResult.GetAlternatesFromSelection()[0];              // 認識結果中で上位の結果を採用
             string line = part.ToString();
 
             // 認識結果を文字ごとで取得
@@ -217,8 +217,8 @@ namespace ZaldeZa.Core
                 return results;                                                                 // 空のリストを返す
             }
             RecognitionStatus status;                                                           // 認識の状態
-            RecognitionResult reclusive = defaultContext.Recognize(out status);                 // 認識
-            RecognitionAlternate part = reclusive.GetAlternatesFromSelection()[0];              // 認識結果中で上位の結果を採用
+            RecognitionResult recognizeResult = defaultContext.Recognize(out status);                 // 認識
+            RecognitionAlternate part = recognizeResult.GetAlternatesFromSelection()[0];              // 認識結果中で上位の結果を採用
             string line = part.ToString();
 
             // 認識結果を文字ごとで取得

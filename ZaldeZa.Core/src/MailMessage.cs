@@ -664,13 +664,13 @@ namespace ZaldeZa.Core
             }
 
             // 依頼者
-            Rebex.Mime.Headers.MailAddress preference;
+            Rebex.Mime.Headers.MailAddress senderAddress;
             if (Sender != null)
             {
                 try
                 {
-                    preference = new Rebex.Mime.Headers.MailAddress(Sender.Address, Sender.DisplayName);
-                    msg.Sender = preference;
+                    senderAddress = new Rebex.Mime.Headers.MailAddress(Sender.Address, Sender.DisplayName);
+                    msg.Sender = senderAddress;
                 }
                 catch (Exception ex)
                 {

@@ -1057,10 +1057,10 @@ namespace ZaldeZa.Core
 				// サーバー証明書
 				Certificate serverCert = certificateChain.LeafCertificate;
 				// サーバー証明書の文字列化
-				string certificateMD5 = BitConverter.ToString(serverCert.GetCertHash());
+				string certificateHash = BitConverter.ToString(serverCert.GetCertHash());
 
 				// 認証済みの証明書リストにヒットした場合は問答無用で認証する
-				if (acceptedCertificates.Contains(certificateMD5))
+				if (acceptedCertificates.Contains(certificateHash))
 				{
 					return TlsCertificateAcceptance.Accept;
 				}

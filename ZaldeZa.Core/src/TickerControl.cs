@@ -316,7 +316,7 @@ namespace ZaldeZa.Core
         private void MoveText()
         {
             // imageList内のテキストを移動させる
-            LinkedList<TickerImage> removeList = new LinkedList<TickerImage>();
+            LinkedList<TickerImage> visibleList = new LinkedList<TickerImage>();
             float lastX = 0;
             float firstX = (float)this.Width;
             foreach (TickerImage image in imageList)
@@ -345,11 +345,11 @@ namespace ZaldeZa.Core
 
                 if (isShow == true)
                 {
-                    removeList.AddLast(image);
+                    visibleList.AddLast(image);
                 }
             }
             // Replacing the list drops images that have scrolled off the visible edge.
-            this.imageList = removeList;
+            this.imageList = visibleList;
 
             // 全ての文字画像が外に消えた or 初期を迎えた場合には、次の文字画像を表示する。
             // また、外に移行した文字画像はimageListから消す

@@ -22,7 +22,7 @@ namespace ZaldeZa.Family
         private ValidateTextBox Password;
         private ValidateTextBox ConfirmPassword;
         private System.Windows.Forms.TextBox UserName;
-        private System.Windows.Forms.ToolTip tic = new System.Windows.Forms.ToolTip(); // ToolTip
+        private System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip(); // ToolTip
 
         #region コンストラクタ
         /// <summary>
@@ -43,7 +43,7 @@ namespace ZaldeZa.Family
         /// </summary>
         private void MailSetting_Disposed(object sender, EventArgs e)
         {
-            tic.Dispose();
+            toolTip.Dispose();
         }
         #endregion
 
@@ -103,7 +103,7 @@ namespace ZaldeZa.Family
             // パスワードの再入力の検証
             if (!password.Equals(confirmPassword))
             {
-                tic.Show("パスワードと同じ文字を入力してください。",
+                toolTip.Show("パスワードと同じ文字を入力してください。",
                              this,
                             ConfirmPassword.Location.X,
                             ConfirmPassword.Location.Y + Height - ClientSize.Height,

@@ -205,7 +205,7 @@ namespace ZaldeZa.Family
 
         #endregion
 
-        private System.Windows.Forms.ToolTip tic = new System.Windows.Forms.ToolTip(); // ToolTip
+        private System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip(); // ToolTip
 
         private System.Windows.Forms.PictureBox QuestionImage;
         private ImageButtonControl ButtonClose;
@@ -233,9 +233,9 @@ namespace ZaldeZa.Family
         /// </summary>
         private void ReferImage_Disposed(object sender, EventArgs e)
         {
-            if (tic != null)
+            if (toolTip != null)
             {
-                tic.Dispose();
+                toolTip.Dispose();
             }
         }
 
@@ -288,7 +288,7 @@ namespace ZaldeZa.Family
             if(QuestionImage.Image == null)
             {
                 // 出題する画像が選択されていない場合はエラーメッセージを表示する
-                tic.Show("画像を選択してください。", this, QuestionImage.Location.X, QuestionImage.Location.Y + Height - ClientSize.Height, 5000);
+                toolTip.Show("画像を選択してください。", this, QuestionImage.Location.X, QuestionImage.Location.Y + Height - ClientSize.Height, 5000);
                 invalidate = true;
             }
 

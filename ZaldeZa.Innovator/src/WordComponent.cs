@@ -113,11 +113,11 @@ namespace ZaldeZa.Innovator
         /// <summary>
         /// 3 引数の参照渡しでメソッドを呼びます
         /// </summary>
-        private static object Call(object target, string name, ref object a1, ref object a2, ref object a3)
+        private static object Call(object target, string name, ref object arg1, ref object arg2, ref object arg3)
         {
-            object[] args = { a1, a2, a3 };
+            object[] args = { arg1, arg2, arg3 };
             object result = Call(target, name, args);
-            a1 = args[0]; a2 = args[1]; a3 = args[2];
+            arg1 = args[0]; arg2 = args[1]; arg3 = args[2];
             return result;
         }
 

@@ -19,7 +19,7 @@ namespace ZaldeZa.Senior {
             InitializeComponent();
         }
 
-        private ToolTip tic = new ToolTip();
+        private ToolTip toolTip = new ToolTip();
 
         /// <summary>
         /// MailSettingの破棄を行います。
@@ -28,7 +28,7 @@ namespace ZaldeZa.Senior {
         /// <param name="e"></param>
         private void MailSetting_Disposed(object sender, EventArgs e) {
 
-            tic.Dispose();
+            toolTip.Dispose();
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace ZaldeZa.Senior {
 
             // パスワード文字列チェック
             if (!password.Equals(confirmPassword)) { 
-                tic.Show("パスワードと同じ文字を入力してください。",this,
+                toolTip.Show("パスワードと同じ文字を入力してください。",this,
                     ConfirmPassword.Location.X,
                     ConfirmPassword.Location.Y + Height - ClientSize.Height,
                     5000);
