@@ -459,9 +459,9 @@ namespace ZaldeZa.Core
             Attachments = new List<Attachment>();
             // Regular attachments come first and linked resources follow, all in one list, so list
             // order tells the two kinds apart only by position.
-            foreach (Rebex.Mail.Attachment attachma in msg.Attachments)
+            foreach (Rebex.Mail.Attachment attachment in msg.Attachments)
             {
-                Attachments.Add(new Attachment(attachma));
+                Attachments.Add(new Attachment(attachment));
             }
 
             // リソースファイル

@@ -31,10 +31,10 @@ namespace ZaldeZa.Family
         private string tempImagePath = null;
         
         /// <summary>エラーメッセージ１</summary>
-        private string errorMessage1 = null;
+        private string errorMessage = null;
         
         /// <summary>エラーメッセージ２</summary>
-        private string errorMessage2 = null;
+        private string errorDetailMessage = null;
 
         /// <summary>エラー発生フラグ</summary>
         private bool isError = false;
@@ -201,7 +201,7 @@ namespace ZaldeZa.Family
         /// <param name="e">イベントデータ</param>
         private void ButtonDetail_Click(object sender, EventArgs e)
         {
-            MessageManager.ShowError(this.errorMessage1, this.errorMessage2);
+            MessageManager.ShowError(this.errorMessage, this.errorDetailMessage);
         }
 		
         private void ButtonFAQ_Click(object sender, EventArgs e)
@@ -242,8 +242,8 @@ namespace ZaldeZa.Family
             // means the contact is gone or was never set.
             if (toMailAddress == null)
             {
-                // errorMessage2 stays null on this path, so Detail shows only the first message.
-                this.errorMessage1 = "メールが送信できませんでした。\r\n送信先が削除されたか、正しく設定されていません。";
+                // errorDetailMessage stays null on this path, so Detail shows only the first message.
+                this.errorMessage = "メールが送信できませんでした。\r\n送信先が削除されたか、正しく設定されていません。";
                 this.isError = true;
                 return false;
             }
@@ -354,7 +354,7 @@ namespace ZaldeZa.Family
                 }
                 catch (Exception ex)
                 {
-                    this.errorMessage2 = "メールが送信できません。"
+                    this.errorDetailMessage = "メールが送信できません。"
                         + "\r\n ホスト:["
                         + mailSend.ServerHost
                         + "]\r\n ポート:["
@@ -376,12 +376,12 @@ namespace ZaldeZa.Family
 
                     if (ex.InnerException != null)
                     {
-                        this.errorMessage2 += ex.InnerException.Message + Environment.NewLine;
+                        this.errorDetailMessage += ex.InnerException.Message + Environment.NewLine;
                     }
 					// Also writes the stack trace, which the on-screen details leave out.
-					this.log.Error(errorMessage2 + ex.Message + Environment.NewLine + ex.StackTrace);
+					this.log.Error(errorDetailMessage + ex.Message + Environment.NewLine + ex.StackTrace);
                     
-                    this.errorMessage1 = "メールが送信できませんでした。\r\n"
+                    this.errorMessage = "メールが送信できませんでした。\r\n"
                         + "アドレスの設定、メールの設定が正しいか確認してください。\r\n"
                         + "またHotMailの画面認証が求められている場合があります。"
                         + "HotMailのサイトをブラウザで開き、画面認証を行ってください。";

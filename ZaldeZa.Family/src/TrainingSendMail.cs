@@ -28,8 +28,8 @@ namespace ZaldeZa.Family
 
         private string imagePath;
         private string tempImagePath;
-        private string errorMessage1;
-        private string errorMessage2;
+        private string errorMessage;
+        private string errorDetailMessage;
         private bool isError;
 
         public TrainingSendMail()
@@ -257,7 +257,7 @@ namespace ZaldeZa.Family
         //詳細
         private void ButtonDetail_Click(object sender, EventArgs e)
         {
-            MessageManager.ShowError(errorMessage1,errorMessage2);
+            MessageManager.ShowError(errorMessage,errorDetailMessage);
         }
 
         //FAQ
@@ -290,7 +290,7 @@ namespace ZaldeZa.Family
             // so tempImagePath is still null when OnLoad deletes images.
             if (addr == null)
             {
-                errorMessage1 = "メールが送信できませんでした。\r\n送信先が削除されたか、正しく設定されていません。";
+                errorMessage = "メールが送信できませんでした。\r\n送信先が削除されたか、正しく設定されていません。";
                 this.isError = true;
                 return false;
             }
@@ -408,9 +408,9 @@ namespace ZaldeZa.Family
                 }
                 catch (Exception ex)
                 {
-                    // errorMessage2 is set only here, so after an earlier failure the detail
+                    // errorDetailMessage is set only here, so after an earlier failure the detail
                     // dialog has no second message.
-                    errorMessage2 = "メールが送信できません。\r\n ホスト:["
+                    errorDetailMessage = "メールが送信できません。\r\n ホスト:["
                         + mailSendComponent.ServerHost + "]"
                         + "\r\n ポート:[" + oldport + "]"
                         + "\r\n ポート(デフォルト):[" + mailSendComponent.ServerPort + "]"
@@ -422,11 +422,11 @@ namespace ZaldeZa.Family
                         + ex.Message + System.Environment.NewLine;
                     if (ex.InnerException != null)
                     {
-                        errorMessage2 += ex.InnerException.Message + System.Environment.NewLine;
+                        errorDetailMessage += ex.InnerException.Message + System.Environment.NewLine;
                     }
 
-                    log.Error(errorMessage2 + ex.Message + System.Environment.NewLine + ex.StackTrace);
-                    errorMessage1 = "メールが送信できませんでした。\r\nアドレスの設定、メールの設定が正しいか確認してください。\r\nまたHotMailの画面認証が求められている場合があります。HotMailのサイトをブラウザで開き、画面認証を行ってください。";
+                    log.Error(errorDetailMessage + ex.Message + System.Environment.NewLine + ex.StackTrace);
+                    errorMessage = "メールが送信できませんでした。\r\nアドレスの設定、メールの設定が正しいか確認してください。\r\nまたHotMailの画面認証が求められている場合があります。HotMailのサイトをブラウザで開き、画面認証を行ってください。";
                     this.isError = true;
                     return false;
                 }

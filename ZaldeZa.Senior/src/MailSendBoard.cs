@@ -319,10 +319,10 @@ namespace ZaldeZa.Senior
             string linkUrl = (String)control.Tag;
 
             // ブラウザ呼び出し
-            BrowserWindowForm bwf = new BrowserWindowForm();
-            bwf.Width = 1050;
-            bwf.URL = linkUrl;
-            bwf.Show(this);
+            BrowserWindowForm browserWindow = new BrowserWindowForm();
+            browserWindow.Width = 1050;
+            browserWindow.URL = linkUrl;
+            browserWindow.Show(this);
         }
 
         #region エラー発生時の処理
