@@ -694,23 +694,23 @@ namespace ZaldeZa.Core
             if (cutInfo.CenterPoint.X < flickCutWidth / 2)
             {
                 cutInfo.CenterPoint.X = flickCutWidth / 2;
-                this.isDefaultDirection = (this.isDefaultDirection) ? false : true;
+                this.isDefaultDirection = !this.isDefaultDirection;
             }
             else if (cutInfo.CenterPoint.X > this.Width - (flickCutWidth / 2))
             {
                 cutInfo.CenterPoint.X = this.Width - (flickCutWidth / 2);
-                this.isDefaultDirection = (this.isDefaultDirection) ? false : true;
+                this.isDefaultDirection = !this.isDefaultDirection;
             }
 
             if (cutInfo.CenterPoint.Y < flickCutHeight / 2)
             {
                 cutInfo.CenterPoint.Y = flickCutHeight / 2;
-                this.isDefaultDirection = (this.isDefaultDirection) ? false : true;
+                this.isDefaultDirection = !this.isDefaultDirection;
             }
             else if (cutInfo.CenterPoint.Y > this.Height - (flickCutHeight / 2))
             {
                 cutInfo.CenterPoint.Y = this.Height - (flickCutHeight / 2);
-                this.isDefaultDirection = (this.isDefaultDirection) ? false : true;
+                this.isDefaultDirection = !this.isDefaultDirection;
             }
 
             // 次の描画のために速度を低下（減速）.
