@@ -138,7 +138,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 1: メニューのボタンでおえかきとれんしゅうへ行き、戻るでメニューへ帰る
+		/// メニューのボタンでおえかきとれんしゅうへ行き、戻るでメニューへ帰る
 		/// </summary>
 		[Fact]
 		public void MenuLeadsToDrawingAndPracticeAndBack()
@@ -161,7 +161,7 @@ namespace ZaldeZa.Tests
 		private static readonly Color[] Expected = { Color.Red, Color.Yellow, Color.YellowGreen, Color.Green, Color.Aqua, Color.Blue, Color.Pink, Color.Bisque, Color.Brown, Color.Black, Color.Gray, Color.Snow };
 
 		/// <summary>
-		/// 仕事 2: 鉛筆と絵の具で 12 色・2 つの太さ、消しゴム、マジカルペン (切り取って動かす)。一筆ごとに PNG が保存され、開き直すと最新の絵が戻る
+		/// 鉛筆と絵の具で 12 色・2 つの太さ、消しゴム、マジカルペン (切り取って動かす)。一筆ごとに PNG が保存され、開き直すと最新の絵が戻る
 		/// </summary>
 		[Fact]
 		public void DrawStrokesAreSavedAndComeBack()
@@ -235,7 +235,7 @@ namespace ZaldeZa.Tests
 			});
 		}
 			/// <summary>
-		/// 仕事 3: ページをめくる (前・次、ページ番号と日付)、新しい白いページ、確認してから削除
+		/// ページをめくる (前・次、ページ番号と日付)、新しい白いページ、確認してから削除
 		/// </summary>
 		[Fact]
 		public void PagesBrowseNewAndDelete()
@@ -299,7 +299,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 4: 印刷はページ設定を開き (プリンターがないのでここまで)、その PrintDocument が保存した絵を描く
+		/// 印刷はページ設定を開き (プリンターがないのでここまで)、その PrintDocument が保存した絵を描く
 		/// </summary>
 		[Fact]
 		public void PrintOpensSetupAndPreviewWithTheDrawing()
@@ -382,7 +382,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 5: 送信先があると送信ボードが絵を JPEG で送り (件名は表示名 + ボードの文)、届く。パスワード違いはエラーメニュー (詳細ダイアログ、閉じて続ける)
+		/// 送信先があると送信ボードが絵を JPEG で送り (件名は表示名 + ボードの文)、届く。パスワード違いはエラーメニュー (詳細ダイアログ、閉じて続ける)
 		/// </summary>
 		[Fact]
 		public void SendDrawingByMail()
@@ -452,7 +452,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 6: 日本語・英語・手作りの問題の字と絵が出て、なぞると認識されて進み、全部書くと成功の絵、「つぎ」で別の問題。モードは切り替えて覚える
+		/// 日本語・英語・手作りの問題の字と絵が出て、なぞると認識されて進み、全部書くと成功の絵、「つぎ」で別の問題。モードは切り替えて覚える
 		/// </summary>
 		[Fact]
 		public void PracticeTracesQuestionsInEveryMode()
@@ -489,7 +489,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 7: れんしゅうの設定で自由なことばを決め、なぞって、書いた字を 1 枚の絵としてメールで送る。パスワード違いはエラーメニュー
+		/// れんしゅうの設定で自由なことばを決め、なぞって、書いた字を 1 枚の絵としてメールで送る。パスワード違いはエラーメニュー
 		/// </summary>
 		[Fact]
 		public void FreeWordIsTracedAndMailed()
@@ -536,7 +536,7 @@ namespace ZaldeZa.Tests
 			}
 		}
 			/// <summary>
-		/// 仕事 8: 絵から問題を作る (名前、日本語か英語)。そのモードの問題に入る
+		/// 絵から問題を作る (名前、日本語か英語)。そのモードの問題に入る
 		/// </summary>
 		[Fact]
 		public void QuestionMadeFromDrawingJoinsItsMode()
@@ -567,7 +567,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 9: メールの設定 (名前・アドレス・6-16 文字の同じパスワード)、送信先 (アドレス帳から、「送らない」)、アドレス帳の追加と削除、ききて (おえかきのパネルが入れ替わる)
+		/// メールの設定 (名前・アドレス・6-16 文字の同じパスワード)、送信先 (アドレス帳から、「送らない」)、アドレス帳の追加と削除、ききて (おえかきのパネルが入れ替わる)
 		/// </summary>
 		[Fact]
 		public void SettingsMailReceiversAddressBookAndHand()

@@ -67,7 +67,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 1: マウスで書いた線が表示され、消しゴムで消え、選択して動かせ (ドロップ)、GIF に保存して読み戻せる
+		/// マウスで書いた線が表示され、消しゴムで消え、選択して動かせ (ドロップ)、GIF に保存して読み戻せる
 		/// </summary>
 		[Fact]
 		public void CanvasWriteShowEraseSelectMoveSaveLoad()
@@ -138,7 +138,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 2: 一・十・二がその字で一番に返り、横に並べた二字は二字の語になる。RecognizeLocal は字ごとにその字の線を返す
+		/// 一・十・二がその字で一番に返り、横に並べた二字は二字の語になる。RecognizeLocal は字ごとにその字の線を返す
 		/// </summary>
 		[Fact]
 		public void RecognizeWordAndLocal()
@@ -202,7 +202,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 3: 例題の字をなぞると正解、違う字を書くと不正解
+		/// 例題の字をなぞると正解、違う字を書くと不正解
 		/// </summary>
 		[Fact]
 		public void TrainingPadJudgesTracedCharacter()

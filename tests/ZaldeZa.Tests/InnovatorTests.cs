@@ -490,7 +490,7 @@ namespace ZaldeZa.Tests
 				month = Ui.Find<MonthlyCalendar>(calendar, "MonthlyCalendar");
 				Control left = Ui.Find<Control>(calendar, "ButtonLeftArrow");
 				Click(left);
-				Assert.True(Ui.Pump(() => ((DateTime)Field(month, "target")).Month == 2 && left.Visible, 5000), "T14");
+				Assert.True(Ui.Pump(() => ((DateTime)Field(month, "target")).Month == 2 && left.Visible, 5000), "前の月へ");
 				Ui.Pump(200);
 				TapDay(calendar, 4 + 5 - 1);
 				t = SaveAs(seen, null);

@@ -110,7 +110,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 1: SendMessageSync で送ったメールが件名・差出人名・本文・JPEG ともそのまま届く
+		/// SendMessageSync で送ったメールが件名・差出人名・本文・JPEG ともそのまま届く
 		/// </summary>
 		[Fact]
 		public void SendMessageSyncDeliversJapaneseMailWithJpeg()
@@ -137,7 +137,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 2: MailBoxComponent が POP3 で受け取り receive_mail.db と attachments/ に保管し、
+		/// MailBoxComponent が POP3 で受け取り receive_mail.db と attachments/ に保管し、
 		/// 一覧・本文・既読・削除ができる (削除したメールは再受信しない)。折り返される長い件名も丸ごと残る。
 		/// 送信済みメールも追加・一覧・本文・削除ができる。
 		/// </summary>
@@ -234,7 +234,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 3 (送信): パスワード違いも閉じたポートも MailComponentException になる
+		/// 送信: パスワード違いも閉じたポートも MailComponentException になる
 		/// </summary>
 		[Fact]
 		public void SendFailuresEndInMailComponentException()
@@ -245,7 +245,7 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
-		/// 仕事 3 (受信): パスワード違いも閉じたポートも MailReceiveError イベントになり、受信タイマーは止まり、プロセスは落ちない
+		/// 受信: パスワード違いも閉じたポートも MailReceiveError イベントになり、受信タイマーは止まり、プロセスは落ちない
 		/// </summary>
 		[Fact]
 		public void ReceiveFailuresRaiseMailReceiveError()
