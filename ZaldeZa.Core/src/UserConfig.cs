@@ -226,12 +226,8 @@ namespace ZaldeZa.Core
 
 				// Other applications' entries are copied as element name plus text; attributes and
 				// nesting below them are dropped.
-				foreach (XmlNode childNode in node.ChildNodes)
+				foreach (XmlNode childNode in node.SelectNodes("*"))
 				{
-					if (childNode.NodeType != XmlNodeType.Element)
-					{
-						continue;
-					}
 					writer.WriteStartElement(childNode.Name);
 					writer.WriteValue(childNode.InnerText);
 					writer.WriteEndElement();
@@ -345,12 +341,8 @@ namespace ZaldeZa.Core
 					// id属性のない要素はアプリケーション名未指定の場合のみ対象
 					if (applicationName == null)
 					{
-						foreach (XmlNode childNode in node.ChildNodes)
+						foreach (XmlNode childNode in node.SelectNodes("*"))
 						{
-							if (childNode.NodeType != XmlNodeType.Element)
-							{
-								continue;
-							}
 							// Later elements with the same name overwrite earlier ones, so the
 							// last value wins.
 							userConfigCollection[childNode.Name] = childNode.InnerText;
@@ -360,12 +352,8 @@ namespace ZaldeZa.Core
 				// idがアプリケーション名と一致する場合
 				else if (attribute.Value.Equals(applicationName))
 				{
-					foreach (XmlNode childNode in node.ChildNodes)
+					foreach (XmlNode childNode in node.SelectNodes("*"))
 					{
-						if (childNode.NodeType != XmlNodeType.Element)
-						{
-							continue;
-						}
 						userConfigCollection[childNode.Name] = childNode.InnerText;
 					}
 				}
