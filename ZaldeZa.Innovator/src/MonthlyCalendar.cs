@@ -524,7 +524,10 @@ namespace ZaldeZa.Innovator
                         BetweenCalendarMargin - MonthlyBackgroundImage.Width - FlickAmount,
                         CalendarTop);
                 pe.Graphics.DrawImage(nextNextCalendarImage,
-                    (Width / 2 + MonthlyBackgroundImage.Width / 2 + BetweenCalendarMargin) * 2 - FlickAmount,
+                    Width / 2 +
+                    MonthlyBackgroundImage.Width / 2 +
+                    BetweenCalendarMargin + MonthlyBackgroundImage.Width +
+                    BetweenCalendarMargin - FlickAmount,
                     CalendarTop);
 
                 pe.Graphics.DrawImage(preCalendarImage,
@@ -614,7 +617,7 @@ namespace ZaldeZa.Innovator
             // Opacity is scaled to an alpha value of 0 to 255. For example, the default 0.25 gives
             // 63. Values outside 0..1 make FromArgb throw.
             Brush brush = new SolidBrush(Color.FromArgb((int)(255.0 * Opacity), LockColor));
-            g.FillRectangle(brush, new Rectangle(new Point(ShadowTop, ShadowLeft), new Size(ShadowWidth, ShadowHeight)));
+            g.FillRectangle(brush, new Rectangle(new Point(ShadowLeft, ShadowTop), new Size(ShadowWidth, ShadowHeight)));
             g.Dispose();
         }
 
