@@ -969,6 +969,12 @@ namespace ZaldeZa.Innovator
                     }
                     catch (Exception)
                     {
+                        // 読み込めなかったノートは開かず、新規の状態にして知らせる
+                        this.NoteCanvas.Reset();
+                        this.NoteCanvas.Enabled = true;
+                        this.LabelTitle.Text = "";
+                        this.noteInfo = null;
+                        MessageBox.Show(this, "ノートを読み込めませんでした。", "ノートを開く", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
 
                     // An opened note always comes back in draw mode.

@@ -437,6 +437,16 @@ namespace ZaldeZa.Tests
 				Assert.Equal(new DateTime(2001, 3, 1), ((DateTime)Field(month, "target")).Date.AddDays(1 - ((DateTime)Field(month, "target")).Day));
 				Assert.Equal(new[] { "5", "8" }, ((List<string>)Field(month, "currentMonthNoteList")).Distinct().OrderBy(d => d));
 
+				// 1 ページ分 (560 + 間 60) 送った途中では、2 か月先のページが次のページの右に見える
+				month.GetType().GetField("FlickAmount", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(month, 620);
+				using (Bitmap shot = new Bitmap(month.Width, month.Height))
+				{
+					month.DrawToBitmap(shot, new Rectangle(Point.Empty, month.Size));
+					Assert.Equal(shot.GetPixel(365, 540), shot.GetPixel(985, 540));
+					Assert.NotEqual(shot.GetPixel(950, 540), shot.GetPixel(985, 540));
+				}
+				month.GetType().GetField("FlickAmount", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(month, 0);
+
 				// 矢印で月を移る
 				Click(Ui.Find<Control>(calendar, "ButtonRightArrow"));
 				Assert.True(Ui.Pump(() => ((DateTime)Field(month, "target")).Month == 4, 5000), "T11");
@@ -498,6 +508,25 @@ namespace ZaldeZa.Tests
 				t.Stop();
 				Click(Ui.Find<Control>(calendar, "ButtonMonthList"));
 				Assert.Empty(Rows(calendar));
+				Click(Ui.Find<Control>(calendar, "CloseButton"));
+
+				// 読めないインクのノートは知らせて開かず、新しいノートの状態で書ける
+				NoteDataInfo broken = Note(canvas, "20010205110000", false);
+				File.WriteAllText(InkPath(broken), "broken");
+				Write(canvas, Juu);
+				board.GetType().GetField("isNessesarySaveDate", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(board, false);
+				calendar = OpenCalendar(app, board);
+				Click(Ui.Find<Control>(calendar, "ButtonLeftArrow"));
+				Assert.True(Ui.Pump(() => ((DateTime)Field(Ui.Find<MonthlyCalendar>(calendar, "MonthlyCalendar"), "target")).Month == 2, 5000), "前の月へ (2)");
+				Ui.Pump(200);
+				TapDay(calendar, 4 + 5 - 1);
+				t = SaveAs(seen, null);
+				TapRow(calendar, broken.Id);
+				t.Stop();
+				Assert.Contains(seen, m => m.Contains("ノートを読み込めませんでした。"));
+				Assert.Null(Field(board, "noteInfo"));
+				Assert.True(canvas.Enabled);
+				Assert.Equal(0, canvas.StrokeCount);
 				app.Close();
 			});
 		}
