@@ -184,8 +184,6 @@ namespace ZaldeZa.Senior {
 				if (!this.MobilePanel.Visible)
 					this.MobilePanel.Visible = true;
 			}
-			// The mobile panel is shown after the branch as well, whatever the mode.
-			this.MobilePanel.Visible = true;
 			// The candidate panel is moved onto the edit box and pinned to its bottom edge.
 			CandidatePanel.Parent = MailKeyboardEdit;
 			CandidatePanel.Location = new Point(0, MailKeyboardEdit.Height - CandidatePanel.Height);
@@ -635,6 +633,8 @@ namespace ZaldeZa.Senior {
 
 		private void ClearCandidateList() {
 			this.candidateText = "";
+			// 確定したので、携帯キーの次の押下は初めの字から
+			this.preCandidateText = String.Empty;
 			this.candidateList.Clear();
 			this.CandidateList.Items.Clear();
 			this.CandidatePanel.Visible = false;

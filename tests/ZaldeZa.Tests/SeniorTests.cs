@@ -363,6 +363,7 @@ namespace ZaldeZa.Tests
 				RichTextBox edit = Ui.Find<RichTextBox>(write, "MailKeyboardEdit");
 				// 50 音キーボード: 数字で件名を書いて空白で確定、かなを書いて漢字候補を選び、改行 (SendKeys のキー) で次の行へ
 				Tap(write, "ChangeKeyboardButton");
+				Assert.False(Ui.Find<Control>(write, "MobilePanel").Visible);
 				Tap(write, "NumberTypeButton");
 				foreach (char c in id) Key(write, "KeyboradButton", c.ToString());
 				Tap(write, "SpaceButton");
@@ -383,6 +384,12 @@ namespace ZaldeZa.Tests
 				Key(write, "MobileKeyboardButton", "なにぬねの");
 				Tap(write, "MobileEnterButton");
 				Assert.Equal(id + " 漢字\nねこ\nね な\n", edit.Text);
+				// 候補で確定した後の同じキーも初めの字から
+				Key(write, "MobileKeyboardButton", "なにぬねの");
+				Candidate(write, "CandidateList", "名");
+				Key(write, "MobileKeyboardButton", "なにぬねの");
+				Tap(write, "MobileEnterButton");
+				Assert.Equal(id + " 漢字\nねこ\nね な\n名な\n", edit.Text);
 				// 手書き: 一 を書いて認識候補から選ぶ
 				Tap(write, "ChangeWriteButton2");
 				InkCanvasControl canvas = Ui.Find<InkCanvasControl>(write, "MailWriteCanvas");
@@ -390,14 +397,14 @@ namespace ZaldeZa.Tests
 				for (int x = 40; x <= 130; x += 10) Ui.Mouse(canvas, "OnMouseMove", new Point(x, 80));
 				Ui.Mouse(canvas, "OnMouseUp", new Point(130, 80));
 				Candidate(write, "WriteCandidateList", "一");
-				Assert.Equal(id + " 漢字\nねこ\nね な\n一", edit.Text);
+				Assert.Equal(id + " 漢字\nねこ\nね な\n名な\n一", edit.Text);
 				Tap(write, "SendMailButton");
 				Board send = Dialog(app);
 				Assert.Equal("MailSendBoard", send.GetType().Name);
 				PictureBox done = Ui.Find<PictureBox>(send, "ImageSendComplete");
 				Assert.True(Ui.Pump(() => done.Visible, 30000));
 				MimeKit.MimeMessage mail = WaitForMail(id + " 漢字");
-				Assert.Equal(id + " 漢字\nねこ\nね な\n一\n", mail.TextBody.Replace("\r\n", "\n"));
+				Assert.Equal(id + " 漢字\nねこ\nね な\n名な\n一\n", mail.TextBody.Replace("\r\n", "\n"));
 				Assert.Equal("山田花子", ((MimeKit.MailboxAddress)mail.From[0]).Name);
 				Assert.Contains(MailBoxComponent.Instance.GetSendHeaderList(), m => m.Subject == id + " 漢字");
 				Tap(done);
