@@ -256,6 +256,20 @@ namespace ZaldeZa.Core
 			}
 			base.OnMouseUp(e);
 		}
+
+		/// <summary>
+		/// クリックされた時のイベント処理 (DialogResult をフォームに渡す)
+		/// </summary>
+		/// <param name="e">イベントのプロパティ</param>
+		protected override void OnClick(EventArgs e)
+		{
+			Form form = FindForm();
+			if (form != null && DialogResult != DialogResult.None)
+			{
+				form.DialogResult = DialogResult;
+			}
+			base.OnClick(e);
+		}
 		#endregion
 
 		#region IbuttonControlパターン固有メソッド
@@ -299,9 +313,9 @@ namespace ZaldeZa.Core
 		/// </summary>
 		public void PerformClick()
 		{
-			// A button that cannot be selected, such as a hidden or disabled one, ignores
-			// programmatic clicks.
-			if (this.CanSelect)
+			// A hidden or disabled button ignores programmatic clicks. CanSelect is not used,
+			// because a picture box is never selectable.
+			if (this.Visible && this.Enabled)
 			{
 				this.OnClick(EventArgs.Empty);
 			}

@@ -13,6 +13,31 @@ namespace ZaldeZa.Tests
 	/// </summary>
 	public class CoreFrameworkTests
 	{
+		/// <summary>
+		/// 画像ボタンは既定のボタンとして押されるとクリックになり、その DialogResult でダイアログを閉じる
+		/// </summary>
+		[Fact]
+		public void ImageButtonAsAcceptButtonClosesDialogWithItsResult()
+		{
+			Ui.Run(() =>
+			{
+				using (System.Windows.Forms.Form form = new System.Windows.Forms.Form())
+				{
+					ImageButtonControl ok = new ImageButtonControl { DialogResult = System.Windows.Forms.DialogResult.OK };
+					int clicks = 0;
+					ok.Click += (s, e) => clicks++;
+					form.Controls.Add(ok);
+					form.AcceptButton = ok;
+					System.Windows.Forms.Timer giveUp = new System.Windows.Forms.Timer { Interval = 5000 };
+					giveUp.Tick += (s, e) => form.Close();
+					form.Shown += (s, e) => { giveUp.Start(); form.AcceptButton.PerformClick(); };
+					Assert.Equal(System.Windows.Forms.DialogResult.OK, form.ShowDialog());
+					giveUp.Stop();
+					Assert.Equal(1, clicks);
+				}
+			});
+		}
+
 		[Fact]
 		public void SkinChoiceTakesTheLargestThatFitsElseTheSmallest()
 		{
