@@ -298,14 +298,16 @@ namespace ZaldeZa.Core
 
 			Disposed += new EventHandler(TrainingWriteControl_Disposed);
 
+			// ハンドルの作成前に設定された例題文字のフォントサイズをここで計算する
+			ChangeFontSize();
+
 			base.OnCreateControl ();
 		}
 
 		protected override void OnResize(EventArgs e)
 		{
-			// Zero here makes the example invisible until ExampleText or Font is set again, since
-			// only ChangeFontSize recomputes it.
-			fontSize = 0;
+			// 新しい大きさに合わせて例題文字のフォントサイズを計算し直す
+			ChangeFontSize();
 			base.OnResize (e);
 		}
 
@@ -553,9 +555,10 @@ namespace ZaldeZa.Core
 
 		private void ChangeFontSize()
 		{
-			if (IsHandleCreated)
+			// 例題文字がなければ計算しない (描画もされない)
+			if (IsHandleCreated && !string.IsNullOrEmpty(ExampleText))
 			{
-				// Needs a handle, so values set before creation only take effect on a later set.
+				// Needs a handle, so values set before creation are computed in OnCreateControl.
 				Graphics g = Graphics.FromHwnd(Handle);
 				fontSize = GetMinFontSize(g, ExampleText, Size, Font.Name);
 			}

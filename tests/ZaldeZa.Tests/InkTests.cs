@@ -202,6 +202,35 @@ namespace ZaldeZa.Tests
 		}
 
 		/// <summary>
+		/// 練習パッドは、表示の前に設定された例題も、大きさが変わった後も描き、例題を null に戻しても落ちない
+		/// </summary>
+		[Fact]
+		public void TrainingPadPaintsExampleSetBeforeShownAndAfterResize()
+		{
+			using (Form form = new Form())
+			{
+				TrainingWriteControl pad = new TrainingWriteControl();
+				pad.Size = new Size(300, 300);
+				pad.ExampleText = "十";
+				form.ClientSize = pad.Size;
+				form.Controls.Add(pad);
+				form.Show();
+				System.Windows.Forms.Application.DoEvents();
+				foreach (Size size in new[] { new Size(300, 300), new Size(200, 200) })
+				{
+					pad.Size = size;
+					using (Bitmap shot = new Bitmap(size.Width, size.Height))
+					{
+						pad.DrawToBitmap(shot, new Rectangle(Point.Empty, size));
+						Assert.True(shot.GetPixel(size.Width / 2, size.Height / 2 + size.Height * 7 / 100).GetBrightness() < 0.5f, size.ToString());
+					}
+				}
+				pad.ExampleText = null;
+				System.Windows.Forms.Application.DoEvents();
+			}
+		}
+
+		/// <summary>
 		/// 例題の字をなぞると正解、違う字を書くと不正解
 		/// </summary>
 		[Fact]
