@@ -203,8 +203,7 @@ namespace ZaldeZa.Core
 			animationTimer.Enabled = true;
 			if (Sound != null)
 			{
-				// Sound is only started here. Stop does not stop it, so a looping sound keeps
-				// playing after the animation ends.
+				// A looping sound is stopped again by Stop and when the control is disposed.
 				if (IsLoop) Sound.PlayLooping();
 				else Sound.Play();
 			}
@@ -220,6 +219,8 @@ namespace ZaldeZa.Core
 			if (animationTimer.Enabled)
 			{
 				animationTimer.Enabled = false;
+				// ループ再生の音を止める
+				if (IsLoop && Sound != null) Sound.Stop();
 				// Animationが終わったことを知らせる
 				OnAnimationStop(EventArgs.Empty);
 			}
@@ -287,6 +288,7 @@ namespace ZaldeZa.Core
 		/// <param name="e"></param>
 		private void AnimationControl_Disposed(object sender, EventArgs e)
 		{
+			if (animationTimer.Enabled && IsLoop && Sound != null) Sound.Stop();
 			animationTimer.Enabled = false;
 			if (cacheImages != null)
 			{
@@ -442,6 +444,8 @@ namespace ZaldeZa.Core
 			g.DrawImage(image,Point.Empty);
 			g.Dispose();
 			g = null;
+			// ファイルから読んだフレームは合成したら不要
+			image.Dispose();
 			cacheImages.Add(bitmap);
 			// Kept in step with the cache, so after the first pass CurrentIndex equals
 			// cacheImages.Count - 1.

@@ -37,15 +37,16 @@ namespace ZaldeZa.Core
 			{
 				MemoryStream stream = new MemoryStream(BinaryData);
 				Image image = Image.FromStream(stream);
-				stream.Close();
 
 				// The image is redrawn onto a white-cleared bitmap, so transparent areas come out
-				// white, and the result no longer depends on the stream closed above.
+				// white, and the result no longer depends on the stream, which is closed only
+				// after the drawing because the image may still read from it.
 				Image convertImage = new Bitmap(image.Width, image.Height);
 				Graphics g = Graphics.FromImage(convertImage);
 				g.Clear(Color.White);
 				g.DrawImageUnscaled(image, Point.Empty);
 				g.Dispose();
+				stream.Close();
 
 				cacheImage = convertImage;
 			}

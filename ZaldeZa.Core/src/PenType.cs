@@ -94,13 +94,12 @@ namespace ZaldeZa.Core {
     public class PencilType : PenType {
         /// <summary>ペンビットマップリスト作成</summary>
         public override List<Bitmap> CreatePenBitmapList() {
-            // Scales PenSize down in place, so every call shrinks the pencil further. A size of 20
-            // becomes 16, and then 12 on the next call.
-            PenSize = (int)(PenSize * 0.8);
+            // The pencil tip is drawn at 80% of PenSize, so a size of 20 gives a 16 pixel tip on
+            // every call. PenSize itself stays as set.
+            int pencilSize = (int)(PenSize * 0.8);
             Bitmap penBitmap;
-            // new Bitmap throws when the width is 0, which happens once PenSize drops to 1 or
-            // below before the scaling.
-            penBitmap = new Bitmap(PenSize, PenSize);
+            // new Bitmap throws when the width is 0, which happens for a PenSize of 1.
+            penBitmap = new Bitmap(pencilSize, pencilSize);
             int size = penBitmap.Width / 2;
             for (int y = 0; y < penBitmap.Width; y++) { //'y座標固定
                 int start = (size - (int)Math.Sqrt(size * size - ((size - y) * (size - y))));
