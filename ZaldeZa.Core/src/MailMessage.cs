@@ -448,11 +448,35 @@ namespace ZaldeZa.Core
         {
             // 本文の初期化
             BodyText = msg.BodyText;
-            // This constructor leaves Bcc, From, Subject and the other headers unset, and it
-            // starts CC and To as empty collections.
             BodyHtml = msg.BodyHtml;
+
+            // ヘッダーの初期化 (差出人は送信時と同じ "表示名<アドレス>" の形の文字列)
+            foreach (Rebex.Mime.Headers.MailAddress address in msg.From)
+            {
+                From = address.DisplayName + "<" + address.Address + ">";
+                break;
+            }
+            if (msg.Sender != null)
+            {
+                Sender = new MailAddress(msg.Sender.Address, msg.Sender.DisplayName);
+            }
+            Subject = msg.Subject;
+            Date = msg.Date.LocalTime;
+            Bcc = new MailAddressCollection();
             CC = new MailAddressCollection();
             To = new MailAddressCollection();
+            foreach (Rebex.Mime.Headers.MailAddress address in msg.Bcc)
+            {
+                Bcc.Add(new MailAddress(address.Address, address.DisplayName));
+            }
+            foreach (Rebex.Mime.Headers.MailAddress address in msg.CC)
+            {
+                CC.Add(new MailAddress(address.Address, address.DisplayName));
+            }
+            foreach (Rebex.Mime.Headers.MailAddress address in msg.To)
+            {
+                To.Add(new MailAddress(address.Address, address.DisplayName));
+            }
 
             // 添付ファイルの初期化
             // リソース内の添付ファイル

@@ -35,6 +35,9 @@ namespace Rebex.Mail
 		/// <summary> 件名 </summary>
 		public string Subject { get; set; }
 
+		/// <summary> 日時 (受信したメッセージの Date ヘッダー) </summary>
+		public MailDateTime Date { get; private set; }
+
 		/// <summary> テキスト本文 </summary>
 		public string BodyText { get; set; }
 
@@ -58,6 +61,7 @@ namespace Rebex.Mail
 			Bcc = MailAddressCollection.From(message.Bcc);
 			Sender = message.Sender == null ? null : new MailAddress(message.Sender);
 			Subject = message.Subject;
+			Date = new MailDateTime(message.Date);
 			BodyText = message.TextBody;
 			BodyHtml = message.HtmlBody;
 			foreach (MimePart part in message.Attachments.OfType<MimePart>())
