@@ -442,12 +442,10 @@ namespace ZaldeZa.Senior {
 				this.AppendKeyboardEditText(this.candidateText);
 				this.AppendKeyboardEditText(" ");
 				this.ClearCandidateList();
-				this.preCandidateText = String.Empty;
 			} else if (e.Value == "\n") {
 				this.AppendKeyboardEditText(this.candidateText);
 				this.AppendKeyboardEditText("\n");
 				this.ClearCandidateList();
-				this.preCandidateText = String.Empty;
 			} else if (e.Value == "{UP}" || e.Value == "{DOWN}" || e.Value == "{LEFT}") {
 				this.AppendKeyboardEditText(e.Value,false);
 			} else if (e.Value == "{RIGHT}") {
