@@ -450,14 +450,12 @@ namespace ZaldeZa.Senior
                 AppendKeyboardEditText(candidateText);
                 AppendKeyboardEditText(" ");
                 ClearCandidateList();
-                preCandidateText = "";
             }
             else if (e.Value == "\n")
             {
                 AppendKeyboardEditText(candidateText);
                 AppendKeyboardEditText("{ENTER}", false);
                 ClearCandidateList();
-                preCandidateText = "";
             }
             else if (preCandidateText != "" && e.Value.Contains(preCandidateText) && e.Value.Length > 1)
             {
@@ -1833,6 +1831,8 @@ namespace ZaldeZa.Senior
         private void ClearCandidateList()
         {
             candidateText = "";
+            // 確定したので、携帯キーの次の押下は初めの字から
+            preCandidateText = "";
             candidateList.Clear();
             CandidateList.Items.Clear();
             CandidatePanel.Visible = false;

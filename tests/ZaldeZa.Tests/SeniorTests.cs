@@ -560,6 +560,19 @@ namespace ZaldeZa.Tests
 					Key(board, "KeyboradButton", "や");
 					Key(board, "KeyboradButton", "ま");
 					Candidate(board, "CandidateList", "山");
+					if (search.Site == "General")
+					{
+						// 携帯キー: 候補で確定した後の同じキーは初めの字 (な) から
+						TextBox word = Ui.Find<TextBox>(board, "SearchWordText");
+						Tap(board, "MobileTypeSelectButton1");
+						Key(board, "MobileKeyboardButton", "なにぬねの");
+						Candidate(board, "CandidateList", "名");
+						Key(board, "MobileKeyboardButton", "なにぬねの");
+						Candidate(board, "CandidateList", "な");
+						Assert.Equal("山名な", word.Text);
+						word.Text = "山";
+						Tap(board, "KeyboardTypeSelectButton2");
+					}
 					Tap(board, "KeyboardSearchButton");
 					Assert.StartsWith("Go:" + search.Keyboard, calls.Last(c => c.StartsWith("Go:")));
 					Tap(board, "ChangeWriteButton1");
